@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Holds the passenger currently at the turnstile.
+/// </summary>
+public class Catraca : MonoBehaviour
+{
+    public Passageiros passageiroNaCatraca;
+
+}

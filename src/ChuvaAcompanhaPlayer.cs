@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ChuvaAcompanhaPlayer : MonoBehaviour
+{
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MepCanvasAeroSurface : MonoBehaviour
+{
+    public InputField inputDragCoefficient;
+    public InputField inputDownForceCoefficient;
+
+    public void aplicarInputCoeficientes()
+    {
+       foreach (MepVPAeroSurface AS in FindObjectsOfType(typeof(MepVPAeroSurface)))
+            {
+                AS.dragCoefficient = float.Parse(inputDragCoefficient.text);
+                AS.downforceCoefficient = float.Parse(inputDownForceCoefficient.text);
+            }
+        }
+
+    public void Fechar()
+    {
+        this.gameObject.SetActive(false);
+    }
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+using CielaSpike;
+
+/// <summary>
+/// Both classes are empty; nothing here runs.
+/// </summary>
+public class OpenFileNameWindows
+{
+
+}
+public class OpenFileNameWindowsFuncao : MonoBehaviour
+{
+}

@@ -54,7 +54,7 @@ public class AutoNextWaypoints : MonoBehaviour
             novoIndicador.name = "newWP";
 
             novoIndicador.transform.SetParent(objParente.transform);
-            WaiPointMEP novoWP = novoIndicador.AddComponent<WaiPointMEP>();
+            WaiPointCYVEVIA novoWP = novoIndicador.AddComponent<WaiPointCYVEVIA>();
             novoWP.isSpawner = isSpawner;
             novoWP.isCustomSpawner = isCustomSpawner;
             if (altWayPoint != null) {
@@ -92,7 +92,7 @@ public class AutoNextWaypoints : MonoBehaviour
 
             try
             {
-                WaiPointMEP existente = controlPointsList[pos].GetComponent<WaiPointMEP>();
+                WaiPointCYVEVIA existente = controlPointsList[pos].GetComponent<WaiPointCYVEVIA>();
                 InstanciaWaypoint(newPos, existente.isSpawner, existente.isCustomSpawner, existente.altWayPoint);
             } catch {
             }
@@ -175,7 +175,7 @@ public class AutoNextWaypoints : MonoBehaviour
     void AtribuiNextWaypointsAgora()
     {
         //atribui nextwaypoints
-        WaiPointMEP[] todosBegin = objParente.transform.GetComponentsInChildren<WaiPointMEP>();
+        WaiPointCYVEVIA[] todosBegin = objParente.transform.GetComponentsInChildren<WaiPointCYVEVIA>();
         int CustomSpawnerCounter = 0;
 
         if (reverseOrder)
@@ -228,7 +228,7 @@ public class AutoNextWaypoints : MonoBehaviour
     public void AtribuiNextWaypointsAgoraLegacy()
     {
         //atribui nextwaypoints
-        WaiPointMEP[] todosBegin = transform.GetComponentsInChildren<WaiPointMEP>();
+        WaiPointCYVEVIA[] todosBegin = transform.GetComponentsInChildren<WaiPointCYVEVIA>();
         int CustomSpawnerCounter = 0;
 
         if (reverseOrder)

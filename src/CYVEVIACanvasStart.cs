@@ -553,7 +553,7 @@ public class CYVEVIACanvasStart : UnityEngine.MonoBehaviour
 	{
 		// Loads the preload scene additively, and only while no cyveviaRootPreload instance
 		// exists, so it is never stacked twice.
-		if (cyveviaRootPreload.instancia == null)
+		if (mepRootPreload.instancia == null)
 		{
 			UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("XXPCPRELOAD", UnityEngine.SceneManagement.LoadSceneMode.Additive);
 		}

@@ -11,7 +11,7 @@ public class CarregaBusNoInicio : MonoBehaviour {
     string strBusPraCarregar;   //não usar esse valor antes de rodar o Start()
     string strEntryPointPraUsar;    //não usar esse valor antes de rodar o Start()
 
-    public MepMobileControls mobileControls;
+    public CyveviaMobileControls mobileControls;
     public FPSDisplay fpsScript;
     public GameObject busJogavel;
     public static Transform entryPointPraPosicionar;
@@ -56,7 +56,7 @@ public class CarregaBusNoInicio : MonoBehaviour {
                 yield return new WaitForSeconds (0.3f);
             }
         }
-        strBusPraCarregar = MepPrefs.GetString ("bus", "pbc");
+        strBusPraCarregar = CyveviaPrefs.GetString ("bus", "pbc");
         // Only these three buses get a "lite" variant, and only when lite buses are enabled.
         if (strBusPraCarregar.Equals ("Mond08") || strBusPraCarregar.Equals ("tgv") || strBusPraCarregar.Equals ("t14")) {
             if (MEPCONTROL.usarBusLite) {
@@ -92,10 +92,10 @@ public class CarregaBusNoInicio : MonoBehaviour {
             ) {
             strBusPraCarregar += "manual";
         }
-        strEntryPointPraUsar = MepPrefs.GetString ("entrypoint", "DEFAULT");
+        strEntryPointPraUsar = CyveviaPrefs.GetString ("entrypoint", "DEFAULT");
         switch (tipoDeModACarregar) {
             case tipoDeModBus.viaResourcesFolder:
-            MepMobileControls.instance.DesativaMsgDeTeste();
+            CyveviaMobileControls.instance.DesativaMsgDeTeste();
             break;
             case tipoDeModBus.viaScene:
             // The bus scene is added on top of the map, and its root object must carry the same
@@ -103,12 +103,12 @@ public class CarregaBusNoInicio : MonoBehaviour {
             UnityEngine.AsyncOperation async = SceneManager.LoadSceneAsync (strBusPraCarregar, LoadSceneMode.Additive);
             yield return async;
             busJogavel = GameObject.Find (strBusPraCarregar);
-            MepMobileControls.instance.DesativaMsgDeTeste();
+            CyveviaMobileControls.instance.DesativaMsgDeTeste();
             break;
             case tipoDeModBus.viaModV1:
             //primeiro tenta carregar o debug console
             try {
-                int carregarConsoleDebug = MepPrefs.GetInt("carregarConsoleDebug", 0);
+                int carregarConsoleDebug = CyveviaPrefs.GetInt("carregarConsoleDebug", 0);
                 if (carregarConsoleDebug == 1) {
                     var cons = Instantiate(Resources.Load("IngameDebugConsole")) as GameObject;
                     IngameDebugConsole.DebugLogManager scrIDC = cons.GetComponent<IngameDebugConsole.DebugLogManager>();
@@ -118,7 +118,7 @@ public class CarregaBusNoInicio : MonoBehaviour {
                 var novo = new GameObject();
                 var scr = novo.AddComponent<CarregaModBusV1>();
                 // "zzz" is only the fallback when no mod folder or skin was saved.
-                busJogavel = scr.LoadBusModV1(MepPrefs.GetString ("onibusDaPasta", "zzz"), MepPrefs.GetString ("skinDoMod", "zzz"));
+                busJogavel = scr.LoadBusModV1(CyveviaPrefs.GetString ("onibusDaPasta", "zzz"), CyveviaPrefs.GetString ("skinDoMod", "zzz"));
                 // The helper object only hosts the loader call and is removed once the bus is
                 // returned.
                 Destroy(novo);
@@ -139,7 +139,7 @@ public class CarregaBusNoInicio : MonoBehaviour {
             scriptMouseOrbit.PosicaoCamF1 = GameObject.Find ("CamPos/CabecaMotorista/Motorista").transform;
             scriptMouseOrbit.PosicaoCamF2 = GameObject.Find ("CamPos/Tras").transform;
 
-            Mep.MEPControlesBus scriptControlesBus = busJogavel.GetComponent<Mep.MEPControlesBus> ();
+            Cyvevia.CYVEVIAControlesBus scriptControlesBus = busJogavel.GetComponent<Cyvevia.CYVEVIAControlesBus> ();
             scriptControlesBus.scriptMobileControls = mobileControls;
             fpsScript.ctrlBus = scriptControlesBus;
             fpsScript.jaAchouCtrlBus = true;
@@ -156,10 +156,10 @@ public class CarregaBusNoInicio : MonoBehaviour {
             //chamar essas lin acima antes de desativar o outro busao
 
             try {
-                bool camInterna = MepPrefs.GetInt("retrovisorMeio", 0) == 0;
+                bool camInterna = CyveviaPrefs.GetInt("retrovisorMeio", 0) == 0;
                 // The reduced F1 mesh is used only with the interior camera (retrovisorMeio 0) and
                 // otimizarF1 on (default 1).
-                bool usarBusReduzido = MepPrefs.GetInt("otimizarF1", 1) == 1 && camInterna;
+                bool usarBusReduzido = CyveviaPrefs.GetInt("otimizarF1", 1) == 1 && camInterna;
                 if (usarBusReduzido) {
                     scriptMouseOrbit.objBusaoCamF1 = GameObject.Find("meshF1");
                     scriptMouseOrbit.objBusaoCamCompleto = GameObject.Find("meshCompleto");
@@ -175,11 +175,11 @@ public class CarregaBusNoInicio : MonoBehaviour {
             mobileControls.busaoJogador = busJogavel;
             mobileControls.scriptMouseOrbit = scriptMouseOrbit;
             mobileControls.scriptControlesBus = scriptControlesBus;
-            mobileControls.scriptPortas = busJogavel.GetComponent<MEPCtrlPortasPeds> ();
+            mobileControls.scriptPortas = busJogavel.GetComponent<CYVEVIACtrlPortasPeds> ();
             mobileControls.ehCambioManual = scriptControlesBus.ehCambioManual;
             mobileControls.AtualizaCambios();
             if (scriptControlesBus.ehCambioManual) {
-                mobileControls.scriptInputVPP = busJogavel.GetComponent<VPStandardInputMep> ();
+                mobileControls.scriptInputVPP = busJogavel.GetComponent<VPStandardInputCyvevia> ();
             }
             try {
                 mobileControls.objMotoristaJogador = GameObject.FindGameObjectsWithTag ("Motorista") [0];
@@ -208,7 +208,7 @@ public class CarregaBusNoInicio : MonoBehaviour {
                     entryPointPraPosicionar.gameObject.SetActive (true);
                     busJogavel.transform.position = entryPointPraPosicionar.position;
                     busJogavel.transform.rotation = entryPointPraPosicionar.rotation;
-                    MepPrefs.SetInt ("letreiro", -1);
+                    CyveviaPrefs.SetInt ("letreiro", -1);
                     busJogavel.SendMessage ("TrocaItinerarioAutomatico");
                     if (primeiroLoadNaSessao) {
                         // Sky and rain are created only on the first load, so a reload does not
@@ -243,13 +243,13 @@ public class CarregaBusNoInicio : MonoBehaviour {
         }
         FloatingOrigin.temQueEsperarNoComeco = false;
         try {
-            if (MepMobileControls.instance != null) {
-                MepMobileControls.instance.AtualizaMsgNaoColaboradores ();
-                MepMobileControls.instance.AtualizaVolume ();
+            if (CyveviaMobileControls.instance != null) {
+                CyveviaMobileControls.instance.AtualizaMsgNaoColaboradores ();
+                CyveviaMobileControls.instance.AtualizaVolume ();
             }
         } catch { }
-        if (MepMobileControls.instance != null) {
-            MepMobileControls.instance.MostraTelaEspera (false);
+        if (CyveviaMobileControls.instance != null) {
+            CyveviaMobileControls.instance.MostraTelaEspera (false);
         }
         if (audioDemo.instance != null) {
             try {
@@ -265,17 +265,17 @@ public class CarregaBusNoInicio : MonoBehaviour {
     }
 
     void Start () {
-        if (MepMobileControls.instance != null) {
-            MepMobileControls.instance.MostraTelaEspera (true);
+        if (CyveviaMobileControls.instance != null) {
+            CyveviaMobileControls.instance.MostraTelaEspera (true);
         }
         bool carregarVozes = false;
-        carregarVozes = MepPrefs.GetInt ("somPassageirosComMotorista", 0) == 1;
+        carregarVozes = CyveviaPrefs.GetInt ("somPassageirosComMotorista", 0) == 1;
         if (carregarVozes) {
             Debug.Log ("Carregando vozes dos passageiros!");
             Instantiate (Resources.Load ("vozesPassageiros"));
         }
         Debug.LogError ("Mapa usando tiles: " + MEPCONTROL.EhMapaContinuo ());
-        if (MepPrefs.GetInt ("usarModBus", 0) == 1) {
+        if (CyveviaPrefs.GetInt ("usarModBus", 0) == 1) {
             // The choice is made before the coroutine starts, and Update uses it to allow reload
             // only for mod buses.
             tipoDeModACarregar = tipoDeModBus.viaModV1;
@@ -300,13 +300,13 @@ public class CarregaBusNoInicio : MonoBehaviour {
         if (MEPCONTROL.apertandoShift) {
             DicCacheMods.ClearCache();
         }
-        MepMobileControls.instance.ClicouFreeCameraLivre();
+        CyveviaMobileControls.instance.ClicouFreeCameraLivre();
         Camera.main.transform.SetParent(null);
-        MepMobileControls.instance.DestroiTodosOsPassageirosDoBusaoAtual();
+        CyveviaMobileControls.instance.DestroiTodosOsPassageirosDoBusaoAtual();
         try {
             // Destroyed immediately so the old bus is gone before CarregaBusAgora searches for
             // objects by name.
-            DestroyImmediate(MepMobileControls.instance.busaoJogador, false);
+            DestroyImmediate(CyveviaMobileControls.instance.busaoJogador, false);
         } catch { }
         StartCoroutine(CarregaBusAgora());
     }

@@ -2234,26 +2234,26 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                                     sou.transform.localRotation = Quaternion.identity;
 
-                                    CyveviaSomMotor ssm = sou.AddComponent<CyveviaSomMotor>();
+                                    MepSomMotor ssm = sou.AddComponent<MepSomMotor>();
                                     ssm.somMng = sm;
                                     ssm.onClip = CyveviaUtils.CarregaSom(fileSound);
 
                                     switch (ini.ReadValue(nomeDaSessao, "whenToPlay", "allCams"))
                                     {
                                         case "allCams":
-                                            ssm.typeCam = CyveviaSomMotor.whenToPlay.allCams;
+                                            ssm.typeCam = MepSomMotor.whenToPlay.allCams;
                                             break;
                                         case "driverCam":
-                                            ssm.typeCam = CyveviaSomMotor.whenToPlay.driverCam;
+                                            ssm.typeCam = MepSomMotor.whenToPlay.driverCam;
                                             break;
                                         case "passengerCam":
-                                            ssm.typeCam = CyveviaSomMotor.whenToPlay.passengerCam;
+                                            ssm.typeCam = MepSomMotor.whenToPlay.passengerCam;
                                             break;
                                         case "externalCam":
-                                            ssm.typeCam = CyveviaSomMotor.whenToPlay.externalCam;
+                                            ssm.typeCam = MepSomMotor.whenToPlay.externalCam;
                                             break;
                                         case "internalCam":
-                                            ssm.typeCam = CyveviaSomMotor.whenToPlay.internalCam;
+                                            ssm.typeCam = MepSomMotor.whenToPlay.internalCam;
                                             break;
                                     }
 

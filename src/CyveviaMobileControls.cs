@@ -1,5 +1,4 @@
 using Cyvevia;
-using Cyvevia.Prefs;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
@@ -598,7 +597,7 @@ public class CyveviaMobileControls : MonoBehaviour
     public void ClicouSalvarSaveGameNum(int id)
     {
         // The save slot file is named by its number plus .txt, and a screenshot is taken.
-        StartCoroutine(GerenciaSaveGames.SaveSaveGame(id.ToString() + ".txt", notificaECapturaScreenshot: true));
+        StartCoroutine(GerenciaSaveGames.SaveSaveGame(id.ToString() + ".txt", mostrarConfirmacao: true));
     }
 
     public void MostraOcultaControlesEnviro()
@@ -787,8 +786,8 @@ public class CyveviaMobileControls : MonoBehaviour
     public void AjusteCorDefault()
     {
 
-        // Only the carvalhoHouse ambient uses flat white light. Every other ambient uses trilight.
-        if (MEPCONTROL.tipoAmbiente != MEPCONTROL.tdsTipoAmbiente.carvalhoHouse)
+        // Only the EnviroSemLuzReal ambient uses flat white light. Every other ambient uses trilight.
+        if (MEPCONTROL.tipoAmbiente != MEPCONTROL.TipoDataHoraClima.EnviroSemLuzReal)
         {
             RenderSettings.ambientMode = UnityEngine.Rendering.AmbientMode.Trilight;
         }
@@ -802,7 +801,7 @@ public class CyveviaMobileControls : MonoBehaviour
 
     public void AjusteCorBaseadaNoCeu()
     {
-        if (MEPCONTROL.tipoAmbiente != MEPCONTROL.tdsTipoAmbiente.carvalhoHouse)
+        if (MEPCONTROL.tipoAmbiente != MEPCONTROL.TipoDataHoraClima.EnviroSemLuzReal)
         {
             RenderSettings.ambientMode = UnityEngine.Rendering.AmbientMode.Trilight;
         }
@@ -2031,7 +2030,7 @@ public class CyveviaMobileControls : MonoBehaviour
     /// </summary>
     public void ResetCameraInternaAgora()
     {
-        if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna || MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camBotoesPainel)
+        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna || MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camBotoesPainel)
         {
             scriptMouseOrbit.CameraF1();
         }
@@ -2041,11 +2040,11 @@ public class CyveviaMobileControls : MonoBehaviour
     {
         // This cycles interior → cabin → exterior → interior. Any camera other than those two goes
         // to interior.
-        if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna)
+        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna)
         {
             scriptMouseOrbit.CameraF2();
         }
-        else if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camSalao)
+        else if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camSalao)
         {
             scriptMouseOrbit.CameraF3();
         }
@@ -2368,7 +2367,7 @@ public class CyveviaMobileControls : MonoBehaviour
     {
         // In free camera the numeric direction moves the camera. Otherwise it rotates around the
         // bus. The codes follow numpad layout: 4 left, 6 right, 8 up, 2 down.
-        if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camExternaLivre)
+        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camExternaLivre)
         {
             scriptMouseOrbit.MoveCameraLivre(direcao);
             return;
@@ -2416,7 +2415,7 @@ public class CyveviaMobileControls : MonoBehaviour
         // hid it.
         if (!MEPCONTROL.esconderControlesMobile)
         {
-            mostrarBotoesCamLivre = (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camExternaLivre);
+            mostrarBotoesCamLivre = (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camExternaLivre);
             // Mode 2 hides all UI, so the free-camera buttons stay hidden as well.
             if (mostrarInterface == 2)
             {

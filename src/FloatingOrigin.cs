@@ -11,7 +11,7 @@ public class FloatingOrigin : MonoBehaviour
     public Vector3 cameraPosition;
     private bool ativarMovida = true;
     public float distanciaDaOrigem;
-    public Mep.MEPControlesBus scriptJogador;
+    public Cyvevia.CYVEVIAControlesBus scriptJogador;
     private float thresholdParado = 100;
     private float thresholdAndando = 99999;
     // Use this for initialization

@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 using Xefier.Threading;
 using Xefier.Threading.Asynchronous;
 using Cyvevia;
+using XenStudio.UI;
 using System;
 /// <summary>
 /// Writes and reads INI savegames under persistentDataPath/savegames with every key in section

@@ -12,7 +12,7 @@ public class MEPCONTROL : MonoBehaviour
   public static bool esconderControlesMobile;
   public static MEPCONTROL instance;
   public static int contadorCenasCarregandoNaoTiled;
-  public MepMobileControls scriptMepMobileCtrls;
+  public CyveviaMobileControls scriptMepMobileCtrls;
   public static Light tempLight;
   private float temperaturaExternaStart;
   public static bool apertandoShift;
@@ -230,7 +230,7 @@ public class MEPCONTROL : MonoBehaviour
       Resources.UnloadUnusedAssets();
       RenderSettings.skybox = (Resources.Load("imgsSkyBoxDia/0") as Material);
     }
-    MepPrefs.SetInt("indexCeu", MEPCONTROL.indexCeu);
+    CyveviaPrefs.SetInt("indexCeu", MEPCONTROL.indexCeu);
     DynamicGI.UpdateEnvironment();
   }
 
@@ -249,7 +249,7 @@ public class MEPCONTROL : MonoBehaviour
       Resources.UnloadUnusedAssets();
       RenderSettings.skybox = (Resources.Load("imgsSkyBoxNoite/0") as Material);
     }
-    MepPrefs.SetInt("indexCeuNoite", MEPCONTROL.indexCeuNoite);
+    CyveviaPrefs.SetInt("indexCeuNoite", MEPCONTROL.indexCeuNoite);
     DynamicGI.UpdateEnvironment();
   }
 
@@ -268,7 +268,7 @@ public class MEPCONTROL : MonoBehaviour
       Resources.UnloadUnusedAssets();
       RenderSettings.skybox = (Resources.Load("imgsSkyBoxDiaChuva/0") as Material);
     }
-    MepPrefs.SetInt("indexCeuChuva", MEPCONTROL.indexCeuChuva);
+    CyveviaPrefs.SetInt("indexCeuChuva", MEPCONTROL.indexCeuChuva);
     DynamicGI.UpdateEnvironment();
   }
 
@@ -347,8 +347,8 @@ public class MEPCONTROL : MonoBehaviour
     MEPCONTROL.apertandoCtrl = UnityEngine.Input.GetKey(KeyCode.LeftControl) || UnityEngine.Input.GetKey(KeyCode.RightControl);
     MEPCONTROL.apertandoAlt = UnityEngine.Input.GetKey(KeyCode.LeftAlt) || UnityEngine.Input.GetKey(KeyCode.RightAlt);
     // Game input is blocked while the console is open. That also blocks the screenshot key below.
-    MEPCONTROL.allowGameInput = !MepCanvasPC.consoleAtivo;
-    if (MEPCONTROL.allowGameInput && UnityEngine.Input.GetButtonUp(MepInputConstants.strScreenshot))
+    MEPCONTROL.allowGameInput = !CyveviaCanvasPC.consoleAtivo;
+    if (MEPCONTROL.allowGameInput && UnityEngine.Input.GetButtonUp(CyveviaInputConstants.strScreenshot))
       this.CapturaScreenshot();
     // Inside the cabin, traffic is loud only with the driver's window open. Outside it is always
     // loud.
@@ -523,14 +523,14 @@ public class MEPCONTROL : MonoBehaviour
     if (MEPCONTROL.gerarModCodificado)
       Debug.Log((object) "Gerar MOD TIPO C1: SIM!");
     this.cameraAtual = this.GetComponent<Camera>();
-    MEPCONTROL.otimizarLuzesDistantes = MepPrefs.GetInt("otimizarLuzesDistantes", 1) == 1;
-    MEPCONTROL.distanciaVisivel = (float) MepPrefs.GetInt("distanciaVisivel", 150);
+    MEPCONTROL.otimizarLuzesDistantes = CyveviaPrefs.GetInt("otimizarLuzesDistantes", 1) == 1;
+    MEPCONTROL.distanciaVisivel = (float) CyveviaPrefs.GetInt("distanciaVisivel", 150);
     // Clamps the saved view distance to at least 50 so a zero or negative preference cannot leave
     // the camera seeing almost nothing.
     if ((double) MEPCONTROL.distanciaVisivel <= 50.0)
       MEPCONTROL.distanciaVisivel = 50f;
     this.cameraAtual.farClipPlane = MEPCONTROL.distanciaVisivel;
-    MEPCONTROL.usarDistanciaDinamica = MepPrefs.GetInt("usarDistanciaDinamica", 1) == 1;
+    MEPCONTROL.usarDistanciaDinamica = CyveviaPrefs.GetInt("usarDistanciaDinamica", 1) == 1;
     // These reset the inspector values on every Awake, so the adjustments below always start from
     // 20 fps, 150 and 500.
     this.distanciaDinamicaMinFPS = 20;
@@ -543,51 +543,51 @@ public class MEPCONTROL : MonoBehaviour
       this.distanciaDinamicaMinDist = MEPCONTROL.distanciaVisivel - 10f;
     if ((double) MEPCONTROL.distanciaVisivel >= (double) this.distanciaDinamicaMaxDist)
       this.distanciaDinamicaMaxDist = MEPCONTROL.distanciaVisivel + 10f;
-    MEPCONTROL.tipoAntiAliasing = MepPrefs.GetInt("tipoAntiAliasing", 1);
-    MEPCONTROL.usarEfeitos = (MEPCONTROL.tiposEfeios) MepPrefs.GetInt("usarEfeitos", 0);
-    MEPCONTROL.usarAO = MepPrefs.GetInt("usarAO", 0) == 1;
+    MEPCONTROL.tipoAntiAliasing = CyveviaPrefs.GetInt("tipoAntiAliasing", 1);
+    MEPCONTROL.usarEfeitos = (MEPCONTROL.tiposEfeios) CyveviaPrefs.GetInt("usarEfeitos", 0);
+    MEPCONTROL.usarAO = CyveviaPrefs.GetInt("usarAO", 0) == 1;
     MEPCONTROL.otimizarEspelhos = true;
-    MEPCONTROL.espelhosMaisQualidade = MepPrefs.GetInt("espelhosMaisQualidade", 0) == 1;
-    MEPCONTROL.usarReflexos = MepPrefs.GetInt("usarReflexos", 0) == 1;
-    MEPCONTROL.usarSombras = MepPrefs.GetInt("usarSombras", 0) == 1;
+    MEPCONTROL.espelhosMaisQualidade = CyveviaPrefs.GetInt("espelhosMaisQualidade", 0) == 1;
+    MEPCONTROL.usarReflexos = CyveviaPrefs.GetInt("usarReflexos", 0) == 1;
+    MEPCONTROL.usarSombras = CyveviaPrefs.GetInt("usarSombras", 0) == 1;
     // Night shadows can only be on when shadows are on. AlteraQualidadeSombras keeps both flags
     // equal.
     if (MEPCONTROL.usarSombras)
-      MEPCONTROL.usarSombrasDeNoite = MepPrefs.GetInt("usarSombrasDeNoite", 0) == 1;
+      MEPCONTROL.usarSombrasDeNoite = CyveviaPrefs.GetInt("usarSombrasDeNoite", 0) == 1;
     else
       MEPCONTROL.usarSombrasDeNoite = false;
-    this.usarAntialiasing = MepPrefs.GetInt("usarAntialiasing", 0) == 1;
-    MEPCONTROL.usarXFrameAccelerator = MepPrefs.GetInt("usarXFrameAccelerator", 0) == 1;
-    MEPCONTROL.usarFog = MepPrefs.GetInt("usarFog", 0) == 1;
-    MEPCONTROL.EhNoite = MepPrefs.GetInt("jogarANoite", 0) == 1;
-    MEPCONTROL.usarArvores3D = MepPrefs.GetInt("arvores3D", 0) == 1;
-    MEPCONTROL.usarCobrador = MepPrefs.GetInt("usarCobrador", 0) == 1;
-    MEPCONTROL.usarPlacas = MepPrefs.GetInt("usarPlacas", 0) == 1;
-    MEPCONTROL.userQuerGPS = MepPrefs.GetInt("usarGPS", 1) == 1;
-    MEPCONTROL.usarParticulasJogador = MepPrefs.GetInt("particulasJogador", 1) == 1;
+    this.usarAntialiasing = CyveviaPrefs.GetInt("usarAntialiasing", 0) == 1;
+    MEPCONTROL.usarXFrameAccelerator = CyveviaPrefs.GetInt("usarXFrameAccelerator", 0) == 1;
+    MEPCONTROL.usarFog = CyveviaPrefs.GetInt("usarFog", 0) == 1;
+    MEPCONTROL.EhNoite = CyveviaPrefs.GetInt("jogarANoite", 0) == 1;
+    MEPCONTROL.usarArvores3D = CyveviaPrefs.GetInt("arvores3D", 0) == 1;
+    MEPCONTROL.usarCobrador = CyveviaPrefs.GetInt("usarCobrador", 0) == 1;
+    MEPCONTROL.usarPlacas = CyveviaPrefs.GetInt("usarPlacas", 0) == 1;
+    MEPCONTROL.userQuerGPS = CyveviaPrefs.GetInt("usarGPS", 1) == 1;
+    MEPCONTROL.usarParticulasJogador = CyveviaPrefs.GetInt("particulasJogador", 1) == 1;
     MEPCONTROL.usarParticulasCenario = MEPCONTROL.usarParticulasJogador;
     MEPCONTROL.jogarTempoLocal = false;
-    MEPCONTROL.usarBusLite = MepPrefs.GetInt("otimizarF1", 1) == 1;
-    MEPCONTROL.usarBusManual = MepPrefs.GetInt("usarCambioManual", 0) == 1;
-    MEPCONTROL.usarVPPAutomatico = MepPrefs.GetInt("usarVPPAutomatico", 1) == 1;
-    MEPCONTROL.usarESC = MepPrefs.GetInt("usarESC", 1) == 1;
-    MEPCONTROL.usarASR = MepPrefs.GetInt("usarASR", 1) == 1;
-    MEPCONTROL.usarTCS = MepPrefs.GetInt("usarTCS", 1) == 1;
-    MEPCONTROL.usarABS = MepPrefs.GetInt("usarABS", 1) == 1;
-    MEPCONTROL.usarSteeringHelp = MepPrefs.GetInt("usarSteeringHelp", 1) == 1;
-    MEPCONTROL.usarEmbreagem = MepPrefs.GetInt("usarEmbreagem", 0) == 1;
-    MEPCONTROL.suavizarAceleracao = MepPrefs.GetInt("suavizarAceleracao", 1) == 1;
+    MEPCONTROL.usarBusLite = CyveviaPrefs.GetInt("otimizarF1", 1) == 1;
+    MEPCONTROL.usarBusManual = CyveviaPrefs.GetInt("usarCambioManual", 0) == 1;
+    MEPCONTROL.usarVPPAutomatico = CyveviaPrefs.GetInt("usarVPPAutomatico", 1) == 1;
+    MEPCONTROL.usarESC = CyveviaPrefs.GetInt("usarESC", 1) == 1;
+    MEPCONTROL.usarASR = CyveviaPrefs.GetInt("usarASR", 1) == 1;
+    MEPCONTROL.usarTCS = CyveviaPrefs.GetInt("usarTCS", 1) == 1;
+    MEPCONTROL.usarABS = CyveviaPrefs.GetInt("usarABS", 1) == 1;
+    MEPCONTROL.usarSteeringHelp = CyveviaPrefs.GetInt("usarSteeringHelp", 1) == 1;
+    MEPCONTROL.usarEmbreagem = CyveviaPrefs.GetInt("usarEmbreagem", 0) == 1;
+    MEPCONTROL.suavizarAceleracao = CyveviaPrefs.GetInt("suavizarAceleracao", 1) == 1;
     MEPCONTROL.iniciarComBusLigadoEngatado = true;
-    MEPCONTROL.multiplicadorFreioVolante = MepPrefs.GetFloat("multiplicadorFreioVolante", MEPCONTROL.multiplicadorFreioVolante);
+    MEPCONTROL.multiplicadorFreioVolante = CyveviaPrefs.GetFloat("multiplicadorFreioVolante", MEPCONTROL.multiplicadorFreioVolante);
     // Driving aid on only when the multiplier is 1 or more. The default of 1 counts as active.
     MEPCONTROL.multiplicadorFreioVolanteAtivado = (double) MEPCONTROL.multiplicadorFreioVolante >= 1.0;
-    MEPCONTROL.mostrarInfo = MepPrefs.GetInt("mostrarFPS", 0) == 1;
+    MEPCONTROL.mostrarInfo = CyveviaPrefs.GetInt("mostrarFPS", 0) == 1;
     // Stored as a whole percent (0 to 100) and kept as a fraction, so the default 100 becomes 1.0.
-    MEPCONTROL.porcentagemPassageiros = (float) MepPrefs.GetInt("porcentagemPassageiros", 100) * 0.01f;
+    MEPCONTROL.porcentagemPassageiros = (float) CyveviaPrefs.GetInt("porcentagemPassageiros", 100) * 0.01f;
     // Every stored value 0 to 2 maps to the static skybox, and other values leave tipoAmbiente
     // unchanged. As a result, TemLuzReal and UsarEnviro are false whenever one of these cases
     // matches.
-    switch (MepPrefs.GetInt("tipoAmbiente", 0))
+    switch (CyveviaPrefs.GetInt("tipoAmbiente", 0))
     {
       case 0:
         MEPCONTROL.tipoAmbiente = MEPCONTROL.TipoDataHoraClima.SimplesStaticSkybox;
@@ -604,15 +604,15 @@ public class MEPCONTROL : MonoBehaviour
     // Whatever the settings, this sets SSR to false, the same value assigned just above.
     if (MEPCONTROL.usarReflexos && MEPCONTROL.TemLuzReal() && MEPCONTROL.TahUsandoEfeitos())
       MEPCONTROL.usarReflexosSSR = false;
-    MEPCONTROL.userQuerChuva = MepPrefs.GetInt("tahChovendo", 0) == 1;
+    MEPCONTROL.userQuerChuva = CyveviaPrefs.GetInt("tahChovendo", 0) == 1;
     MEPCONTROL.TahChovendo = MEPCONTROL.userQuerChuva;
     MEPCONTROL.TipoChuva = 1;
-    MEPCONTROL.indexCeu = MepPrefs.GetInt("indexCeu", 0);
-    MEPCONTROL.indexCeuNoite = MepPrefs.GetInt("indexCeuNoite", 0);
-    MEPCONTROL.indexCeuChuva = MepPrefs.GetInt("indexCeuChuva", 0);
+    MEPCONTROL.indexCeu = CyveviaPrefs.GetInt("indexCeu", 0);
+    MEPCONTROL.indexCeuNoite = CyveviaPrefs.GetInt("indexCeuNoite", 0);
+    MEPCONTROL.indexCeuChuva = CyveviaPrefs.GetInt("indexCeuChuva", 0);
     // Inverted preference: "simpler graphics" = 0 turns on skybox-based ambient light in
     // DiaOuNoite.
-    this.usarCorAmbienteBaseadaNoCeu = MepPrefs.GetInt("graficosMaisSimples", 1) == 0;
+    this.usarCorAmbienteBaseadaNoCeu = CyveviaPrefs.GetInt("graficosMaisSimples", 1) == 0;
     // Deferred shading only with real lights and when permitirDeferred allows it. Every other case
     // renders forward.
     if (MEPCONTROL.TemLuzReal())
@@ -635,7 +635,7 @@ public class MEPCONTROL : MonoBehaviour
       MEPCONTROL.resolucaoInicialW = Screen.currentResolution.width;
       MEPCONTROL.resolucaoInicialH = Screen.currentResolution.height;
     }
-    switch (MepPrefs.GetInt("resolucao", 0))
+    switch (CyveviaPrefs.GetInt("resolucao", 0))
     {
       case 0:
         Screen.SetResolution(MEPCONTROL.resolucaoInicialW, MEPCONTROL.resolucaoInicialH, true);
@@ -666,10 +666,10 @@ public class MEPCONTROL : MonoBehaviour
         }
         break;
     }
-    string str = MepPrefs.GetString("mapa", "Aricanduva");
+    string str = CyveviaPrefs.GetString("mapa", "Aricanduva");
     try
     {
-      if (MepPrefs.GetInt("usarSkinsDoMapa", 1) == 1)
+      if (CyveviaPrefs.GetInt("usarSkinsDoMapa", 1) == 1)
       {
         Debug.LogError((object) "Carregando skins do mapa...");
         try
@@ -693,7 +693,7 @@ public class MEPCONTROL : MonoBehaviour
     }
     try
     {
-      if (MepPrefs.GetInt("usarTrensDoMapa", 0) == 1)
+      if (CyveviaPrefs.GetInt("usarTrensDoMapa", 0) == 1)
       {
         Debug.LogError((object) "Carregando trens do mapa...");
         try

@@ -8,7 +8,7 @@ public class MepCanvasAeroSurface : MonoBehaviour
 
     public void aplicarInputCoeficientes()
     {
-       foreach (MepVPAeroSurface AS in FindObjectsOfType(typeof(MepVPAeroSurface)))
+       foreach (CyveviaVPAeroSurface AS in FindObjectsOfType(typeof(CyveviaVPAeroSurface)))
             {
                 AS.dragCoefficient = float.Parse(inputDragCoefficient.text);
                 AS.downforceCoefficient = float.Parse(inputDownForceCoefficient.text);

@@ -22,8 +22,8 @@ public class MepSkinManager : MonoBehaviour
         // The last MepSkinManager to awake overwrites the static instance.
         instance = this;
 
-        usarSkinsDoMapa = MepPrefs.GetInt("usarSkinsDoMapa", 1) == 1;
-        usarModsDeSkinsNoTrafego = MepPrefs.GetInt("usarModsDeSkinsNoTrafego", 1) == 1;
+        usarSkinsDoMapa = CyveviaPrefs.GetInt("usarSkinsDoMapa", 1) == 1;
+        usarModsDeSkinsNoTrafego = CyveviaPrefs.GetInt("usarModsDeSkinsNoTrafego", 1) == 1;
 
         if (usarModsDeSkinsNoTrafego) CarregaSkinsDosMods();
     }
@@ -101,7 +101,7 @@ public class MepSkinManager : MonoBehaviour
     {
         //carrega as skins do mapa atual
 
-        string nomeMapa = MepPrefs.GetString("mapa", "Aricanduva");
+        string nomeMapa = CyveviaPrefs.GetString("mapa", "Aricanduva");
 
         try
         {

@@ -6,7 +6,7 @@ public class MepSomMotor : MonoBehaviour {
 	/// AceitaPlayOnly.
 	/// </summary>
 	public enum whenToPlay {allCams, driverCam, passengerCam, externalCam, internalCam};
-    public MepSomMotorManager somMng;
+    public CyveviaSomMotorManager somMng;
 
 	public whenToPlay typeCam;
 	
@@ -51,7 +51,7 @@ public class MepSomMotor : MonoBehaviour {
 		{
 			// The turbo layer is opt-in: unless the preference is 1, the object is removed before
 			// any AudioSource is created.
-			bool usarSomDoTurbo = MepPrefs.GetInt("useTurboAudio", 0) == 1;
+			bool usarSomDoTurbo = CyveviaPrefs.GetInt("useTurboAudio", 0) == 1;
 			if (!usarSomDoTurbo)
 			{
 				Destroy(gameObject);
@@ -65,7 +65,7 @@ public class MepSomMotor : MonoBehaviour {
             // parent throws and is swallowed, leaving somMng null.
             if(somMng == null)
             {
-                somMng = transform.parent.GetComponent<MepSomMotorManager>();
+                somMng = transform.parent.GetComponent<CyveviaSomMotorManager>();
             }    
         }
         catch

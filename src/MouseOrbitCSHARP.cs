@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Mep;
+using Cyvevia;
 #if UNITY_STANDALONE_WIN
 /*! \brief  Classe que controla as cameras da cena de jogo
 */
@@ -16,9 +16,9 @@ public class MouseOrbitCSHARP : MonoBehaviour
 	public bool temQueResetarContadorDaCamera = false;
 
 	public bool podeMoverCamera = true;
-	public Mep.MEPControlesBus scriptMepControlesBus;
+	public Cyvevia.CYVEVIAControlesBus scriptMepControlesBus;
 	[HideInInspector]
-	public MepMobileControls scriptMepMobileCtrls;
+	public CyveviaMobileControls scriptMepMobileCtrls;
 	public Transform Target, PosicaoCamF1, PosicaoCamF2;
 	public int posCameraBotoesPainel = -1;
 	public float Distance = 5.0f;
@@ -62,7 +62,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 	{
 		instance = this;
 		camAtual = GetComponent<Camera>();
-		scriptMepMobileCtrls = FindObjectOfType(typeof(MepMobileControls)) as MepMobileControls;
+		scriptMepMobileCtrls = FindObjectOfType(typeof(CyveviaMobileControls)) as CyveviaMobileControls;
 
 		var angles = transform.eulerAngles;
 		x = angles.x;
@@ -286,7 +286,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 					CameraBotoesPainel(9);
 				}
 			}
-			if (Input.GetButtonUp(MepInputConstants.strButtonsCamera))
+			if (Input.GetButtonUp(CyveviaInputConstants.strButtonsCamera))
 			{
 				this.CamerasBotoesPainelAlterna();
 			}
@@ -406,23 +406,15 @@ public class MouseOrbitCSHARP : MonoBehaviour
 
 	void ProcessaGiroCamera()
 	{
-		switch (MepMobileControls.tipoControleEscolhido)
+		switch (CyveviaMobileControls.tipoControleEscolhido)
 		{
-			case MepMobileControls.tdsControles.teclado:
+			case CyveviaMobileControls.tdsControles.teclado:
 				if (Input.GetKey(KeyCode.LeftShift) || Input.GetMouseButton(2))
 				{
 					RotacionaCameraComMouseLivre();
 				}
 				break;
-			case MepMobileControls.tdsControles.tecladoNumerico:
-				if (Input.GetKey(KeyCode.LeftShift) || Input.GetMouseButton(2))
-				{
-					RotacionaCameraComMouseLivre();
-				}
-				RotacionaCameraComSetasProsLados();
-				RotacionaCameraComSetasPraCimaBaixo();
-				break;
-			case MepMobileControls.tdsControles.mouse:
+			case CyveviaMobileControls.tdsControles.tecladoNumerico:
 				if (Input.GetKey(KeyCode.LeftShift) || Input.GetMouseButton(2))
 				{
 					RotacionaCameraComMouseLivre();
@@ -430,7 +422,15 @@ public class MouseOrbitCSHARP : MonoBehaviour
 				RotacionaCameraComSetasProsLados();
 				RotacionaCameraComSetasPraCimaBaixo();
 				break;
-			case MepMobileControls.tdsControles.mouseETeclado:
+			case CyveviaMobileControls.tdsControles.mouse:
+				if (Input.GetKey(KeyCode.LeftShift) || Input.GetMouseButton(2))
+				{
+					RotacionaCameraComMouseLivre();
+				}
+				RotacionaCameraComSetasProsLados();
+				RotacionaCameraComSetasPraCimaBaixo();
+				break;
+			case CyveviaMobileControls.tdsControles.mouseETeclado:
 				if (Input.GetKey(KeyCode.LeftShift) || Input.GetMouseButton(2))
 				{
 					RotacionaCameraComMouseLivre();

@@ -9,7 +9,7 @@ public class NaoReclamaDaVelocidadeBaixa : MonoBehaviour
 		if (c.CompareTag("Player"))
 		{
 			// Inside a marked zone the low-speed complaint is turned off; leaving restores it.
-			Mep.MEPControlesBus.podeReclamarVelocidadeBaixa = false;
+			Cyvevia.CYVEVIAControlesBus.podeReclamarVelocidadeBaixa = false;
 		}
 	}
 
@@ -18,7 +18,7 @@ public class NaoReclamaDaVelocidadeBaixa : MonoBehaviour
 		if (c.CompareTag("Player"))
 		{
 			// Overlapping zones share one static flag, so exiting any zone re-enables complaints.
-			Mep.MEPControlesBus.podeReclamarVelocidadeBaixa = true;
+			Cyvevia.CYVEVIAControlesBus.podeReclamarVelocidadeBaixa = true;
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CielaSpike;
 
 /// <summary>
 /// Both classes are empty; nothing here runs.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class carregaCenarioTrigger : MonoBehaviour {
-    public MEPTile_Trigger meuCarregador;
+    public CYVEVIATile_Trigger meuCarregador;
     void OnTriggerEnter (Collider c) {
         try {
             if (c.CompareTag ("Player")) {

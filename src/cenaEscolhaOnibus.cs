@@ -74,12 +74,12 @@ public class cenaEscolhaOnibus : MonoBehaviour
 
         // The lite option defaults to on when nothing has been saved yet, unlike the other
         // toggles, which default to off.
-        usarVersaoLite.isOn = MepPrefs.GetInt("otimizarF1", 1) == 1;
+        usarVersaoLite.isOn = CyveviaPrefs.GetInt("otimizarF1", 1) == 1;
 
-        usarCambioManual.isOn = (MepPrefs.GetInt("usarCambioManual", 0) == 1);
-        usarEmbreagem.isOn = (MepPrefs.GetInt("usarEmbreagem", 0) == 1);
-        usarCobrador.isOn = (MepPrefs.GetInt("usarCobrador", 0) == 1);
-        usarPlacas.isOn = (MepPrefs.GetInt("usarPlacas", 0) == 1);
+        usarCambioManual.isOn = (CyveviaPrefs.GetInt("usarCambioManual", 0) == 1);
+        usarEmbreagem.isOn = (CyveviaPrefs.GetInt("usarEmbreagem", 0) == 1);
+        usarCobrador.isOn = (CyveviaPrefs.GetInt("usarCobrador", 0) == 1);
+        usarPlacas.isOn = (CyveviaPrefs.GetInt("usarPlacas", 0) == 1);
 
         // The clutch toggle is always forced off and hidden after loading, so any saved value is
         // overridden and the saved clutch setting always ends up 0.
@@ -111,7 +111,7 @@ public class cenaEscolhaOnibus : MonoBehaviour
             // The saved index is from the last visit; if the list is now shorter, for example
             // after switching to lite, the dropdown may clamp it or throw, and the throw is
             // ignored.
-            listaEscolhaBus.value = MepPrefs.GetInt("listaOnibusItem", 0);
+            listaEscolhaBus.value = CyveviaPrefs.GetInt("listaOnibusItem", 0);
         }
         catch
         {            //Se nao conseguir puxar o item mais antigo escolhido faz nada
@@ -261,7 +261,7 @@ public class cenaEscolhaOnibus : MonoBehaviour
         try
         {
             //Memoriza a ultima listagem usada
-            MepPrefs.SetInt("listaOnibusItem", listaEscolhaBus.value);
+            CyveviaPrefs.SetInt("listaOnibusItem", listaEscolhaBus.value);
         }
         catch
         {
@@ -299,33 +299,33 @@ public class cenaEscolhaOnibus : MonoBehaviour
 
     public void SalvaOnibusEVaiPraSkin()
     {
-        MepPrefs.SetInt("loadSaveGame", 0);
+        CyveviaPrefs.SetInt("loadSaveGame", 0);
         // Picking a built-in bus clears the mod flag set by the mod screen.
-        MepPrefs.SetInt("usarModBus", 0);
+        CyveviaPrefs.SetInt("usarModBus", 0);
 
         nomeDoBus = textoDaListaBus.text;
         // An empty caption keeps the previously saved bus.
         if (nomeDoBus != string.Empty)
         {
-            MepPrefs.SetString("bus", nomeDoBus);
+            CyveviaPrefs.SetString("bus", nomeDoBus);
         }
 
         if (usarVersaoLite.isOn)
-        { MepPrefs.SetInt("otimizarF1", 1); }
+        { CyveviaPrefs.SetInt("otimizarF1", 1); }
         else
-        { MepPrefs.SetInt("otimizarF1", 0); }
+        { CyveviaPrefs.SetInt("otimizarF1", 0); }
 
-        MepPrefs.SetInt("usarCambioManual", ((usarCambioManual.isOn) ? 1 : 0));
-        MepPrefs.SetInt("usarEmbreagem", ((usarEmbreagem.isOn) ? 1 : 0));
-        MepPrefs.SetInt("usarCobrador", ((usarCobrador.isOn) ? 1 : 0));
-        MepPrefs.SetInt("usarPlacas", ((usarPlacas.isOn) ? 1 : 0));
+        CyveviaPrefs.SetInt("usarCambioManual", ((usarCambioManual.isOn) ? 1 : 0));
+        CyveviaPrefs.SetInt("usarEmbreagem", ((usarEmbreagem.isOn) ? 1 : 0));
+        CyveviaPrefs.SetInt("usarCobrador", ((usarCobrador.isOn) ? 1 : 0));
+        CyveviaPrefs.SetInt("usarPlacas", ((usarPlacas.isOn) ? 1 : 0));
 
         // Save must run before the scene change so the next screen reads the new values.
-        MepPrefs.Save();
+        CyveviaPrefs.Save();
 
         //carrega a proxima cena
 
-        if (MepPrefs.GetInt("usarSkinEmbutida", 1) == 1)
+        if (CyveviaPrefs.GetInt("usarSkinEmbutida", 1) == 1)
         {
             SceneManager.LoadScene("LOAD2_cenaEscolhaSkin");
         }

@@ -103,9 +103,9 @@ public class cenaEscolhaOnibusMod: MonoBehaviour
 	
 	void Awake()
 	{
-		usarCambioManual.isOn = (MepPrefs.GetInt("usarCambioManual", 0) == 1);
-        usarEmbreagem.isOn = (MepPrefs.GetInt("usarEmbreagem", 0) == 1);
-        carregarConsoleDebug.isOn = (MepPrefs.GetInt("carregarConsoleDebug", 0) == 1);
+		usarCambioManual.isOn = (CyveviaPrefs.GetInt("usarCambioManual", 0) == 1);
+        usarEmbreagem.isOn = (CyveviaPrefs.GetInt("usarEmbreagem", 0) == 1);
+        carregarConsoleDebug.isOn = (CyveviaPrefs.GetInt("carregarConsoleDebug", 0) == 1);
 
         // The clutch toggle is forced off and hidden, so the saved clutch value is always 0.
         usarEmbreagem.isOn = false;
@@ -197,7 +197,7 @@ public class cenaEscolhaOnibusMod: MonoBehaviour
 	/// </summary>
 	public void SalvaBusModEVaiPraSkin()
 	{
-		MepPrefs.SetInt("loadSaveGame", 0);
+		CyveviaPrefs.SetInt("loadSaveGame", 0);
         Debug.Log(nomeDoMod);
 
         // An empty caption (no mods found) leaves usarModBus unchanged, so a previous mod choice
@@ -205,24 +205,24 @@ public class cenaEscolhaOnibusMod: MonoBehaviour
         nomeDoMod = textoNomeBus.text;
         if (nomeDoMod != string.Empty)
         {
-            MepPrefs.SetString("onibusDaPasta", nomeDoMod);
-            MepPrefs.SetInt("usarModBus", 1);
+            CyveviaPrefs.SetString("onibusDaPasta", nomeDoMod);
+            CyveviaPrefs.SetInt("usarModBus", 1);
         }
 
         if (usarCambioManual.isOn)
-        { MepPrefs.SetInt("usarCambioManual", 1); }
+        { CyveviaPrefs.SetInt("usarCambioManual", 1); }
         else
-        { MepPrefs.SetInt("usarCambioManual", 0); }
+        { CyveviaPrefs.SetInt("usarCambioManual", 0); }
         if (usarEmbreagem.isOn)
-        { MepPrefs.SetInt("usarEmbreagem", 1); }
+        { CyveviaPrefs.SetInt("usarEmbreagem", 1); }
         else
-        { MepPrefs.SetInt("usarEmbreagem", 0); }
+        { CyveviaPrefs.SetInt("usarEmbreagem", 0); }
         if (carregarConsoleDebug.isOn)
-        { MepPrefs.SetInt("carregarConsoleDebug", 1); }
+        { CyveviaPrefs.SetInt("carregarConsoleDebug", 1); }
         else
-        { MepPrefs.SetInt("carregarConsoleDebug", 0); }
+        { CyveviaPrefs.SetInt("carregarConsoleDebug", 0); }
 
-        MepPrefs.Save();
+        CyveviaPrefs.Save();
 		
 		//carrega a proxima cena
 		SceneManager.LoadScene("LOAD2_cenaEscolhaSkinMod");

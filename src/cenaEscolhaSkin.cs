@@ -61,7 +61,7 @@ public class cenaEscolhaSkin : MonoBehaviour
 	void Start ()
 	{
         //busca o onibus que estava sendo usado
-        nomeDoBus = MepPrefs.GetString("bus", "pbc");
+        nomeDoBus = CyveviaPrefs.GetString("bus", "pbc");
 		
 		//faz a construcao dos caminhos do bloco seguinte
 		pastaDaSkin = "onibus/" + nomeDoBus + "/skins/";
@@ -323,7 +323,7 @@ public class cenaEscolhaSkin : MonoBehaviour
 		    {
 		    	// The saved index is shared by every bus, so after switching to a bus with fewer
 		    	// schemes it may exceed the list; any failure is ignored.
-		    	listaEscolhaSkin.value = MepPrefs.GetInt("listaSkinItem", 0);
+		    	listaEscolhaSkin.value = CyveviaPrefs.GetInt("listaSkinItem", 0);
 		    }
 				
 		    catch
@@ -343,7 +343,7 @@ public class cenaEscolhaSkin : MonoBehaviour
 		try
 		  {
 			   //Memoriza a ultima listagem usada
-			   MepPrefs.SetInt("listaSkinItem", listaEscolhaSkin.value);
+			   CyveviaPrefs.SetInt("listaSkinItem", listaEscolhaSkin.value);
 		  }
 		  catch
 		  {
@@ -419,10 +419,10 @@ public class cenaEscolhaSkin : MonoBehaviour
         // otherwise.
         if (nomeArquivoSkin != string.Empty)
         {
-            MepPrefs.SetString("skin", nomeArquivoSkin);
-            MepPrefs.SetInt("usarSkinEmbutida", 1);
+            CyveviaPrefs.SetString("skin", nomeArquivoSkin);
+            CyveviaPrefs.SetInt("usarSkinEmbutida", 1);
         }
-		MepPrefs.Save();
+		CyveviaPrefs.Save();
 		
         //carrega a proxima cena
         SceneManager.LoadScene("LOAD3_cenaEscolhaMapa");

@@ -123,7 +123,7 @@ public class cenaEscolhaSkinPasta: MonoBehaviour
     void Awake()
     {
         //busca o onibus que estava sendo usado
-        nomeDoBus = MepPrefs.GetString("bus", "pbc");
+        nomeDoBus = CyveviaPrefs.GetString("bus", "pbc");
 		
         //faz a construcao dos caminhos do bloco seguinte
 		pastaDaSkin = "onibus/" + nomeDoBus + "/skins/";
@@ -262,11 +262,11 @@ public class cenaEscolhaSkinPasta: MonoBehaviour
             nomeArquivoSkin = textoNomeSkin.text;		
             if (nomeArquivoSkin != string.Empty)
                     {
-                MepPrefs.SetString("skinDaPasta", nomeArquivoSkin);
+                CyveviaPrefs.SetString("skinDaPasta", nomeArquivoSkin);
                 // 0 makes the bus screen open this folder screen next time.
-                MepPrefs.SetInt("usarSkinEmbutida", 0);
+                CyveviaPrefs.SetInt("usarSkinEmbutida", 0);
                     }
-            MepPrefs.Save();
+            CyveviaPrefs.Save();
 		  
            //carrega a proxima cena
            SceneManager.LoadScene("LOAD3_cenaEscolhaMapa");
@@ -280,7 +280,7 @@ public class cenaEscolhaSkinPasta: MonoBehaviour
     
     IEnumerator CarregaBusAgora()
     {
-        strBusPraCarregar = (MepPrefs.GetString("bus", "pbc"));
+        strBusPraCarregar = (CyveviaPrefs.GetString("bus", "pbc"));
         // The bus scene name must equal the saved bus name and its root object's name, which is
         // looked up right after loading.
         AsyncOperation async = SceneManager.LoadSceneAsync(strBusPraCarregar, LoadSceneMode.Additive);
@@ -296,8 +296,8 @@ public class cenaEscolhaSkinPasta: MonoBehaviour
                 // as a preview.
                 Destroy(GameObject.Find("meshF1"));
                 Destroy(busJogavel.GetComponent<EVP.VehicleAudioMep>());
-                Destroy(busJogavel.GetComponent<Mep.MEPControlesBus>());
-                Destroy(busJogavel.GetComponent<MEPCtrlPortasPeds>());
+                Destroy(busJogavel.GetComponent<Cyvevia.CYVEVIAControlesBus>());
+                Destroy(busJogavel.GetComponent<CYVEVIACtrlPortasPeds>());
                 Destroy(busJogavel.GetComponent<EVP.VehicleController>());
                 Destroy(busJogavel.GetComponent<EVP.VehicleStandardInputMep>());
                 Destroy(busJogavel.GetComponent<Rigidbody>());

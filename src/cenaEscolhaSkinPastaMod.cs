@@ -7,7 +7,6 @@ using System;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
 using XenStudio.UI;
-using RoadMaker;
 
 /// <summary>
 /// Livery picker for a mod bus. The bus file named by the "onibusDaPasta" preference gives the
@@ -81,7 +80,7 @@ public class cenaEscolhaSkinPastaMod : MonoBehaviour {
 	private void Awake ()	{
 		// If the preference is missing, "zzz" names a file that will not exist, so the check below
 		// sends the player back to scene 0.
-		busFile = ProtonPaths.pastaMods+"/buses/" + MepPrefs.GetString ("onibusDaPasta", "zzz");
+		busFile = ProtonPaths.pastaMods+"/buses/" + CyveviaPrefs.GetString ("onibusDaPasta", "zzz");
 		if (!File.Exists (busFile)) {
 			Debug.LogError ("Mod inexistente! " + busFile);
 			SceneManager.LoadScene (0);
@@ -152,10 +151,10 @@ public class cenaEscolhaSkinPastaMod : MonoBehaviour {
 		nomeDaSkinEscolhida = textoNomeSkin.text;
 		// An empty caption leaves the previously saved skin preference untouched.
 		if( nomeDaSkinEscolhida != string.Empty){			
-			MepPrefs.SetString ( "skinDoMod", nomeDaSkinEscolhida );
+			CyveviaPrefs.SetString ( "skinDoMod", nomeDaSkinEscolhida );
 		}
 
-		MepPrefs.Save ();
+		CyveviaPrefs.Save ();
 		SceneManager.LoadScene ("LOAD3_cenaEscolhaMapa");
 	}
 

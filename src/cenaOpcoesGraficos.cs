@@ -59,79 +59,79 @@ public class cenaOpcoesGraficos : MonoBehaviour
 		Debug.Log ("Fucao voltar da tela Op Graficos");
 		// int.Parse throws on empty or non-numeric text, which stops the save and the scene
 		// change.
-		MepPrefs.SetInt ("distanciaVisivel", int.Parse (distanciaVisivel.text));
-		MepPrefs.SetInt ("maxFPS", int.Parse (maxFPS.text));
-		MepPrefs.SetInt ("resolucao", resolucao.value);
-		MepPrefs.SetInt ("agua", agua.value);
+		CyveviaPrefs.SetInt ("distanciaVisivel", int.Parse (distanciaVisivel.text));
+		CyveviaPrefs.SetInt ("maxFPS", int.Parse (maxFPS.text));
+		CyveviaPrefs.SetInt ("resolucao", resolucao.value);
+		CyveviaPrefs.SetInt ("agua", agua.value);
 		// Always written as 0; there is no control for it on this screen.
-		MepPrefs.SetInt ("tipoRender", 0);
+		CyveviaPrefs.SetInt ("tipoRender", 0);
 		if (checaSombras.isOn) {
-			MepPrefs.SetInt ("usarSombras", 1);
+			CyveviaPrefs.SetInt ("usarSombras", 1);
 		} else {
-			MepPrefs.SetInt ("usarSombras", 0);
+			CyveviaPrefs.SetInt ("usarSombras", 0);
 		}
 		if (checaSombrasNoite.isOn) {
-			MepPrefs.SetInt ("usarSombrasDeNoite", 1);
+			CyveviaPrefs.SetInt ("usarSombrasDeNoite", 1);
 		} else {
-			MepPrefs.SetInt ("usarSombrasDeNoite", 0);
+			CyveviaPrefs.SetInt ("usarSombrasDeNoite", 0);
 		}
 		if (usarAntialiasing.isOn) {
-			MepPrefs.SetInt ("usarAntialiasing", 1);
+			CyveviaPrefs.SetInt ("usarAntialiasing", 1);
 		} else {
-			MepPrefs.SetInt ("usarAntialiasing", 0);
+			CyveviaPrefs.SetInt ("usarAntialiasing", 0);
 		}
 		if (usarFog.isOn) {
-			MepPrefs.SetInt ("usarFog", 1);
+			CyveviaPrefs.SetInt ("usarFog", 1);
 		} else {
-			MepPrefs.SetInt ("usarFog", 0);
+			CyveviaPrefs.SetInt ("usarFog", 0);
 		}
 		if (usarParticulas.isOn) {
-			MepPrefs.SetInt ("particulasJogador", 1);
+			CyveviaPrefs.SetInt ("particulasJogador", 1);
 		} else {
-			MepPrefs.SetInt ("particulasJogador", 0);
+			CyveviaPrefs.SetInt ("particulasJogador", 0);
 		}
 
 		if (usarReflexos.isOn) {
-			MepPrefs.SetInt ("usarReflexos", 1);
+			CyveviaPrefs.SetInt ("usarReflexos", 1);
 		} else {
-			MepPrefs.SetInt ("usarReflexos", 0);
+			CyveviaPrefs.SetInt ("usarReflexos", 0);
 		}
 
 		if (usarAmbientOcclusion.isOn) {
-			MepPrefs.SetInt ("usarAO", 1);
+			CyveviaPrefs.SetInt ("usarAO", 1);
 		} else {
-			MepPrefs.SetInt ("usarAO", 0);
+			CyveviaPrefs.SetInt ("usarAO", 0);
 		}
 		if (otimizadorXFrame.isOn) {
-			MepPrefs.SetInt ("usarXFrameAccelerator", 1);
+			CyveviaPrefs.SetInt ("usarXFrameAccelerator", 1);
 		} else {
-			MepPrefs.SetInt ("usarXFrameAccelerator", 0);
+			CyveviaPrefs.SetInt ("usarXFrameAccelerator", 0);
 		}
 
 		if (arvores3D.isOn) {
-			MepPrefs.SetInt ("arvores3D", 1);
+			CyveviaPrefs.SetInt ("arvores3D", 1);
 		} else {
-			MepPrefs.SetInt ("arvores3D", 0);
+			CyveviaPrefs.SetInt ("arvores3D", 0);
 		}
 
 		if (tgChuvaMelhorPC.isOn) {
-			MepPrefs.SetInt ("usarVidrosMolhadosUltra", 1);
+			CyveviaPrefs.SetInt ("usarVidrosMolhadosUltra", 1);
 		} else {
-			MepPrefs.SetInt ("usarVidrosMolhadosUltra", 0);
+			CyveviaPrefs.SetInt ("usarVidrosMolhadosUltra", 0);
 		}
 		if (tgDistDinamica.isOn) {
-			MepPrefs.SetInt ("usarDistanciaDinamica", 1);
+			CyveviaPrefs.SetInt ("usarDistanciaDinamica", 1);
 		} else {
-			MepPrefs.SetInt ("usarDistanciaDinamica", 0);
+			CyveviaPrefs.SetInt ("usarDistanciaDinamica", 0);
 		}
 		if (tgOtimizarLuzesDistantes.isOn) {
-			MepPrefs.SetInt ("otimizarLuzesDistantes", 1);
+			CyveviaPrefs.SetInt ("otimizarLuzesDistantes", 1);
 		} else {
-			MepPrefs.SetInt ("otimizarLuzesDistantes", 0);
+			CyveviaPrefs.SetInt ("otimizarLuzesDistantes", 0);
 		}
 
 
-		MepPrefs.Save ();
+		CyveviaPrefs.Save ();
 		SceneManager.LoadScene (0);
 	}
 
@@ -160,22 +160,22 @@ public class cenaOpcoesGraficos : MonoBehaviour
 	}
 
 	private void Awake () {
-		maxFPS.text = MepPrefs.GetInt ("maxFPS", 30).ToString ();
-		distanciaVisivel.text = MepPrefs.GetInt ("distanciaVisivel", 150).ToString ();
-		checaSombras.isOn = MepPrefs.GetInt ("usarSombras", 0) == 1;
-		checaSombrasNoite.isOn = MepPrefs.GetInt ("usarSombrasDeNoite", 0) == 1;
-		resolucao.value = MepPrefs.GetInt ("resolucao", 0);
-		agua.value = MepPrefs.GetInt ("agua", 1);
-		usarFog.isOn = MepPrefs.GetInt ("usarFog", 0) == 1;
-		usarAntialiasing.isOn = MepPrefs.GetInt ("usarAntialiasing", 1) == 1;
-		usarParticulas.isOn = MepPrefs.GetInt ("particulasJogador", 0) == 1;
-		usarReflexos.isOn = MepPrefs.GetInt ("usarReflexos", 0) == 1;
-		usarAmbientOcclusion.isOn = MepPrefs.GetInt ("usarAO", 0) == 1;
-		arvores3D.isOn = MepPrefs.GetInt ("arvores3D", 0) == 1;
-		tgOtimizarLuzesDistantes.isOn = MepPrefs.GetInt ("otimizarLuzesDistantes", 1) == 1;
-		tgDistDinamica.isOn = MepPrefs.GetInt ("usarDistanciaDinamica", 1) == 1;
+		maxFPS.text = CyveviaPrefs.GetInt ("maxFPS", 30).ToString ();
+		distanciaVisivel.text = CyveviaPrefs.GetInt ("distanciaVisivel", 150).ToString ();
+		checaSombras.isOn = CyveviaPrefs.GetInt ("usarSombras", 0) == 1;
+		checaSombrasNoite.isOn = CyveviaPrefs.GetInt ("usarSombrasDeNoite", 0) == 1;
+		resolucao.value = CyveviaPrefs.GetInt ("resolucao", 0);
+		agua.value = CyveviaPrefs.GetInt ("agua", 1);
+		usarFog.isOn = CyveviaPrefs.GetInt ("usarFog", 0) == 1;
+		usarAntialiasing.isOn = CyveviaPrefs.GetInt ("usarAntialiasing", 1) == 1;
+		usarParticulas.isOn = CyveviaPrefs.GetInt ("particulasJogador", 0) == 1;
+		usarReflexos.isOn = CyveviaPrefs.GetInt ("usarReflexos", 0) == 1;
+		usarAmbientOcclusion.isOn = CyveviaPrefs.GetInt ("usarAO", 0) == 1;
+		arvores3D.isOn = CyveviaPrefs.GetInt ("arvores3D", 0) == 1;
+		tgOtimizarLuzesDistantes.isOn = CyveviaPrefs.GetInt ("otimizarLuzesDistantes", 1) == 1;
+		tgDistDinamica.isOn = CyveviaPrefs.GetInt ("usarDistanciaDinamica", 1) == 1;
 		// Awake defaults this to off, but ResetaOpcoes sets it on.
-		otimizadorXFrame.isOn = MepPrefs.GetInt ("usarXFrameAccelerator", 0) == 1;
+		otimizadorXFrame.isOn = CyveviaPrefs.GetInt ("usarXFrameAccelerator", 0) == 1;
 
 		// These controls are forced off and disabled after the load, so they are always saved as
 		// 0.
@@ -195,7 +195,7 @@ public class cenaOpcoesGraficos : MonoBehaviour
 	/// </summary>
 	public void AvisoAmbientOcclusion () {
 		if(podeMostrarMsgs){
-			if( MepPrefs.GetString("idioma","en-US").Equals("en-US")){
+			if( CyveviaPrefs.GetString("idioma","en-US").Equals("en-US")){
 				if(usarAmbientOcclusion.isOn){
 					EasyMessageBox.Show ("Ambient occlusion is designed for high-end graphics card. This feature is experimental, it may decrease FPS rate.", null, null, null, false, null, "I understand, keep it", null, null, "Disable it", delegate {
 						usarAmbientOcclusion.isOn = false;
@@ -217,7 +217,7 @@ public class cenaOpcoesGraficos : MonoBehaviour
 	/// </summary>
 	public void AvisoOtimizadorXFrame () {
 		if(podeMostrarMsgs){
-			if( MepPrefs.GetString("idioma","en-US").Equals("en-US")){
+			if( CyveviaPrefs.GetString("idioma","en-US").Equals("en-US")){
 				if(otimizadorXFrame.isOn){
 					EasyMessageBox.Show ("XFrame Optimizer will reduce resolution automatically depending on the performance, trying to gain more FPS. Clicking on buttons inside the bus does not work when it is enabled, and it may degrade the image quality. ", null, null, null, false, null, "I understand, keep it", null, null, "Disable it", delegate {
 						otimizadorXFrame.isOn = false;

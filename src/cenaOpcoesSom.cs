@@ -46,79 +46,79 @@ public class cenaOpcoesSom : MonoBehaviour
     {
         if (opSomAmbiente.isOn)
         {
-            MepPrefs.SetInt("somAmbiente", 1);
+            CyveviaPrefs.SetInt("somAmbiente", 1);
         }
         else
         {
-            MepPrefs.SetInt("somAmbiente", 0);
+            CyveviaPrefs.SetInt("somAmbiente", 0);
         }
 
 
         if (opSomCarrosAI.isOn)
         {
-            MepPrefs.SetInt("somCarros", 1);
+            CyveviaPrefs.SetInt("somCarros", 1);
         }
         else
         {
-            MepPrefs.SetInt("somCarros", 0);
+            CyveviaPrefs.SetInt("somCarros", 0);
         }
 
 
         if (opSomBarulhosLataria.isOn)
         {
-            MepPrefs.SetInt("somBatecao", 1);
+            CyveviaPrefs.SetInt("somBatecao", 1);
         }
         else
         {
-            MepPrefs.SetInt("somBatecao", 0);
+            CyveviaPrefs.SetInt("somBatecao", 0);
         }
 
         if (opSomParadaSolicitada.isOn)
         {
-            MepPrefs.SetInt("somParadaSolicitada", 1);
+            CyveviaPrefs.SetInt("somParadaSolicitada", 1);
         }
         else
         {
-            MepPrefs.SetInt("somParadaSolicitada", 0);
+            CyveviaPrefs.SetInt("somParadaSolicitada", 0);
         }
 
         if (opSomValidadorCatraca.isOn)
         {
-            MepPrefs.SetInt("somValidadorCatraca", 1);
+            CyveviaPrefs.SetInt("somValidadorCatraca", 1);
         }
         else
         {
-            MepPrefs.SetInt("somValidadorCatraca", 0);
+            CyveviaPrefs.SetInt("somValidadorCatraca", 0);
         }
 
         if (opSomArDoFreio.isOn)
         {
-            MepPrefs.SetInt("somArDoFreio", 1);
+            CyveviaPrefs.SetInt("somArDoFreio", 1);
         }
         else
         {
-            MepPrefs.SetInt("somArDoFreio", 0);
+            CyveviaPrefs.SetInt("somArDoFreio", 0);
         }
 
         if (opSomPassMotorista.isOn)
         {
-            MepPrefs.SetInt("somPassageirosComMotorista", 1);
+            CyveviaPrefs.SetInt("somPassageirosComMotorista", 1);
         }
         else
         {
-            MepPrefs.SetInt("somPassageirosComMotorista", 0);
+            CyveviaPrefs.SetInt("somPassageirosComMotorista", 0);
         }
 
         if (opSomPassEntreSi.isOn)
         {
-            MepPrefs.SetInt("somPassEntreSi", 1);
+            CyveviaPrefs.SetInt("somPassEntreSi", 1);
         }
         else
         {
-            MepPrefs.SetInt("somPassEntreSi", 0);
+            CyveviaPrefs.SetInt("somPassEntreSi", 0);
         }
 
-        MepPrefs.Save();
+        CyveviaPrefs.Save();
 
     }
 
@@ -135,7 +135,7 @@ public class cenaOpcoesSom : MonoBehaviour
     {
         // A key that was never saved reads as on (default 1). The passenger-with-driver key
         // further down is the only exception.
-        if (MepPrefs.GetInt("somAmbiente", 1) == 1)
+        if (CyveviaPrefs.GetInt("somAmbiente", 1) == 1)
         {
             opSomAmbiente.isOn = true;
         }
@@ -144,7 +144,7 @@ public class cenaOpcoesSom : MonoBehaviour
             opSomAmbiente.isOn = false;
         }
 
-        if (MepPrefs.GetInt("somCarros", 1) == 1)
+        if (CyveviaPrefs.GetInt("somCarros", 1) == 1)
         {
             opSomCarrosAI.isOn = true;
         }
@@ -153,7 +153,7 @@ public class cenaOpcoesSom : MonoBehaviour
             opSomCarrosAI.isOn = false;
         }
 
-        if (MepPrefs.GetInt("somBatecao", 1) == 1)
+        if (CyveviaPrefs.GetInt("somBatecao", 1) == 1)
         {
             opSomBarulhosLataria.isOn = true;
         }
@@ -162,7 +162,7 @@ public class cenaOpcoesSom : MonoBehaviour
             opSomBarulhosLataria.isOn = false;
         }
 
-        if (MepPrefs.GetInt("somParadaSolicitada", 1) == 1)
+        if (CyveviaPrefs.GetInt("somParadaSolicitada", 1) == 1)
         {
             opSomParadaSolicitada.isOn = true;
         }
@@ -171,7 +171,7 @@ public class cenaOpcoesSom : MonoBehaviour
             opSomParadaSolicitada.isOn = false;
         }
 
-        if (MepPrefs.GetInt("somValidadorCatraca", 1) == 1)
+        if (CyveviaPrefs.GetInt("somValidadorCatraca", 1) == 1)
         {
             opSomValidadorCatraca.isOn = true;
         }
@@ -180,7 +180,7 @@ public class cenaOpcoesSom : MonoBehaviour
             opSomValidadorCatraca.isOn = false;
         }
 
-        if (MepPrefs.GetInt("somArDoFreio", 1) == 1)
+        if (CyveviaPrefs.GetInt("somArDoFreio", 1) == 1)
         {
             opSomArDoFreio.isOn = true;
         }
@@ -189,7 +189,7 @@ public class cenaOpcoesSom : MonoBehaviour
             opSomArDoFreio.isOn = false;
         }
 
-        if (MepPrefs.GetInt("somPassEntreSi", 1) == 1)
+        if (CyveviaPrefs.GetInt("somPassEntreSi", 1) == 1)
         {
             opSomPassEntreSi.isOn = true;
         }
@@ -199,7 +199,7 @@ public class cenaOpcoesSom : MonoBehaviour
         }
 
         // Unlike the others, this one defaults to off (0) when never saved.
-        if (MepPrefs.GetInt("somPassageirosComMotorista", 0) == 1)
+        if (CyveviaPrefs.GetInt("somPassageirosComMotorista", 0) == 1)
         {
             opSomPassMotorista.isOn = true;
         }

@@ -41,25 +41,25 @@ public class cenaOpcoesVozes : MonoBehaviour
 
     void CarregaOpcoes()
     {
-        sliderSaudacoes.value = MepPrefs.GetFloat("tmpVozesSaudacoes", defSaudacoes);
-        sliderDespedidas.value = MepPrefs.GetFloat("tmpVozesDespedidas", defDespedidas);
-        sliderPassouDoPonto.value = MepPrefs.GetFloat("tmpVozesPassouDoPonto", defPassouDoPonto);
-        sliderVelocidadeAlta.value = MepPrefs.GetFloat("tmpVozesVelocidadeAlta", defVelocidadeAlta);
-        sliderVelocidadeBaixa.value = MepPrefs.GetFloat("tmpVozesVelocidadeBaixa", defVelocidadeBaixa);
-        sliderReclamacoes.value = MepPrefs.GetFloat("tmpVozesReclamacoes", defReclamacoes);
-        sliderFreadas.value = MepPrefs.GetFloat("tmpVozesFreadas", defFreadas);
+        sliderSaudacoes.value = CyveviaPrefs.GetFloat("tmpVozesSaudacoes", defSaudacoes);
+        sliderDespedidas.value = CyveviaPrefs.GetFloat("tmpVozesDespedidas", defDespedidas);
+        sliderPassouDoPonto.value = CyveviaPrefs.GetFloat("tmpVozesPassouDoPonto", defPassouDoPonto);
+        sliderVelocidadeAlta.value = CyveviaPrefs.GetFloat("tmpVozesVelocidadeAlta", defVelocidadeAlta);
+        sliderVelocidadeBaixa.value = CyveviaPrefs.GetFloat("tmpVozesVelocidadeBaixa", defVelocidadeBaixa);
+        sliderReclamacoes.value = CyveviaPrefs.GetFloat("tmpVozesReclamacoes", defReclamacoes);
+        sliderFreadas.value = CyveviaPrefs.GetFloat("tmpVozesFreadas", defFreadas);
     }
 
     void SalvaOpcoes()
     {
-        MepPrefs.SetFloat("tmpVozesSaudacoes", sliderSaudacoes.value);
-        MepPrefs.SetFloat("tmpVozesDespedidas", sliderDespedidas.value);
-        MepPrefs.SetFloat("tmpVozesPassouDoPonto", sliderPassouDoPonto.value);
-        MepPrefs.SetFloat("tmpVozesVelocidadeAlta", sliderVelocidadeAlta.value);
-        MepPrefs.SetFloat("tmpVozesVelocidadeBaixa", sliderVelocidadeBaixa.value);
-        MepPrefs.SetFloat("tmpVozesReclamacoes", sliderReclamacoes.value);
-        MepPrefs.SetFloat("tmpVozesFreadas", sliderFreadas.value);
-        MepPrefs.Save();
+        CyveviaPrefs.SetFloat("tmpVozesSaudacoes", sliderSaudacoes.value);
+        CyveviaPrefs.SetFloat("tmpVozesDespedidas", sliderDespedidas.value);
+        CyveviaPrefs.SetFloat("tmpVozesPassouDoPonto", sliderPassouDoPonto.value);
+        CyveviaPrefs.SetFloat("tmpVozesVelocidadeAlta", sliderVelocidadeAlta.value);
+        CyveviaPrefs.SetFloat("tmpVozesVelocidadeBaixa", sliderVelocidadeBaixa.value);
+        CyveviaPrefs.SetFloat("tmpVozesReclamacoes", sliderReclamacoes.value);
+        CyveviaPrefs.SetFloat("tmpVozesFreadas", sliderFreadas.value);
+        CyveviaPrefs.Save();
     }
 
     public void clicouVoltar()

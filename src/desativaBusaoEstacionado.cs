@@ -10,7 +10,7 @@ public class desativaBusaoEstacionado : MonoBehaviour
     {
         bool destruir = false;
         // A saved 0 removes every parked bus. An unset key counts as enabled.
-        if (MepPrefs.GetInt("onibusEstacionados", 1) == 0)
+        if (CyveviaPrefs.GetInt("onibusEstacionados", 1) == 0)
         {
             destruir = true;
         }

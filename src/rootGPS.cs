@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Root of the map's GPS routes; shows only the current line's route.
+/// </summary>
+public class rootGPS : MonoBehaviour
+{
+	public void AtivaSoLinhaAtual()
+	{
+	}
+}

@@ -1,0 +1,34 @@
+// Test helper: a host started on a fresh data folder, its commands' output captured.
+using System;
+using System.IO;
+using Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	public sealed class TestHost
+	{
+		public readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		readonly StringWriter output = new StringWriter();
+		GameHost host;
+
+		public TestHost() { Restart(); }
+
+		/// <summary>A new start of the program on the same data folder.</summary>
+		public void Restart()
+		{
+			host = new GameHost(output);
+			host.Start(data);
+		}
+
+		/// <summary>Runs the commands and gives back what they printed.</summary>
+		public string Run(params string[] commands)
+		{
+			output.GetStringBuilder().Clear();
+			foreach (var c in commands) host.Execute(c);
+			return output.ToString();
+		}
+	}
+}

@@ -25,10 +25,23 @@ namespace Host
 		public void Start(string dataPath)
 		{
 			Directory.CreateDirectory(dataPath);
+			ResetGameStatics();
+			XenStudio.UI.EasyMessageBox.openBoxes.Clear();
 			EngineHost.Reset(dataPath);
 			RegisterScenes();
 			EngineHost.LoadNow(scenes[0].name);
 			EngineHost.Frame();
+		}
+
+		/// <summary>A new start of the program: the game's static fields get their first values again.</summary>
+		static void ResetGameStatics()
+		{
+			foreach (var t in game.GetTypes().Where(t => !t.ContainsGenericParameters))
+			{
+				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+				t.TypeInitializer?.Invoke(null, null);
+			}
 		}
 
 		/// <summary>Reads commands until quit, the end of input or Application.Quit; the prefs are written on the way out, as the player does.</summary>
@@ -71,6 +84,7 @@ namespace Host
 					case "frames":
 						for (int i = 0; i < int.Parse(arg, inv); i++) EngineHost.Frame();
 						return;
+					case "box": output.WriteLine(XenStudio.UI.EasyMessageBox.PressButton(int.Parse(arg, inv)) ? "pressed" : "no box"); break;
 					case "quit": Quit(); return;
 					default: output.WriteLine("unknown command: " + words[0]); return;
 				}

@@ -38,32 +38,7 @@ namespace Host
 		static void Ao(Toggle toggle, Action handler) { toggle.onValueChanged.AddListener(_ => handler()); }
 
 		/// <summary>Build index = position in this table; scene 0 is the start menu.</summary>
-		static readonly List<SceneEntry> scenes = new List<SceneEntry>
-		{
-			Scene("cenaEntrada", s =>
-				{
-					var m = s.Get<CYVEVIACanvasStart>();
-					Ao(m.jogarANoite, m.ToggleTempoAlterouNoite);
-					Ao(m.jogarTempoLocal, m.ToggleTempoAlterouHorarioLocal);
-					Ao(m.tgSystemInfo, m.ToggleMostrarSystemInfo);
-				},
-				On("Canvas", typeof(CYVEVIACanvasStart), typeof(CYVEVIACanvasEntrada_Translate)),
-				On("rootPreload", typeof(mepRootPreload)),
-				On("DicCacheMods", typeof(DicCacheMods)),
-				On("StatsMonitor", typeof(CyveviaStatsMonitor)),
-				On("NaoApagaTela", typeof(NaoApagaTela)),
-				On("CorDaUI", typeof(CorDaUI))),
-			Scene("op graficos", null, On("Canvas", typeof(cenaOpcoesGraficos), typeof(TraduzCenaOpGraficos))),
-			Scene("op som", null, On("Canvas", typeof(cenaOpcoesSom), typeof(TraduzCenaOpSom))),
-			Scene("op vozes", null, On("Canvas", typeof(cenaOpcoesVozes), typeof(traduzCanvasOpVozes))),
-			Scene("op jogo", null, On("Canvas", typeof(cenaOpcoesJogo), typeof(TraduzCenaOpJogo))),
-			Scene("op extras", null, On("Canvas", typeof(cenaOpcoesExtras), typeof(TraduzCenaExtras))),
-			Scene("op extras 2", null, On("Canvas", typeof(cenaOpcoesExtras2), typeof(traduzCenaExtras2))),
-			Scene("cenaSavegames", null, On("Canvas", typeof(cenaCarregaSavegames), typeof(traduzCarregaSavegames))),
-			Scene("cenaSenha", null, On("Canvas", typeof(TraduzCenaSenha))),
-			Scene("LOAD1_cenaEscolhaOnibus", null, On("Canvas", typeof(cenaEscolhaOnibus), typeof(TraduzCenaBus))),
-			Scene("LOAD1_cenaEscolhaOnibusMod", null, On("Canvas", typeof(cenaEscolhaOnibusMod), typeof(traduzCenaEscolhaMod))),
-		};
+		static readonly List<SceneEntry> scenes = MenuScenes().Concat(OptionScenes()).Concat(ChoiceScenes()).Concat(StoreScenes()).Concat(MapScenes()).ToList();
 
 		void RegisterScenes()
 		{

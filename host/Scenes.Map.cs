@@ -1,0 +1,29 @@
+// The host's scene table: the map scene, one entry used for every map name of the map screen's
+// list. It holds only what the game's code finds by name or needs wired; the map's own world comes
+// from engine scenes, which are not written.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.UI;
+
+namespace Host
+{
+	public sealed partial class GameHost
+	{
+		static IEnumerable<SceneEntry> MapScenes()
+		{
+			string[] mapas = { "Aricanduva", "Polo Industrial", "Longeee", "Test track", "Terminal Shaze", "MOBILE1_cidade", "MOBILE1_cidade_obras",
+				"MOBILE1_cidade_low", "RT28", "RT29", "RT30", "RT31", "RT32", "Curvas Teste 1", "Curvas Teste 2", "Curvas Teste 3", "empty_test_bus_fps" };
+			return mapas.Select(nome => Scene(nome, null,
+				On("Main Camera", typeof(MEPCONTROL), typeof(MouseOrbitCSHARP), typeof(FloatingOrigin)),
+				On("CanvasMobile", typeof(CyveviaMobileControls), typeof(TraduzCanvasPC)),
+				On("CarregaBusNoInicio", typeof(CarregaBusNoInicio)),
+				On("FPSDisplay", typeof(Text), typeof(FPSDisplay)),
+				On("FPSDisplayNovo", typeof(FPSDisplayNovo)),
+				On("InfoDisplay", typeof(Text), typeof(InfoDisplay)),
+				On("DicCacheMods", typeof(DicCacheMods)),
+				On("Entrypoints", typeof(rootEntrypoints)),
+				On("Entrypoints/DEFAULT"),
+				On("LISTADELINHAS", typeof(rootListaDeLinhas))));
+		}
+	}
+}

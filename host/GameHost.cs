@@ -40,7 +40,13 @@ namespace Host
 			{
 				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-				t.TypeInitializer?.Invoke(null, null);
+				if (t.TypeInitializer == null) continue;
+				// ConstructorInfo.Invoke runs a type initializer only once per process: a small method calls it again.
+				var rerun = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, t.Module, true);
+				var il = rerun.GetILGenerator();
+				il.Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+				il.Emit(System.Reflection.Emit.OpCodes.Ret);
+				rerun.Invoke(null, null);
 			}
 		}
 

@@ -24,7 +24,7 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		static int level;
-		public static string[] names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+		public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Complete (vsync on)", "Complete (vsync off)" };
 		public static float shadowDistance;
 		static QualitySettings() { Reset(); }
 		internal static void Reset() { level = 5; shadowDistance = 150f; }

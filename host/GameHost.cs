@@ -176,6 +176,11 @@ namespace Host
 			string path = arg.Split(' ')[0], value = arg.Substring(path.Length).Trim();
 			int dot = path.LastIndexOf('.');
 			var current = Resolve(path);
+			if (current is Selectable control && (!control.interactable || !control.gameObject.activeInHierarchy))
+			{
+				output.WriteLine(path + " is not interactable");
+				return;
+			}
 			switch (current)
 			{
 				case Toggle t: t.isOn = (bool)Convert(value, typeof(bool)); return;

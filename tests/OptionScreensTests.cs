@@ -51,8 +51,8 @@ namespace Tests
 			h.Run("box 2");
 			Assert.Equal("False\n", h.Run("print cenaOpcoesGraficos.otimizadorXFrame.isOn"));
 			CyveviaPrefs.SetString("idioma", "pt-BR");
-			h.Run("set cenaOpcoesGraficos.usarAmbientOcclusion on");
-			Assert.StartsWith("A oclusão do ambiente", Assert.Single(EasyMessageBox.openBoxes).message);
+			h.Run("set cenaOpcoesGraficos.otimizadorXFrame on");
+			Assert.StartsWith("O Otimizador XFrame", Assert.Single(EasyMessageBox.openBoxes).message);
 		}
 
 		[Fact]

@@ -19,13 +19,14 @@ namespace Tests
 			h.Run("call CYVEVIACanvasStart.OpcoesMotoG1Leve");
 			Assert.Equal(150, CyveviaPrefs.GetInt("distanciaVisivel", 0));
 
+			// Local time shows only after the Ultra preset, from the menu's next load.
+			h.Run("call CYVEVIACanvasStart.OpcoesUltra", "call CYVEVIACanvasStart.TraduzIngles");
+			Assert.Contains("[Text] \"Play at Night\"", h.Run("screen"));
 			h.Run("set CYVEVIACanvasStart.jogarTempoLocal on", "set CYVEVIACanvasStart.jogarANoite on");
 			Assert.Equal("False\n", h.Run("print CYVEVIACanvasStart.jogarTempoLocal.isOn"));
 			h.Run("set CYVEVIACanvasStart.jogarTempoLocal on");
 			Assert.Equal("False\n", h.Run("print CYVEVIACanvasStart.jogarANoite.isOn"));
 
-			h.Run("call CYVEVIACanvasStart.TraduzIngles");
-			Assert.Contains("[Text] \"Play at Night\"", h.Run("screen"));
 			h.Run("call CYVEVIACanvasStart.TraduzPortugues");
 			Assert.DoesNotContain("Play at Night", h.Run("screen"));
 			Assert.Equal("pt-BR", CyveviaPrefs.GetString("idioma", ""));

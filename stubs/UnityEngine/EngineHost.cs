@@ -198,11 +198,11 @@ namespace UnityEngine
 				if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, message, null);
 		}
 
-		/// <summary>One frame of the player loop: scene loads asked for before it, Start, fixed steps, Update, LateUpdate, end of frame, destroys.</summary>
+		/// <summary>One frame of the player loop: scene loads asked for before it, Start, fixed steps, Update, LateUpdate, end of frame, destroys, plain scene loads asked for during it.</summary>
 		public static void Frame()
 		{
 			Time.Advance(frameTime);
-			RunSceneLoads();
+			RunSceneLoads(false);
 			foreach (var b in Behaviours())
 				if (b.awoken && !b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Send(b, "Start", null); }
 
@@ -225,6 +225,7 @@ namespace UnityEngine
 			SendAll("LateUpdate");
 			ResumeCoroutines(co => co.waitFor is WaitForEndOfFrame);
 			RunDestroys();
+			RunSceneLoads(true);
 			Input.EndFrame();
 		}
 
@@ -379,10 +380,12 @@ namespace UnityEngine
 		/// <summary>Loads the scene at once, as the player does for the first scene.</summary>
 		public static void LoadNow(string name) { PerformLoad(name, LoadSceneMode.Single); }
 
-		static void RunSceneLoads()
+		/// <summary>At a frame's start, every load asked for before it; at its end, the plain loads asked for during it.</summary>
+		static void RunSceneLoads(bool endOfFrame)
 		{
 			foreach (var load in pendingLoads.ToList())
 			{
+				if (endOfFrame && load.op != null) continue;
 				if (load.op != null && load.frame >= Time.frameCount) continue;
 				if (load.op != null && !load.op.allowSceneActivation) { load.op.progress = 0.9f; continue; }
 				pendingLoads.Remove(load);

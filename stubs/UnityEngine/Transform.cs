@@ -36,7 +36,7 @@ namespace UnityEngine
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
-			if (p == m_parent) return;
+			if (p == m_parent || p != null && p.IsChildOf(this)) return;
 			Vector3 pos = position, scale = lossyScale;
 			Quaternion rot = rotation;
 			EngineHost.ChangeActivation(gameObject, () =>

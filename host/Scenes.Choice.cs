@@ -8,14 +8,20 @@ namespace Host
 	{
 		static IEnumerable<SceneEntry> ChoiceScenes()
 		{
-			yield return Scene("LOAD1_cenaEscolhaOnibus", s => { var c = s.Get<cenaEscolhaOnibus>(); Lista(c.listaEscolhaBus, c.textoDaListaBus, c.AtualizaImagemDoBus); },
+			yield return Scene("LOAD1_cenaEscolhaOnibus", s =>
+				{
+					var c = s.Get<cenaEscolhaOnibus>();
+					Lista(c.listaEscolhaBus, c.textoDaListaBus, c.AtualizaImagemDoBus);
+					c.avisosBusoesBloqueados = new[] { s.Get<TraduzCenaBus>().avisoOnibusBloqueados.gameObject };
+				},
 				On("Canvas", typeof(cenaEscolhaOnibus), typeof(TraduzCenaBus)));
 			yield return Scene("LOAD1_cenaEscolhaOnibusMod", s => { var c = s.Get<cenaEscolhaOnibusMod>(); Lista(c.listaEscolhaBus, c.textoNomeBus, c.listaTrocouAtualizaVisualizacao); },
 				On("Canvas", typeof(cenaEscolhaOnibusMod), typeof(traduzCenaEscolhaMod)));
 			yield return Scene("LOAD2_cenaEscolhaSkin", s => { var c = s.Get<cenaEscolhaSkin>(); Lista(c.listaEscolhaSkin, c.textoNomeSkin, c.listaSkinsTrocouAtualizaVisualizacao); },
 				On("Canvas", typeof(cenaEscolhaSkin), typeof(TraduzCenaSkin)));
+			// The gallery plugin comes as the blank child that the scene gives scriptGaleria.
 			yield return Scene("LOAD2_cenaEscolhaSkinPasta", s => { var c = s.Get<cenaEscolhaSkinPasta>(); Lista(c.listaEscolhaSkin, c.textoNomeSkin, c.listaSkinsTrocouAtualizaVisualizacao); },
-				On("Canvas", typeof(cenaEscolhaSkinPasta), typeof(TraduzCenaSkinPasta), typeof(OpenGalleryPlugin)));
+				On("Canvas", typeof(cenaEscolhaSkinPasta), typeof(TraduzCenaSkinPasta)));
 			yield return Scene("LOAD2_cenaEscolhaSkinMod", s => { var c = s.Get<cenaEscolhaSkinPastaMod>(); Lista(c.listaEscolhaSkin, c.textoNomeSkin, c.listaSkinsTrocouAtualizaVisualizacao); },
 				On("Canvas", typeof(cenaEscolhaSkinPastaMod), typeof(traduzCenaEscolhaModSkin)));
 			yield return Scene("LOAD3_cenaEscolhaMapa", s =>

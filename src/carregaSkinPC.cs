@@ -56,10 +56,14 @@ public class carregaSkinPC : MonoBehaviour
     void AlteraTexturaEmbutida(int maisOuMenos=1)
     {
         texturaEmbutidaAtual += maisOuMenos;
-        // Wraps to 0 at either end, so PageDown from index 0 goes to 0, not the last texture.
-        if (texturaEmbutidaAtual >= texturasEmbutidas.Length || texturaEmbutidaAtual < 0)
+        // Wraps at both ends: past the last goes to 0, before 0 goes to the last texture.
+        if (texturaEmbutidaAtual >= texturasEmbutidas.Length)
         {
             texturaEmbutidaAtual = 0;
+        }
+        else if (texturaEmbutidaAtual < 0)
+        {
+            texturaEmbutidaAtual = texturasEmbutidas.Length - 1;
         }
 
         foreach (Renderer rent in pecasPraMudarSkin)

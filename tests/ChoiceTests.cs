@@ -10,9 +10,9 @@ namespace Tests
 	{
 		static string Cena() { return SceneManager.GetActiveScene().name; }
 
-		static void Abre(TestHost h, string cena) { h.Run("call SceneManager.LoadScene " + cena, "frames 1"); }
+		static void Abre(TestHost h, string cena) { h.Run("call SceneManager.LoadScene " + cena); }
 
-		static void Tecla(TestHost h, string tecla) { h.Run("key " + tecla, "frames 1"); }
+		static void Tecla(TestHost h, string tecla) { h.Run("key " + tecla); }
 
 		static byte[] Png(int largura, int altura) { return new Texture2D(largura, altura).EncodeToPNG(); }
 

@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -29,6 +30,7 @@ namespace Host
 			XenStudio.UI.EasyMessageBox.openBoxes.Clear();
 			EngineHost.Reset(dataPath);
 			RegisterScenes();
+			RegisterWorldResources();
 			EngineHost.LoadNow(scenes[0].name);
 			EngineHost.Frame();
 		}
@@ -40,7 +42,13 @@ namespace Host
 			{
 				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-				t.TypeInitializer?.Invoke(null, null);
+				if (t.TypeInitializer == null) continue;
+				// ConstructorInfo.Invoke does not run a type initializer a second time on .NET; a call from IL does.
+				var rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, t.Module, true);
+				var il = rerun.GetILGenerator();
+				il.Emit(OpCodes.Call, t.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				((Action)rerun.CreateDelegate(typeof(Action)))();
 			}
 		}
 

@@ -395,7 +395,7 @@ public class MEPCONTROL : MonoBehaviour
       if (this.alternarHoraETemperatura)
       {
         if (!MEPCONTROL.UsarEnviro())
-          command = new TextCommand(DateTime.Now.Hour.ToString() + ":" + (object) DateTime.Now.Minute);
+          command = new TextCommand(DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00"));
       }
       else
         command = new TextCommand(((int) MEPCONTROL.temperaturaExterna).ToString() + " C");

@@ -9,8 +9,8 @@ public class Windrad : MonoBehaviour {
 	}
 
 	void Update() {
-		// % applies to the step alone; speed 80 turns once per 4.5 s.
-		angle += Time.deltaTime * speed % 360;
+		// Speed 80 turns once per 4.5 s.
+		angle = (angle + Time.deltaTime * speed) % 360;
 		transform.localEulerAngles = new Vector3(0, 0, angle);
 	}
 	

@@ -29,6 +29,7 @@ namespace Host
 			XenStudio.UI.EasyMessageBox.openBoxes.Clear();
 			EngineHost.Reset(dataPath);
 			RegisterScenes();
+			RegisterWorldResources();
 			EngineHost.LoadNow(scenes[0].name);
 			EngineHost.Frame();
 		}

@@ -29,6 +29,7 @@ namespace Host
 			XenStudio.UI.EasyMessageBox.openBoxes.Clear();
 			EngineHost.Reset(dataPath);
 			RegisterScenes();
+			Resources.Register("pedsAI/Model_M_Salesman", PrefabsPedsAI.Model_M_Salesman);
 			EngineHost.LoadNow(scenes[0].name);
 			EngineHost.Frame();
 		}

@@ -108,7 +108,6 @@ public class NovoAI_SegueWaypoint : MonoBehaviour
             // Tratando colisão entre carros da IAs
             // Isto da um ar mais dramático a batida e evita travamento indesejado
             NovoAI_SegueWaypoint otherAI = other.GetComponent<NovoAI_SegueWaypoint>();
-            otherAI.hasCrashed = true;
             otherAI.MakeTheCollision();
         }
         catch { }
@@ -246,6 +245,16 @@ public class NovoAI_SegueWaypoint : MonoBehaviour
 
     void UpdateCollidersAndWheelColliders(bool willUsePhysics)
     {
+        // With physics the body and the wheel colliders move the car; without, the transform does.
+        try
+        {
+            corpoRigido.isKinematic = !willUsePhysics;
+            PHYwheelFL.enabled = willUsePhysics;
+            PHYwheelFR.enabled = willUsePhysics;
+            PHYwheelRL.enabled = willUsePhysics;
+            PHYwheelRR.enabled = willUsePhysics;
+        }
+        catch { }
     }
 
     void UpdateDriverBehavior()
@@ -365,6 +374,7 @@ public class NovoAI_SegueWaypoint : MonoBehaviour
         {
             // A car with no waypoint is removed at once.
             MEPAI_Traffic_System_Controller.RemoveCar(gameObject);
+            return;
         }
 
         // Verificar atualizações do colisor extra com a frente

@@ -30,6 +30,7 @@ namespace Host
 			EngineHost.Reset(dataPath);
 			RegisterScenes();
 			RegisterWorldResources();
+			Resources.Register("pedsAI/Model_M_Salesman", PrefabsPedsAI.Model_M_Salesman);
 			EngineHost.LoadNow(scenes[0].name);
 			EngineHost.Frame();
 		}

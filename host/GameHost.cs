@@ -148,6 +148,11 @@ namespace Host
 			if (type == typeof(string)) return text;
 			if (type == typeof(bool)) return text == "on" || text == "true" || text == "1";
 			if (type.IsEnum) return Enum.Parse(type, text);
+			if (type == typeof(Vector3) || type == typeof(Vector2))
+			{
+				var v = text.Split(',').Select(x => float.Parse(x, inv)).Concat(new[] { 0f, 0f }).ToArray();
+				return type == typeof(Vector3) ? (object)new Vector3(v[0], v[1], v[2]) : new Vector2(v[0], v[1]);
+			}
 			return System.Convert.ChangeType(text, type, inv);
 		}
 

@@ -29,6 +29,7 @@ namespace Host
 			XenStudio.UI.EasyMessageBox.openBoxes.Clear();
 			EngineHost.Reset(dataPath);
 			RegisterScenes();
+			RegisterResources();
 			EngineHost.LoadNow(scenes[0].name);
 			EngineHost.Frame();
 		}
@@ -40,7 +41,8 @@ namespace Host
 			{
 				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-				t.TypeInitializer?.Invoke(null, null);
+				// Reflection's Invoke does not run a type initializer twice; a call through its entry point does.
+				if (t.TypeInitializer != null) unsafe { ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())(); }
 			}
 		}
 

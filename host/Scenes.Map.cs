@@ -13,8 +13,9 @@ namespace Host
 		{
 			string[] mapas = { "Aricanduva", "Polo Industrial", "Longeee", "Test track", "Terminal Shaze", "MOBILE1_cidade", "MOBILE1_cidade_obras",
 				"MOBILE1_cidade_low", "RT28", "RT29", "RT30", "RT31", "RT32", "Curvas Teste 1", "Curvas Teste 2", "Curvas Teste 3", "empty_test_bus_fps" };
-			return mapas.Select(nome => Scene(nome, null,
-				On("Main Camera", typeof(MEPCONTROL), typeof(MouseOrbitCSHARP), typeof(FloatingOrigin)),
+			// The bus comes from CarregaBusNoInicio's load: the scene holds none.
+			return mapas.Select(nome => Scene(nome, s => { UnityEngine.Object.Destroy(s.Get<CarregaBusNoInicio>().busJogavel); s.Get<CarregaBusNoInicio>().busJogavel = null; },
+				On("Main Camera", typeof(MEPCONTROL), typeof(MouseOrbitCSHARP), typeof(FloatingOrigin), typeof(UnityStandardAssets.ImageEffects.ColorCorrectionCurves), typeof(CarregaBusao)),
 				On("CanvasMobile", typeof(CyveviaMobileControls), typeof(TraduzCanvasPC)),
 				On("CarregaBusNoInicio", typeof(CarregaBusNoInicio)),
 				On("FPSDisplay", typeof(Text), typeof(FPSDisplay)),

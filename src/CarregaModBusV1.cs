@@ -256,6 +256,9 @@ public class CarregaModBusV1 : MonoBehaviour {
                     case TiposDeSons.beamsButton:
                         this.scriptCyveviaControlesBusProsSons.ASsomBotoesFaroisESetas = aSource;
                         break;
+                    case TiposDeSons.blinkersButton:
+                        this.scriptCyveviaControlesBusProsSons.ASsomBotaoSetas = aSource;
+                        break;
                     case TiposDeSons.blinkers:
                         this.scriptCyveviaControlesBusProsSons.ASsomDasSetas = aSource;
                         break;
@@ -276,6 +279,24 @@ public class CarregaModBusV1 : MonoBehaviour {
                         break;
                     case TiposDeSons.rightDoor3Close:
                         this.scriptCyveviaControlesBusProsSons.ASsomPorta3Fecha = aSource;
+                        break;
+                    case TiposDeSons.leftDoor1Open:
+                        this.scriptCyveviaControlesBusProsSons.ASsomPortaEsq1Abre = aSource;
+                        break;
+                    case TiposDeSons.leftDoor1Close:
+                        this.scriptCyveviaControlesBusProsSons.ASsomPortaEsq1Fecha = aSource;
+                        break;
+                    case TiposDeSons.leftDoor2Open:
+                        this.scriptCyveviaControlesBusProsSons.ASsomPortaEsq2Abre = aSource;
+                        break;
+                    case TiposDeSons.leftDoor2Close:
+                        this.scriptCyveviaControlesBusProsSons.ASsomPortaEsq2Fecha = aSource;
+                        break;
+                    case TiposDeSons.leftDoor3Open:
+                        this.scriptCyveviaControlesBusProsSons.ASsomPortaEsq3Abre = aSource;
+                        break;
+                    case TiposDeSons.leftDoor3Close:
+                        this.scriptCyveviaControlesBusProsSons.ASsomPortaEsq3Fecha = aSource;
                         break;
                     case TiposDeSons.stopRequest:
                         this.scriptCyveviaControlesBusProsSons.ASsomCampainha = aSource;
@@ -2687,9 +2708,13 @@ public class CarregaModBusV1 : MonoBehaviour {
                         // trigger is added only when a sound object actually exists.
                         if (articulationOnFloor1 != null)
                         {
+                            // Inactive while it is added, so its Awake runs only once it has its AudioSource.
+                            articulationOnFloor1.SetActive(false);
                             triggerSanfona aj1 = articulationOnFloor1.AddComponent<triggerSanfona>();
+                            aj1.ASsomSanfonaRaspando = articulationOnFloor1.GetComponent<AudioSource>();
                             aj1.scriptCyveviaCtrlBus = this.scriptCyveviaControlesBusProsSons;
                             aj1.dist = (float)ini.ReadValue("articulationOnFloor1", "dist_ground_scratch", 0.15f);
+                            articulationOnFloor1.SetActive(true);
                         }
                     }
                     catch
@@ -4336,7 +4361,7 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                             gambiarraDaLista1Standing.Add(outroP.transform);
 
-                            tLugar1.ehSentado = true;
+                            tLugar1.ehSentado = false;
 
                             if (ini.ReadValue(keyLugar, "isBeforeTurniket", false))
                             {
@@ -4422,7 +4447,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                         break;
                     case 3:
                         parentPorta = this.scriptSetupMods.rootT2Tech;
-                        return null;
+                        break;
                 }
 
                 meuContainer.transform.SetParent(parentPorta);

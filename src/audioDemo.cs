@@ -7,7 +7,13 @@ public class audioDemo : MonoBehaviour
 {
 	public static audioDemo instance;
 
+	void Awake()
+	{
+		instance = this;
+	}
+
 	public static void TocaDemoAgora()
 	{
+		instance.GetComponent<AudioSource>().Play();
 	}
 }

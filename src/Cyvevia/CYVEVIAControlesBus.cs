@@ -33,12 +33,19 @@ namespace Cyvevia
 		public AudioSource ASsomValidador;
 		public AudioSource ASsomBotoesFaroisESetas;
 		public AudioSource ASsomDasSetas;
+		public AudioSource ASsomBotaoSetas;
 		public AudioSource ASsomPorta1Abre;
 		public AudioSource ASsomPorta1Fecha;
 		public AudioSource ASsomPorta2Abre;
 		public AudioSource ASsomPorta2Fecha;
 		public AudioSource ASsomPorta3Abre;
 		public AudioSource ASsomPorta3Fecha;
+		public AudioSource ASsomPortaEsq1Abre;
+		public AudioSource ASsomPortaEsq1Fecha;
+		public AudioSource ASsomPortaEsq2Abre;
+		public AudioSource ASsomPortaEsq2Fecha;
+		public AudioSource ASsomPortaEsq3Abre;
+		public AudioSource ASsomPortaEsq3Fecha;
 		public AudioSource ASsomCampainha;
 		public AudioSource ASsomFreioPisada;
 		public AudioSource ASsomFreioRaspando;
@@ -142,20 +149,34 @@ namespace Cyvevia
 		{
 		}
 
+		// Every body of the bus, its rear sections and the driver's head included, freezes or moves again.
 		public void SetRigidBodiesAsKinematic(bool kinematic)
 		{
+			foreach (Rigidbody rb in GetComponentsInChildren<Rigidbody>(true))
+			{
+				rb.isKinematic = kinematic;
+			}
 		}
 
 		public void TocaBuzina(bool tocando)
 		{
 		}
 
+		// The ticket taker, a seated ped spawned at posCobrador by spawnMotorista, when the player chose one.
 		public void InstanciaCobrador()
 		{
+			if (MEPCONTROL.usarCobrador && posCobrador != null)
+			{
+				posCobrador.gameObject.AddComponent<spawnMotorista>();
+			}
 		}
 
 		public void MostraEscondeVolante(bool mostrar)
 		{
+			if (pecaVolante != null)
+			{
+				pecaVolante.SetActive(mostrar);
+			}
 		}
 
 		public void CentralizaPosicaoRotacaoCameraMotorista()

@@ -29,8 +29,7 @@ namespace Host
 			XenStudio.UI.EasyMessageBox.openBoxes.Clear();
 			EngineHost.Reset(dataPath);
 			RegisterScenes();
-			RegisterWorldResources();
-			Resources.Register("pedsAI/Model_M_Salesman", PrefabsPedsAI.Model_M_Salesman);
+			RegisterResources();
 			EngineHost.LoadNow(scenes[0].name);
 			EngineHost.Frame();
 		}

@@ -347,6 +347,8 @@ namespace UnityEngine
 				}
 		}
 
+		static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o) return map.TryGetValue(o, out var copy) ? copy : o;
@@ -360,6 +362,15 @@ namespace UnityEngine
 			{
 				var copy = (IList)Activator.CreateInstance(value.GetType());
 				foreach (var item in list) copy.Add(Remap(item, map));
+				return copy;
+			}
+			if (value != null && value.GetType().Assembly != typeof(object).Assembly && value.GetType().IsDefined(typeof(SerializableAttribute), false))
+			{
+				// A serializable class is serialized by value: the copy gets its own.
+				var copy = memberwiseClone.Invoke(value, null);
+				for (var t = value.GetType(); t != null && t != typeof(object); t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						f.SetValue(copy, Remap(f.GetValue(value), map));
 				return copy;
 			}
 			return value;

@@ -6,6 +6,7 @@ namespace VehiclePhysics
 		public enum IdleControlType { Passive, Active }
 		public enum ClutchType { DiskFriction, TorqueConverter }
 
+		[System.Serializable]
 		public class Settings
 		{
 			public float idleRpm = 800f, idleRpmTorque = 100f, idleRpmCurveBias = 0.3f;
@@ -19,6 +20,7 @@ namespace VehiclePhysics
 			public float stallBias = 0.301f, stalledFrictionTorque = 1000f, starterMotorBias = 1f, maxFuelPerRev = 0.7f;
 		}
 
+		[System.Serializable]
 		public class ClutchSettings
 		{
 			public ClutchType type = ClutchType.TorqueConverter;
@@ -30,6 +32,7 @@ namespace VehiclePhysics
 	{
 		public enum Type { Manual, Automatic }
 
+		[System.Serializable]
 		public class Settings
 		{
 			public Type type = Type.Automatic;
@@ -46,6 +49,7 @@ namespace VehiclePhysics
 	{
 		public enum Type { Open, Locked, Viscous, ClutchPack, TorqueBias }
 
+		[System.Serializable]
 		public class Settings
 		{
 			public Type type = Type.Viscous;
@@ -58,6 +62,7 @@ namespace VehiclePhysics
 
 	public class Steering
 	{
+		[System.Serializable]
 		public class Settings
 		{
 			public float maxSteerAngle = 35f, toeAngle;
@@ -67,6 +72,7 @@ namespace VehiclePhysics
 
 	public class Brakes
 	{
+		[System.Serializable]
 		public class Settings
 		{
 			public float maxBrakeTorque = 20000f, brakeBias = 0.7f, handbrakeTorque = 10000f, handbrakeAxle;

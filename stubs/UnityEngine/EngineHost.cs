@@ -198,13 +198,12 @@ namespace UnityEngine
 				if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, message, null);
 		}
 
-		/// <summary>One frame of the player loop: scene loads asked for before it, Start, fixed steps, Update, LateUpdate, end of frame, destroys, plain scene loads asked for during it.</summary>
+		/// <summary>One frame of the player loop: scene loads asked for before it, Start, fixed steps, Update, LateUpdate, end of frame, destroys, plain scene loads asked for during it and their Start.</summary>
 		public static void Frame()
 		{
 			Time.Advance(frameTime);
 			RunSceneLoads(false);
-			foreach (var b in Behaviours())
-				if (b.awoken && !b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Send(b, "Start", null); }
+			RunStarts();
 
 			fixedAccumulator += Time.deltaTime;
 			while (Time.fixedDeltaTime > 0f && fixedAccumulator >= Time.fixedDeltaTime)
@@ -226,7 +225,15 @@ namespace UnityEngine
 			ResumeCoroutines(co => co.waitFor is WaitForEndOfFrame);
 			RunDestroys();
 			RunSceneLoads(true);
+			RunStarts();
 			Input.EndFrame();
+		}
+
+		/// <summary>Start, once, for each live behaviour that has woken; also at a frame's end, so that what comes between frames (the host's commands) sees a scene as the player shows it.</summary>
+		static void RunStarts()
+		{
+			foreach (var b in Behaviours())
+				if (b.awoken && !b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Send(b, "Start", null); }
 		}
 
 		static bool Ready(Coroutine co)

@@ -551,7 +551,7 @@ public class CYVEVIACanvasStart : UnityEngine.MonoBehaviour
 
 	private void CarregaPreload()
 	{
-		// Loads the preload scene additively, and only while no cyveviaRootPreload instance
+		// Loads the preload scene additively, and only while no mepRootPreload instance
 		// exists, so it is never stacked twice.
 		if (mepRootPreload.instancia == null)
 		{

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Screen where the player picks a built-in bus and driving options; the choice is saved to
-/// MepPrefs for the paint scheme screen.
+/// CyveviaPrefs for the paint scheme screen.
 /// </summary>
 public class cenaEscolhaOnibus : MonoBehaviour
 {

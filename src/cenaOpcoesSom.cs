@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Sound options screen. Awake loads every toggle from MepPrefs, and every way out saves them all
+/// Sound options screen. Awake loads every toggle from CyveviaPrefs, and every way out saves them all
 /// back as 1 or 0.
 /// </summary>
 public class cenaOpcoesSom : MonoBehaviour

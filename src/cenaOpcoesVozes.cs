@@ -78,7 +78,7 @@ public class cenaOpcoesVozes : MonoBehaviour
         sliderVelocidadeBaixa.value = defVelocidadeBaixa;
         sliderReclamacoes.value = defReclamacoes;
         sliderFreadas.value = defFreadas;
-        // Reset is written to MepPrefs at once, not only when the screen is left.
+        // Reset is written to CyveviaPrefs at once, not only when the screen is left.
         SalvaOpcoes();
     }
 }

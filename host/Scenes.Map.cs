@@ -16,7 +16,7 @@ namespace Host
 				"MOBILE1_cidade_low", "RT28", "RT29", "RT30", "RT31", "RT32", "Curvas Teste 1", "Curvas Teste 2", "Curvas Teste 3", "empty_test_bus_fps" };
 			// The bus comes from CarregaBusNoInicio's load: the scene holds none.
 			return mapas.Select(nome => Scene(nome, s => { UnityEngine.Object.Destroy(s.Get<CarregaBusNoInicio>().busJogavel); s.Get<CarregaBusNoInicio>().busJogavel = null; },
-				On("Main Camera", typeof(MEPCONTROL), typeof(MouseOrbitCSHARP), typeof(FloatingOrigin), typeof(CarregaBusao), typeof(ColorCorrectionCurves), typeof(BlurOptimized),
+				On("Main Camera", typeof(MEPCONTROL), typeof(MouseOrbitCSHARP), typeof(FloatingOrigin), typeof(FloatingOriginMove), typeof(CarregaBusao), typeof(ColorCorrectionCurves), typeof(BlurOptimized),
 					typeof(Bloom), typeof(ScreenSpaceAmbientOcclusion), typeof(Tonemapping), typeof(Antialiasing)),
 				On("CanvasMobile", typeof(CyveviaMobileControls), typeof(TraduzCanvasPC)),
 				On("CarregaBusNoInicio", typeof(CarregaBusNoInicio)),

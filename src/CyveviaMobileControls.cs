@@ -596,7 +596,7 @@ public class CyveviaMobileControls : MonoBehaviour
 
     public void ClicouSalvarSaveGameNum(int id)
     {
-        // The save slot file is named by its number plus .txt, and a screenshot is taken.
+        // The save slot file is named by its number plus .txt, and the save is confirmed on screen.
         StartCoroutine(GerenciaSaveGames.SaveSaveGame(id.ToString() + ".txt", mostrarConfirmacao: true));
     }
 

@@ -56,6 +56,7 @@ public class GerenciaSaveGames : MonoBehaviour
             Debug.Log("Vai salvar o savegame: " + arqPraSalvar);
 
             INIParser ini = new INIParser();
+            bool salvouOk = true;
             try
             {
                 if (File.Exists(arqPraSalvar))
@@ -136,13 +137,15 @@ public class GerenciaSaveGames : MonoBehaviour
             }
             catch
             {
+                salvouOk = false;
                 Debug.LogError("Deu ruim ao salvar o savegame: " + arqPraSalvar);
                 if(mostrarConfirmacao)
                     EasyMessageBox.Show("Deu ruim ao salvar o savegame:" + "\n" + arqPraSalvar);
             }
             ini.Close();
 
-            // This log and the success box also run after the catch reported an error.
+            // This log and the success box run only when the catch reported no error.
+            if (!salvouOk) yield break;
             Debug.Log("Salvou OK o savegame: " + arqPraSalvar);
 
             if (mostrarConfirmacao)

@@ -132,7 +132,7 @@ public class GerenciaTiles : MonoBehaviour {
 		GameObject objCenaCarregada = GameObject.Find (nomeDaCena);
 
 		// The root object must have the same name as the tile, e.g. "0x0"; if it is missing, the
-		// counter is never lowered and later tile loads wait forever.
+		// counter is still lowered so later tile loads do not wait forever.
 		if (objCenaCarregada) {
 			Debug.Log ("Carregou ok " + nomeDaCena);
 
@@ -155,6 +155,7 @@ public class GerenciaTiles : MonoBehaviour {
 
 		} else {
 			Debug.LogError ("falhou " + nomeDaCena + " - Nao achou o obj dela!");
+			contadorCenasCarregando--;
 		}
 
 	}

@@ -50,6 +50,7 @@ public static class RecursosDoJogo
 		var bus = new GameObject(nome, typeof(Rigidbody), typeof(BoxCollider), typeof(VPVehicleController), typeof(SetupModsCyveviaBus), typeof(CYVEVIAControlesBus),
 			typeof(CYVEVIACtrlPortasPeds), typeof(VPStandardInputCyvevia), typeof(TrocaItinerario), typeof(carregaModScript));
 		bus.layer = 8;
+		bus.tag = "Player";
 		Transform raiz = bus.transform;
 		var s = bus.GetComponent<SetupModsCyveviaBus>();
 		var c = bus.GetComponent<CYVEVIAControlesBus>();

@@ -13,7 +13,7 @@ namespace Tests
 	public class ModBusTests
 	{
 		// A hand-made 4x2 mod: main ini in mods/buses, its files under meubus/ (a .3ds with a body SK1 and wheels WL1/WL2/WR1/WR2).
-		static void EscreveMod(string data, string template = "4x2")
+		internal static void EscreveMod(string data, string template = "4x2")
 		{
 			string bus = Path.Combine(data, "mods", "buses"), pasta = Path.Combine(bus, "meubus");
 			foreach (var d in new[] { "skins", "textures", "sounds" }) Directory.CreateDirectory(Path.Combine(pasta, d));

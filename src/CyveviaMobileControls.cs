@@ -507,7 +507,7 @@ public class CyveviaMobileControls : MonoBehaviour
         {
             sentidoGira = porcentagemX * 0.5f;
         }
-        sentidoGira = Mathf.Clamp(porcentagemX, -1f, 1f);
+        sentidoGira = Mathf.Clamp(sentidoGira, -1f, 1f);
 
 
         // This is the same mapping vertically, with positive values above center.
@@ -525,7 +525,7 @@ public class CyveviaMobileControls : MonoBehaviour
         {
             sentidoAvanca = porcentagemY * 0.8f;
         }
-        sentidoAvanca = Mathf.Clamp(porcentagemY, -1f, 1f);
+        sentidoAvanca = Mathf.Clamp(sentidoAvanca, -1f, 1f);
     }
 
     /// <summary>

@@ -121,7 +121,7 @@ namespace Cyvevia
 		public Transform posCatraca;
 		public Transform posCobrador;
 		public bool temCobrador;
-		public float intervaloDasSetas;
+		public float intervaloDasSetas = 0.8f;
 		public bool temLimitadorDeVelocidade;
 		public float speedLimit;
 		public float speedkmh;
@@ -141,12 +141,189 @@ namespace Cyvevia
 		public int qtdeCatracadosEsteBusTotal;
 		public int qtdeCatracadosGeral;
 
-		public void AcertaUltimaPosicao()
+		VehiclePhysics.VPVehicleController vp;
+		SetupModsCyveviaBus setup;
+		bool eletricaLigada, motorLigado, setaDireita, setaEsquerda, piscaAlerta, setasAcesas, farolBaixo, farolAlto;
+		bool luzInterna1, luzInterna2, luzInterna3, limpadoresLigados, janelasAWBK, janelasAWD, janelasAWFR, parasolASU, tampoesAEM1;
+		int marchaAutomatica = 1, nivelArCondicionado;
+		float contadorSetas, ajudaDirecao;
+		Vector3 ultimaPosicao;
+
+		void Start()
 		{
+			vp = GetComponent<VehiclePhysics.VPVehicleController>();
+			setup = GetComponent<SetupModsCyveviaBus>();
+			distPercorridaTotal = CyveviaPrefs.GetFloat("distPercorridaTotal", 0f);
+			AcertaUltimaPosicao();
 		}
 
+		// The player's input (CyveviaMobileControls) goes to the vehicle; speed, distance, needles, wheel, blinkers and lights follow.
+		void Update()
+		{
+			float volante = CyveviaMobileControls.inputVolante;
+			if (vp != null)
+			{
+				vp.engineOn = motorLigado;
+				vp.throttleInput = CyveviaMobileControls.inputAcelerador;
+				vp.brakeInput = CyveviaMobileControls.inputFreio;
+				vp.clutchInput = CyveviaMobileControls.inputEmbreagem;
+				vp.handbrakeInput = freioDeMaoAtivado ? 1f : 0f;
+				// The steering help narrows the lock as speed grows, up to ajudaDirecao of it at 80 km/h.
+				vp.steerInput = volante * (1f - ajudaDirecao * Mathf.Clamp01(speedkmh / 80f));
+				if (ehCambioManual)
+				{
+					busMarchaManual = vp.gear;
+				}
+				else
+				{
+					vp.gearInput = marchaAutomatica;
+				}
+			}
+
+			if (corpoRigido != null)
+			{
+				speedkmh = corpoRigido.velocity.magnitude * 3.6f;
+			}
+			tahParado = speedkmh < 1f;
+			float passo = Vector3.Distance(transform.position, ultimaPosicao);
+			ultimaPosicao = transform.position;
+			if (passo > 0f)
+			{
+				distPercorrida += passo;
+				distPercorridaTotal += passo;
+				CyveviaPrefs.SetFloat("distPercorridaTotal", distPercorridaTotal);
+			}
+
+			if (usarPNSPD && PNSPDtransformPonteiroVelocidade != null && speedkmhMax > 0f)
+			{
+				PNSPDtransformPonteiroVelocidade.localEulerAngles = new Vector3(0f, 0f, Mathf.Clamp01(speedkmh / speedkmhMax) * PNSPDmaxAnguloPonteiro);
+			}
+			if (usarPNRPM && PNRPMtransformPonteiroRPM != null && vp != null && PNRPMmaxRPM > 0f)
+			{
+				PNRPMtransformPonteiroRPM.localEulerAngles = new Vector3(0f, 0f, Mathf.Clamp01(vp.rpm / PNRPMmaxRPM) * PNRPMmaxAnguloPonteiro);
+			}
+			if (transformVolante != null)
+			{
+				transformVolante.localEulerAngles = new Vector3(0f, 0f, volante * maxGrausGiroVolante / 2f);
+			}
+
+			// Each blinker flip, every intervaloDasSetas seconds, ticks the relay.
+			if (eletricaLigada && (setaDireita || setaEsquerda || piscaAlerta))
+			{
+				contadorSetas += Time.deltaTime;
+				if (contadorSetas >= intervaloDasSetas)
+				{
+					contadorSetas = 0f;
+					setasAcesas = !setasAcesas;
+					Toca(ASsomDasSetas);
+				}
+			}
+			else
+			{
+				// The first flash comes at once when a blinker is turned on.
+				setasAcesas = false;
+				contadorSetas = intervaloDasSetas;
+			}
+
+			bool re = eletricaLigada && vp != null && vp.gear < 0;
+			if (ASsomDeRe != null && re != ASsomDeRe.isPlaying)
+			{
+				TocaOuPara(ASsomDeRe, re);
+			}
+			AtualizaLuzes(re, eletricaLigada && CyveviaMobileControls.inputFreio > 0f);
+		}
+
+		// Every light needs the electric system: the light parents of each section, the interior lights, and the lit (emissive) materials.
+		void AtualizaLuzes(bool re, bool freio)
+		{
+			bool e = eletricaLigada, dir = e && setasAcesas && (setaDireita || piscaAlerta), esq = e && setasAcesas && (setaEsquerda || piscaAlerta);
+			if (setup != null)
+			{
+				Liga(dir, setup.parentSetaDireita, setup.parentSetaDireitaT1, setup.parentSetaDireitaT2);
+				Liga(esq, setup.parentSetaEsquerda, setup.parentSetaEsquerdaT1, setup.parentSetaEsquerdaT2);
+				Liga(e && setasAcesas && piscaAlerta, setup.parentPiscaAlerta);
+				Liga(e && farolBaixo, setup.parentFarolBaixo, setup.parentFarolBaixoT1, setup.parentFarolBaixoT2, setup.posProjectorFarolBaixo);
+				Liga(e && farolAlto, setup.parentFarolAlto, setup.parentFarolAltoT1, setup.parentFarolAltoT2, setup.posProjectorFarolAlto);
+				Liga(re, setup.parentRe, setup.parentReT1, setup.parentReT2);
+				Liga(freio, setup.parentFreio, setup.parentFreioT1, setup.parentFreioT2);
+				LigaLuz(setup.luzInterna1, e && luzInterna1);
+				LigaLuz(setup.luzInterna2, e && luzInterna2);
+				LigaLuz(setup.luzInterna3, e && luzInterna3);
+				LigaLuz(setup.luzInternaUnicaMobile, e && (luzInterna1 || luzInterna2 || luzInterna3));
+			}
+			Acende(imgFundoPainelAceso, e, MAtexPainelAceso);
+			Acende(imgPonteirosAcesos, e, MApntVelocidade, MApntRPM);
+			Acende(imgPainelAceso, dir || esq, MAtexPaiSetas);
+			Acende(imgPainelAceso, dir, MAtexPaiSetasD);
+			Acende(imgPainelAceso, esq, MAtexPaiSetasE);
+			Acende(imgPainelAceso, e && !motorLigado, MAtexPaiBateria);
+			Acende(imgPainelAceso, e && freioDeMaoAtivado, MAtexPaiFreioMaoLuz);
+			Acende(imgPainelAceso, e && farolBaixo, MAtexPaiFarolBaixo);
+			Acende(imgPainelAceso, e && farolAlto, MAtexPaiFarolAlto);
+			Acende(imgPainelAceso, freio, MAtexPaiFreio);
+			Acende(imgInteriorAceso, e, MAtexObjetosAcesosBusaoLigado, MAtexObjetosAcesosBusaoLigadoT1);
+			Acende(texLanternasExtAcesas, e && (farolBaixo || farolAlto), MAtexLanternasAcesas, MAtexLanternasAcesasT1);
+			Acende(texLanternasExtAcesas, e && farolBaixo, MAtexObjLuzFarolBaixo, MAtexObjLuzFarolBaixoT1);
+			Acende(texLanternasExtAcesas, e && farolAlto, MAtexObjLuzFarolAlto, MAtexObjLuzFarolAltoT1);
+			Acende(texLanternasExtAcesas, dir, MAtexObjSetasD, MAtexObjSetasDT1);
+			Acende(texLanternasExtAcesas, esq, MAtexObjSetasE, MAtexObjSetasET1);
+			Acende(texLanternasExtAcesas, re, MAtexObjSetasRe, MAtexObjSetasReT1);
+			Acende(texLanternasExtAcesas, freio, MAtexObjSetasFreio, MAtexObjSetasFreioT1, MAtexObjSetasFreio2, MAtexObjSetasFreio2T1);
+			Acende(texLampadasAcesa, e && luzInterna1, MAtexObjLuzInterna1);
+			Acende(texLampadasAcesa, e && luzInterna2, MAtexObjLuzInterna2);
+			Acende(texLampadasAcesa, e && luzInterna3, MAtexObjLuzInterna3);
+		}
+
+		static void Liga(bool ligado, params Transform[] partes)
+		{
+			foreach (Transform t in partes)
+			{
+				if (t != null && t.gameObject.activeSelf != ligado)
+				{
+					t.gameObject.SetActive(ligado);
+				}
+			}
+		}
+
+		// A light the mod has no section for was switched off by the loader and stays off.
+		static void LigaLuz(Light luz, bool ligada)
+		{
+			if (luz != null && luz.gameObject.activeSelf)
+			{
+				luz.enabled = ligada;
+			}
+		}
+
+		static void Acende(Texture2D texturaAcesa, bool aceso, params Material[] materiais)
+		{
+			foreach (Material m in materiais)
+			{
+				if (m != null)
+				{
+					m.SetTexture("_EmissionMap", texturaAcesa);
+					m.SetColor("_EmissionColor", aceso ? Color.white : Color.black);
+				}
+			}
+		}
+
+		static void Toca(AudioSource som)
+		{
+			if (som != null)
+			{
+				som.Play();
+			}
+		}
+
+		// A teleport of the bus does not count as distance driven.
+		public void AcertaUltimaPosicao()
+		{
+			ultimaPosicao = transform.position;
+		}
+
+		// Touch and keyboard controls get more help (half the lock taken off at speed) than a wheel (a quarter).
 		public void AjeitaSteeringHelp(bool ehPraCorrigirMais)
 		{
+			ajudaDirecao = ehPraCorrigirMais ? 0.5f : 0.25f;
 		}
 
 		// Every body of the bus, its rear sections and the driver's head included, freezes or moves again.
@@ -160,6 +337,10 @@ namespace Cyvevia
 
 		public void TocaBuzina(bool tocando)
 		{
+			if (ASsomBuzina != null && tocando != ASsomBuzina.isPlaying)
+			{
+				TocaOuPara(ASsomBuzina, tocando);
+			}
 		}
 
 		// The ticket taker, a seated ped spawned at posCobrador by spawnMotorista, when the player chose one.
@@ -183,84 +364,168 @@ namespace Cyvevia
 		{
 		}
 
+		// The animated windows, sun visor and roof hatches of the built-in buses; a mod bus has no such parts
+		// (its format gives them no pivot), so for it the buttons only switch their state, with the button sound.
 		public void ClicouAbrirJanelasAWBK()
 		{
+			Alterna(ref janelasAWBK);
 		}
 
 		public void ClicouAbrirJanelasAWD()
 		{
+			Alterna(ref janelasAWD);
 		}
 
 		public void ClicouAbrirJanelasAWFR()
 		{
+			Alterna(ref janelasAWFR);
 		}
 
 		public void ClicouAbrirParasolASU()
 		{
+			Alterna(ref parasolASU);
 		}
 
 		public void ClicouAbrirTampoesAEM1()
 		{
+			Alterna(ref tampoesAEM1);
 		}
 
+		void Alterna(ref bool estado)
+		{
+			estado = !estado;
+			Toca(estado ? ASsomLigaBotaoGenerico : ASsomDesligaBotaoGenerico);
+		}
+
+		// The fan steps off, slow, fast, off, each step with its air conditioning sound.
 		public void ClicouArCondicionadoVentilador()
 		{
+			if (!temArCondicionado)
+			{
+				return;
+			}
+			nivelArCondicionado = (nivelArCondicionado + 1) % 3;
+			Toca(nivelArCondicionado > 0 ? ASsomLigaBotaoGenerico : ASsomDesligaBotaoGenerico);
+			TocaOuPara(ASsomArCondicionado1, nivelArCondicionado == 1);
+			TocaOuPara(ASsomArCondicionado2, nivelArCondicionado == 2);
+		}
+
+		static void TocaOuPara(AudioSource som, bool tocar)
+		{
+			if (som != null)
+			{
+				if (tocar)
+				{
+					som.Play();
+				}
+				else
+				{
+					som.Stop();
+				}
+			}
 		}
 
 		public void ClicouFarolAlto()
 		{
+			farolAlto = !farolAlto;
+			Toca(ASsomBotoesFaroisESetas);
 		}
 
 		public void ClicouFarolBaixo()
 		{
+			farolBaixo = !farolBaixo;
+			Toca(ASsomBotoesFaroisESetas);
 		}
 
 		public void ClicouFreioDeMao()
 		{
+			freioDeMaoAtivado = !freioDeMaoAtivado;
+			Toca(freioDeMaoAtivado ? ASsomFreioDeMaoLigando : ASsomFreioDeMaoDesLigando);
 		}
 
+		// Off: the electric system comes on, then the engine. On: the engine stops, then the electric system.
 		public void ClicouLigaDesligaOnibus()
 		{
+			if (!motorLigado)
+			{
+				eletricaLigada = true;
+				Toca(ASsomLigandoEletrica);
+				motorLigado = true;
+				Toca(ASsomLigandoMotor);
+			}
+			else
+			{
+				motorLigado = false;
+				Toca(ASsomDesligandoMotor);
+				eletricaLigada = false;
+				Toca(ASsomDesligandoEletrica);
+			}
+			try
+			{
+				scriptMobileControls.botaoLigaMotor.SetActive(!motorLigado);
+				scriptMobileControls.botaoDesligaMotor.SetActive(motorLigado);
+			}
+			catch { }
 		}
 
 		public void ClicouLimpadores()
 		{
+			Alterna(ref limpadoresLigados);
 		}
 
 		public void ClicouLuzInterna1()
 		{
+			Alterna(ref luzInterna1);
 		}
 
 		public void ClicouLuzInterna2()
 		{
+			Alterna(ref luzInterna2);
 		}
 
 		public void ClicouLuzInterna3()
 		{
+			Alterna(ref luzInterna3);
 		}
 
+		// The automatic box: 1 drive, 0 neutral, -1 reverse; it starts in drive.
 		public void ClicouMarchaD()
 		{
+			marchaAutomatica = 1;
+			Toca(ASsomLigaBotaoDeMarcha);
 		}
 
 		public void ClicouMarchaN()
 		{
+			marchaAutomatica = 0;
+			Toca(ASsomLigaBotaoDeMarcha);
 		}
 
 		public void ClicouMarchaR()
 		{
+			marchaAutomatica = -1;
+			Toca(ASsomLigaBotaoDeMarcha);
 		}
 
 		public void ClicouPiscaAlerta()
 		{
+			piscaAlerta = !piscaAlerta;
+			Toca(ASsomBotaoSetas);
 		}
 
+		// A blinker turned on turns the other one off.
 		public void ClicouSetaDireita()
 		{
+			setaDireita = !setaDireita;
+			setaEsquerda = false;
+			Toca(ASsomBotaoSetas);
 		}
 
 		public void ClicouSetaEsquerda()
 		{
+			setaEsquerda = !setaEsquerda;
+			setaDireita = false;
+			Toca(ASsomBotaoSetas);
 		}
 
 		public void LoadBancoPosicoes()

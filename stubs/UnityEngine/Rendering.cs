@@ -217,6 +217,8 @@ namespace UnityEngine
 		public Color color { get { colors.TryGetValue("_Color", out var c); return c; } set { colors["_Color"] = value; } }
 		public Texture mainTexture { get { textures.TryGetValue("_MainTex", out var t); return t; } set { textures["_MainTex"] = value; } }
 		public void SetFloat(string name, float value) { floats[name] = value; }
+		public void SetColor(string name, Color value) { colors[name] = value; }
+		public void SetTexture(string name, Texture value) { textures[name] = value; }
 		public void EnableKeyword(string keyword) { keywords.Add(keyword); }
 	}
 

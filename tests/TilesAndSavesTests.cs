@@ -43,7 +43,7 @@ namespace Tests
 			var h = new TestHost();
 			foreach (var nome in new[] { "0x0", "1x0", "0x0_det1", "1x0_det1" }) EngineHost.RegisterScene("Aricanduva_" + nome, 100, () => Tile(nome));
 			Resources.Register("placa", () => new GameObject("placa"));
-			ModBusTests.EscreveMod(h.data);
+			ModDeTeste.EscreveMod(h.data);
 			CyveviaPrefs.SetInt("usarModBus", 1);
 			CyveviaPrefs.SetString("onibusDaPasta", "meubus.ini");
 			CyveviaPrefs.SetString("skinDoMod", "azul.txt");

@@ -14,8 +14,11 @@ namespace Host
 		{
 			string[] mapas = { "Aricanduva", "Polo Industrial", "Longeee", "Test track", "Terminal Shaze", "MOBILE1_cidade", "MOBILE1_cidade_obras",
 				"MOBILE1_cidade_low", "RT28", "RT29", "RT30", "RT31", "RT32", "Curvas Teste 1", "Curvas Teste 2", "Curvas Teste 3", "empty_test_bus_fps" };
-			// The bus comes from CarregaBusNoInicio's load: the scene holds none.
-			return mapas.Select(nome => Scene(nome, s => { UnityEngine.Object.Destroy(s.Get<CarregaBusNoInicio>().busJogavel); s.Get<CarregaBusNoInicio>().busJogavel = null; },
+			// The bus comes from CarregaBusNoInicio's load: the scene holds none, so the camera has no Target (the scene's bus) until then.
+			// The camera's zoom slider sets its orbit distance.
+			return mapas.Select(nome => Scene(nome, s => { UnityEngine.Object.Destroy(s.Get<CarregaBusNoInicio>().busJogavel); s.Get<CarregaBusNoInicio>().busJogavel = null;
+					var orbita = s.Get<MouseOrbitCSHARP>(); UnityEngine.Object.Destroy(orbita.Target.gameObject); orbita.Target = null;
+					orbita.sliderZoomCamera.onValueChanged.AddListener(_ => orbita.AlteraValorDistanciaDaCameraMobile()); },
 				On("Main Camera", typeof(MEPCONTROL), typeof(MouseOrbitCSHARP), typeof(FloatingOrigin), typeof(FloatingOriginMove), typeof(CarregaBusao), typeof(ColorCorrectionCurves), typeof(BlurOptimized),
 					typeof(Bloom), typeof(ScreenSpaceAmbientOcclusion), typeof(Tonemapping), typeof(Antialiasing)),
 				On("CanvasMobile", typeof(CyveviaMobileControls), typeof(TraduzCanvasPC)),

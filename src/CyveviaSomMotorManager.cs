@@ -8,7 +8,7 @@ public class CyveviaSomMotorManager : MonoBehaviour
 	public float maxRPMLimit;
 	public float rpmRatio;
 	public float speedRatio;
-	public float masterVolume;
+	public float masterVolume = 1f;
 	public float gasPedalValue;
 	public float gasPedalValueToSet;
 	public bool gasPedalPressing;

@@ -24,11 +24,15 @@ namespace Tests
 			Ini(pasta, "engine.ini", "[engine]\nidle_rpm=650\nmax_rpm=2400");
 			Ini(pasta, "wheels.ini", string.Concat(new[] { "leftwheel1", "leftwheel2", "rightwheel1", "rightwheel2" }.Select(r => "[" + r + "]\nradius=0.52\n")));
 			Ini(pasta, "sounds.ini", "[horn]\nfile=sounds/buzina.wav\n[blinkersButton]\nfile=sounds/buzina.wav\n[leftDoor1Open]\nfile=sounds/buzina.wav\n" +
-				"[articulationOnFloor1]\nfile=sounds/buzina.wav\narticulated_part=2\n[blinkers]\nfile=sounds/buzina.wav\n[rightDoor1Open]\nfile=sounds/buzina.wav\n[turnEngineOn]\nfile=sounds/buzina.wav");
+				"[articulationOnFloor1]\nfile=sounds/buzina.wav\narticulated_part=2\n[blinkers]\nfile=sounds/buzina.wav\n[rightDoor1Open]\nfile=sounds/buzina.wav\n[turnEngineOn]\nfile=sounds/buzina.wav\n" +
+				"[sound_manager]\nmax_rpm=2400\n" + Camada(1, "driverCam") + Camada(2, "allCams") + Camada(3, "allCams\nis_turbo=1"));
 			Ini(pasta, "seats.ini", "[sitting1]\nposZ=1\n[standing1]\nposZ=0");
 			Ini(pasta, "door1.ini", "[rightdoor1]\ngetPathsFromModel=0\nanim_rotate_1=90\narticulated_part=" + (template == "biarticulated" ? 3 : 1));
 			Ini(Path.Combine(pasta, "skins"), "azul.txt", "[skin]\nskin001=azul.png");
 		}
+
+		// An engine sound layer: volume 0.5 to 1 and pitch 0.5 to 2 over rpmRatio 0 to 1.
+		static string Camada(int n, string quando) { return "[sound" + n + "]\nfile=sounds/buzina.wav\nv1x=0\nv1y=0.5\nv2x=1\nv2y=1\np1x=0\np1y=0.5\np2x=1\np2y=2\nwhenToPlay=" + quando + "\n"; }
 
 		public static void Ini(string pasta, string nome, string texto) { File.WriteAllText(Path.Combine(pasta, nome), texto + "\n"); }
 

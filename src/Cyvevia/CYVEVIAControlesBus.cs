@@ -185,6 +185,7 @@ namespace Cyvevia
 				speedkmh = corpoRigido.velocity.magnitude * 3.6f;
 			}
 			tahParado = speedkmh < 1f;
+			AlimentaSomDoMotor();
 			float passo = Vector3.Distance(transform.position, ultimaPosicao);
 			ultimaPosicao = transform.position;
 			if (passo > 0f)
@@ -231,6 +232,24 @@ namespace Cyvevia
 				TocaOuPara(ASsomDeRe, re);
 			}
 			AtualizaLuzes(re, eletricaLigada && CyveviaMobileControls.inputFreio > 0f);
+		}
+
+		float speedkmhAnterior;
+
+		// The engine sound layers read the engine's state from their manager: rpm over its limit, speed over the top speed, pedal, gear, engine on, slowing down.
+		void AlimentaSomDoMotor()
+		{
+			if (useRealisticSoundScript && scriptRES != null && vp != null)
+			{
+				scriptRES.rpmRatio = vp.rpm / scriptRES.maxRPMLimit;
+				scriptRES.speedRatio = speedkmhMax > 0f ? Mathf.Clamp01(speedkmh / speedkmhMax) : 0f;
+				scriptRES.gasPedalValue = scriptRES.gasPedalValueToSet = vp.throttleInput;
+				scriptRES.gasPedalPressing = vp.throttleInput > 0f;
+				scriptRES.engineCurrentGear = vp.gear;
+				scriptRES.isEngineOn = motorLigado;
+				scriptRES.tahPerdendoVelocidade = speedkmh < speedkmhAnterior;
+			}
+			speedkmhAnterior = speedkmh;
 		}
 
 		// Every light needs the electric system: the light parents of each section, the interior lights, and the lit (emissive) materials.
@@ -360,8 +379,15 @@ namespace Cyvevia
 			}
 		}
 
+		// The driver's camera point goes back to the middle of the driver's head, looking ahead (the view arrows turn it).
 		public void CentralizaPosicaoRotacaoCameraMotorista()
 		{
+			Transform cameraMotorista = transform.Find("CamPos/CabecaMotorista/Motorista");
+			if (cameraMotorista != null)
+			{
+				cameraMotorista.localPosition = Vector3.zero;
+				cameraMotorista.localRotation = Quaternion.identity;
+			}
 		}
 
 		// The animated windows, sun visor and roof hatches of the built-in buses; a mod bus has no such parts

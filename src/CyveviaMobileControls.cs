@@ -362,7 +362,7 @@ public class CyveviaMobileControls : MonoBehaviour
                         "Instead of making only a paid game, Proton has its free version and there will be a paid one for PC. L3 donors play without this message, and they'll receive the paid version once it is completed."
                     };
 
-                    msgNaoColaborador.text = tdsTxt[Random.Range(0, tdsTxt.Length - 1)];
+                    msgNaoColaborador.text = tdsTxt[Random.Range(0, tdsTxt.Length)];
                 }
                 else
                 {
@@ -375,7 +375,7 @@ public class CyveviaMobileControls : MonoBehaviour
                         "Se você gostar muito do jogo, torne-se um colaborador! Jogue sem os vídeos e remova esta mensagem antes do tempo. Gradualmente os ônibus vão ficando grátis. Alguns futuros poderão ter restrições maiores.",
                         "Em vez de fazer um jogo todo pago, o Proton tem a versão grátis e terá a paga para PC futuramente. Os colaboradores L3 jogam sem esta mensagem agora, e receberão a paga quando estiver pronta."
                     };
-                    msgNaoColaborador.text = tdsTxt[Random.Range(0, tdsTxt.Length - 1)];
+                    msgNaoColaborador.text = tdsTxt[Random.Range(0, tdsTxt.Length)];
                 }
                 // The message toggles every 60 s, starting 30 s after this call.
                 InvokeRepeating("MostraEscondeMsgDemo", 30, 60);

@@ -8,8 +8,10 @@ public class Passageiros : MonoBehaviour
 	public Cyvevia.CYVEVIAControlesBus scriptDoMeuBusaoQueTou;
 	public bool PodeAndarDentroDoBus;
 
+	// Off the bus for good: the passenger is cleared from the scene.
 	public void AcabouDeSair()
 	{
+		Destroy(gameObject);
 	}
 
 	public void VaiDescerNoFinalAgora()

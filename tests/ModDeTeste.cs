@@ -9,7 +9,7 @@ namespace Tests
 {
 	static class ModDeTeste
 	{
-		// A hand-made 4x2 mod: main ini in mods/buses, its files under meubus/ (a .3ds with a body SK1, wheels WL1/WL2/WR1/WR2 and a right door leaf 1R1).
+		// A hand-made 4x2 mod: main ini in mods/buses, its files under meubus/ (a .3ds with a body SK1, wheels WL1/WL2/WR1/WR2, a right door leaf 1R1 and a front sign TDE1).
 		public static void EscreveMod(string data, string template = "4x2")
 		{
 			string bus = Path.Combine(data, "mods", "buses"), pasta = Path.Combine(bus, "meubus");
@@ -68,7 +68,7 @@ namespace Tests
 		{
 			var material = Bloco(0xAFFF, m => { m.Write(Bloco(0xA000, n => n.Write(Nome("lataria")))); m.Write(Bloco(0xA200, t => t.Write(Bloco(0xA300, a => a.Write(Nome("lataria.png")))))); });
 			return Bloco(0x4D4D, r => r.Write(Bloco(0x3D3D, e => { e.Write(material); e.Write(Objeto("carroceria_SK1", 0, 0, 1));
-				foreach (var (peca, x, y) in new[] { ("WL1", -1f, 3f), ("WL2", -1f, -3f), ("WR1", 1f, 3f), ("WR2", 1f, -3f), ("porta_1R1", 1f, 4f) }) e.Write(Objeto(peca, x, y, 0)); })));
+				foreach (var (peca, x, y) in new[] { ("WL1", -1f, 3f), ("WL2", -1f, -3f), ("WR1", 1f, 3f), ("WR2", 1f, -3f), ("porta_1R1", 1f, 4f), ("letreiro_TDE1", 0f, 5f) }) e.Write(Objeto(peca, x, y, 0)); })));
 		}
 
 		public static TestHost NoMapa(string onibus)

@@ -155,6 +155,7 @@ namespace Cyvevia
 			setup = GetComponent<SetupModsCyveviaBus>();
 			distPercorridaTotal = CyveviaPrefs.GetFloat("distPercorridaTotal", 0f);
 			AcertaUltimaPosicao();
+			LoadBancoPosicoes();
 		}
 
 		// The player's input (CyveviaMobileControls) goes to the vehicle; speed, distance, needles, wheel, blinkers and lights follow.
@@ -528,40 +529,94 @@ namespace Cyvevia
 			Toca(ASsomBotaoSetas);
 		}
 
-		public void LoadBancoPosicoes()
+		// The seat moves the driver's eye (CamPos/CabecaMotorista/Motorista, where the driver camera sits) in steps
+		// from where the mod put it, and sets the driver camera's field of view; saved per bus (by its name). The default
+		// field of view is the one MEPCONTROL starts with.
+		const float fovPadrao = 60f;
+		Vector3 bancoPosicao, bancoGiro;
+
+		void AplicaBanco()
 		{
+			Transform olho = transform.Find("CamPos/CabecaMotorista/Motorista");
+			if (olho != null)
+			{
+				olho.localPosition = bancoPosicao;
+				olho.localEulerAngles = bancoGiro;
+			}
+			if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna && Camera.main != null)
+			{
+				Camera.main.fieldOfView = MEPCONTROL.tempFOVinterior;
+			}
 		}
 
+		string ChaveBanco(string valor)
+		{
+			return "banco_" + name + "_" + valor;
+		}
+
+		public void LoadBancoPosicoes()
+		{
+			bancoPosicao = new Vector3(CyveviaPrefs.GetFloat(ChaveBanco("x"), 0f), CyveviaPrefs.GetFloat(ChaveBanco("y"), 0f), CyveviaPrefs.GetFloat(ChaveBanco("z"), 0f));
+			bancoGiro = new Vector3(CyveviaPrefs.GetFloat(ChaveBanco("giroV"), 0f), CyveviaPrefs.GetFloat(ChaveBanco("giroH"), 0f), 0f);
+			MEPCONTROL.tempFOVinterior = CyveviaPrefs.GetFloat(ChaveBanco("fov"), fovPadrao);
+			AplicaBanco();
+		}
+
+		// Back to the mod's own place and the default field of view; the saved seat stays until saved over.
 		public void ResetBancoPosicoes()
 		{
+			bancoPosicao = Vector3.zero;
+			bancoGiro = Vector3.zero;
+			MEPCONTROL.tempFOVinterior = fovPadrao;
+			AplicaBanco();
 		}
 
 		public void SalvaBancoPosicoes()
 		{
+			CyveviaPrefs.SetFloat(ChaveBanco("x"), bancoPosicao.x);
+			CyveviaPrefs.SetFloat(ChaveBanco("y"), bancoPosicao.y);
+			CyveviaPrefs.SetFloat(ChaveBanco("z"), bancoPosicao.z);
+			CyveviaPrefs.SetFloat(ChaveBanco("giroV"), bancoGiro.x);
+			CyveviaPrefs.SetFloat(ChaveBanco("giroH"), bancoGiro.y);
+			CyveviaPrefs.SetFloat(ChaveBanco("fov"), MEPCONTROL.tempFOVinterior);
+			CyveviaPrefs.SaveNow();
 		}
 
+		// Each press: 1 cm, 1 degree, or 1 degree of field of view, in the button's direction (1 or -1).
 		public void SetBancoAjusteFOV(int sentido)
 		{
+			MEPCONTROL.tempFOVinterior += sentido;
+			AplicaBanco();
 		}
 
 		public void SetBancoCimaBaixo(int sentido)
 		{
+			bancoPosicao.y += sentido * 0.01f;
+			AplicaBanco();
 		}
 
 		public void SetBancoFrenteTras(int sentido)
 		{
+			bancoPosicao.z += sentido * 0.01f;
+			AplicaBanco();
 		}
 
 		public void SetBancoGiroHoriozntal(int sentido)
 		{
+			bancoGiro.y += sentido;
+			AplicaBanco();
 		}
 
 		public void SetBancoGiroVertical(int sentido)
 		{
+			bancoGiro.x += sentido;
+			AplicaBanco();
 		}
 
 		public void SetBancoLados(int sentido)
 		{
+			bancoPosicao.x += sentido * 0.01f;
+			AplicaBanco();
 		}
 	}
 }

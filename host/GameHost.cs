@@ -167,7 +167,7 @@ namespace Host
 			int dot = target.LastIndexOf('.');
 			var type = FindType(target.Substring(0, dot));
 			// Of overloads, one taking a number is tried before one taking a string.
-			var method = type.GetMethods(Members).Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (value == null ? 0 : 1))
+			var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (value == null ? 0 : 1))
 				.OrderBy(m => value != null && m.GetParameters()[0].ParameterType == typeof(string))
 				.FirstOrDefault(m => value == null || Converts(value, m.GetParameters()[0].ParameterType))
 				?? throw new ArgumentException("no method " + target);

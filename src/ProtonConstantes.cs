@@ -1,6 +1,7 @@
 /// <summary>
 /// Game-wide actions and the donor levels. The levels are kept in the prefs and written only by
-/// the store's purchase flow (IAP): L1 plays without ads, L2 has early access, L3 is complete.
+/// the store's purchase flow (IAP; the setters are internal to the game): L1 plays without ads, L2 has
+/// early access, L3 is complete.
 /// </summary>
 public static class ProtonConstantes
 {
@@ -21,11 +22,11 @@ public static class ProtonConstantes
 
 	public static bool usuarioSemAds() { return CyveviaPrefs.GetInt("usuarioSemAds", 0) == 1; }
 
-	public static void SalvaUsuarioCompleto(bool valor) { SalvaNivel("usuarioCompleto", valor); }
+	internal static void SalvaUsuarioCompleto(bool valor) { SalvaNivel("usuarioCompleto", valor); }
 
-	public static void SalvaUsuarioEarlyAccessAndroid(bool valor) { SalvaNivel("usuarioEarlyAccessAndroid", valor); }
+	internal static void SalvaUsuarioEarlyAccessAndroid(bool valor) { SalvaNivel("usuarioEarlyAccessAndroid", valor); }
 
-	public static void SalvaUsuarioSemAds(bool valor) { SalvaNivel("usuarioSemAds", valor); }
+	internal static void SalvaUsuarioSemAds(bool valor) { SalvaNivel("usuarioSemAds", valor); }
 
 	static void SalvaNivel(string chave, bool valor)
 	{

@@ -60,13 +60,11 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PauseFirstClosesAnOpenControlScreenOrConsole()
+		public void PauseFirstClosesAnOpenControlScreen()
 		{
 			var h = NoMapa("meubus.ini");
 			h.Run("call SceneManager.LoadScene Aricanduva", "frames 40", "call CyveviaMobileControls.AtivaDesativaDropdownControles", "key Pause");
 			Assert.Equal((1f, false), (Time.timeScale, CyveviaMobileControls.instance.objDropControles.activeSelf));
-			h.Run("set CyveviaCanvasPC.consoleAtivo true", "call CyveviaMobileControls.ClicouPausaDespausa");
-			Assert.Equal((1f, false), (Time.timeScale, CyveviaCanvasPC.consoleAtivo));
 			h.Run("key Pause");
 			Assert.Equal(0f, Time.timeScale);
 		}

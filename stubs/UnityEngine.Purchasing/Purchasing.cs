@@ -82,8 +82,8 @@ namespace UnityEngine.Purchasing
 			return new StandardPurchasingModule();
 		}
 
-		// For tests only: makes the product owned (hasReceipt, and InitiatePurchase completes).
-		public static void MarkBoughtForTest(string productId)
+		// For the tests alone (internal: only the test project sees it): makes the product owned (hasReceipt, and InitiatePurchase completes).
+		internal static void MarkBoughtForTest(string productId)
 		{
 			boughtForTest.Add(productId);
 		}

@@ -198,6 +198,12 @@ namespace Host
 			var ownerType = owner?.GetType() ?? FindType(path.Substring(0, dot));
 			string name = path.Substring(dot + 1);
 			var field = ownerType.GetField(name, Members);
+			if (field == typeof(MEPCONTROL).GetField(nameof(MEPCONTROL.ehVersaoLite)))
+			{
+				// The edition is the build's: the lite build stays lite.
+				output.WriteLine(path + " is the build's edition and is not set");
+				return;
+			}
 			if (field != null) field.SetValue(field.IsStatic ? null : owner, Convert(value, field.FieldType));
 			else { var p = ownerType.GetProperty(name, Members); p.SetValue(p.GetMethod.IsStatic ? null : owner, Convert(value, p.PropertyType)); }
 		}

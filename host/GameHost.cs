@@ -107,6 +107,15 @@ namespace Host
 		static string First(string arg) { return arg.Substring(0, arg.LastIndexOf(' ')).Trim(); }
 		static string Last(string arg) { return arg.Substring(arg.LastIndexOf(' ') + 1); }
 
+		/// <summary>A game script: a component of the game's own, whose public methods a button can call.</summary>
+		static Type FindScript(string name)
+		{
+			return game.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t)) ?? throw new ArgumentException("no game script " + name);
+		}
+
+		/// <summary>What a player sets beside the controls: the input values.</summary>
+		static readonly Type[] inputs = { typeof(Input), typeof(Joystick), typeof(SteeringWheel), typeof(Accelerator), typeof(Brake), typeof(Buzina), typeof(OpenGalleryPlugin) };
+
 		static Type FindType(string name)
 		{
 			return game.GetTypes().FirstOrDefault(t => t.Name == name)
@@ -165,7 +174,7 @@ namespace Host
 		{
 			string target = arg.Split(' ')[0], value = arg.Length > target.Length ? arg.Substring(target.Length).Trim() : null;
 			int dot = target.LastIndexOf('.');
-			var type = FindType(target.Substring(0, dot));
+			var type = FindScript(target.Substring(0, dot));
 			// Of overloads, one taking a number is tried before one taking a string.
 			var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (value == null ? 0 : 1))
 				.OrderBy(m => value != null && m.GetParameters()[0].ParameterType == typeof(string))
@@ -176,7 +185,7 @@ namespace Host
 			if (result is IEnumerator routine && instance is MonoBehaviour mb) mb.StartCoroutine(routine);
 		}
 
-		/// <summary>A control is changed as a user would (its events fire); anything else is a plain field.</summary>
+		/// <summary>A control is changed as a user would (its events fire); else an input value; nothing else.</summary>
 		void Set(string arg)
 		{
 			string path = arg.Split(' ')[0], value = arg.Substring(path.Length).Trim();
@@ -197,13 +206,12 @@ namespace Host
 			object owner = dot > path.IndexOf('.') ? Resolve(path.Substring(0, dot)) : Instance(FindType(path.Substring(0, dot)));
 			var ownerType = owner?.GetType() ?? FindType(path.Substring(0, dot));
 			string name = path.Substring(dot + 1);
-			var field = ownerType.GetField(name, Members);
-			if (field == typeof(MEPCONTROL).GetField(nameof(MEPCONTROL.ehVersaoLite)))
+			if (!inputs.Contains(ownerType))
 			{
-				// The edition is the build's: the lite build stays lite.
-				output.WriteLine(path + " is the build's edition and is not set");
+				output.WriteLine(path + " is not a control or an input");
 				return;
 			}
+			var field = ownerType.GetField(name, Members);
 			if (field != null) field.SetValue(field.IsStatic ? null : owner, Convert(value, field.FieldType));
 			else { var p = ownerType.GetProperty(name, Members); p.SetValue(p.GetMethod.IsStatic ? null : owner, Convert(value, p.PropertyType)); }
 		}

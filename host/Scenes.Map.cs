@@ -15,12 +15,14 @@ namespace Host
 			string[] mapas = { "Aricanduva", "Polo Industrial", "Longeee", "Test track", "Terminal Shaze", "MOBILE1_cidade", "MOBILE1_cidade_obras",
 				"MOBILE1_cidade_low", "RT28", "RT29", "RT30", "RT31", "RT32", "Curvas Teste 1", "Curvas Teste 2", "Curvas Teste 3", "empty_test_bus_fps" };
 			// The bus comes from CarregaBusNoInicio's load: the scene holds none, so the camera has no Target (the scene's bus) until then.
-			// The camera's zoom slider sets its orbit distance. The HUD: the route list's caption and its handler, the sliders' handlers and ranges that hold the
-			// prefs they load, the extra panels (hidden) that close one another, the entry points under Entrypoints.
+			// The camera's zoom slider sets its orbit distance, in a range that holds the distance it starts at. The HUD: the route list's
+			// caption and its handler, the sliders' handlers and ranges that hold the prefs they load, the extra panels (hidden) that
+			// close one another, the entry points under Entrypoints.
 			return mapas.Select(nome => Scene(nome, s =>
 				{
 					UnityEngine.Object.Destroy(s.Get<CarregaBusNoInicio>().busJogavel); s.Get<CarregaBusNoInicio>().busJogavel = null;
 					var orbita = s.Get<MouseOrbitCSHARP>(); UnityEngine.Object.Destroy(orbita.Target.gameObject); orbita.Target = null;
+					(orbita.sliderZoomCamera.minValue, orbita.sliderZoomCamera.maxValue, orbita.sliderZoomCamera.value) = (2f, 50f, orbita.valorDistanciaDaCameraExternaMobile);
 					orbita.sliderZoomCamera.onValueChanged.AddListener(_ => orbita.AlteraValorDistanciaDaCameraMobile());
 					var c = s.Get<CyveviaMobileControls>();
 					Lista(c.dropEntrypoints, c.textoEntrypoint, c.AlterouDropEntrypoints);

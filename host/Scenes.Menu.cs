@@ -23,6 +23,8 @@ namespace Host
 				On("IAP", typeof(IAP)));
 			yield return Scene("cenaSavegames", null, On("Canvas", typeof(cenaCarregaSavegames), typeof(traduzCarregaSavegames)));
 			yield return Scene("cenaSenha", null, On("Canvas", typeof(TraduzCenaSenha)));
+			yield return Scene("avisoCompatibilidade", s => Path("Canvas/botaoContinuar").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(s.Get<cenaAvisoCompatibilidade>().clicouContinuar),
+				On("Canvas", typeof(cenaAvisoCompatibilidade)), On("Canvas/botaoContinuar", typeof(UnityEngine.UI.Button)));
 		}
 	}
 }

@@ -143,6 +143,8 @@ public class CarregaBusNoInicio : MonoBehaviour {
             scriptControlesBus.scriptMobileControls = mobileControls;
             fpsScript.ctrlBus = scriptControlesBus;
             fpsScript.jaAchouCtrlBus = true;
+            FPSDisplayNovo.ctrlBus = scriptControlesBus;
+            FPSDisplayNovo.temCtrlBus = true;
             scriptMouseOrbit.scriptMepControlesBus = scriptControlesBus;
 
             //chamar essas lin abaixo antes de desativar o outro busao

@@ -16,5 +16,6 @@ public class Passageiros : MonoBehaviour
 
 	public void VaiDescerNoFinalAgora()
 	{
+		AcabouDeSair();
 	}
 }

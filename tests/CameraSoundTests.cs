@@ -12,7 +12,7 @@ namespace Tests
 		// The mod bus in the map scene; gives the bus.
 		static GameObject Carrega(TestHost h)
 		{
-			h.Run("call SceneManager.LoadScene Aricanduva", "frames 40");
+			h.Abre("Aricanduva", "frames 40");
 			return UnityEngine.Object.FindObjectOfType<CarregaBusNoInicio>().busJogavel;
 		}
 
@@ -38,11 +38,11 @@ namespace Tests
 			Assert.Equal(320f, motorista.localEulerAngles.y, 1);
 			h.Run("hold Camera1 1");
 			Assert.Equal((ZipoCamera.camSalao, (bus.transform.Find("CamPos/Tras"), false, false)), (MEP_SelCamera, Vista()));
-			h.Run("hold Camera1 1", "set Joystick.InputDirection 1,0,0", "set Joystick.InputDirection 0,0,0", "set MouseOrbitCSHARP.sliderZoomCamera 0.5");
+			h.Run("hold Camera1 1", "set Joystick.InputDirection 1,0,0", "set Joystick.InputDirection 0,0,0", "set MouseOrbitCSHARP.sliderZoomCamera 20");
 			Assert.Equal((ZipoCamera.camExternaGiro, (bus.transform, false, false)), (MEP_SelCamera, Vista()));
 			// The orbit: the joystick turns it 3 degrees a frame, the zoom slider sets its distance.
 			var fora = Vector3.ProjectOnPlane(cam.transform.position - bus.transform.position, Vector3.up);
-			Assert.Equal((357f, 0.5f), ((float)Math.Round(cam.transform.eulerAngles.y, 2), (float)Math.Round(fora.magnitude, 3)));
+			Assert.Equal((357f, 20f), ((float)Math.Round(cam.transform.eulerAngles.y, 2), (float)Math.Round(fora.magnitude, 3)));
 			// A mod bus has no dashboard cameras: modifier + 1 falls back to the driver's seat, which looks ahead again.
 			ComTecla(h, "LeftControl", "key Alpha1");
 			Assert.Equal((ZipoCamera.camInterna, motorista), (MEP_SelCamera, cam.transform.parent));
@@ -73,6 +73,10 @@ namespace Tests
 			Assert.Equal((0.5f + 1.5f * 650f / 2400f, 0.5f + 0.5f * 650f / 2400f), (som.pitch, som.volume));
 			h.Run("axis JoyThrottle 1", "frames 10");
 			Assert.Equal((2f, 1f, true), (som.pitch, som.volume, som.isPlaying));
+			// No speed needle: the speed ratio is over the loader's default top of the dial, 120 km/h.
+			h.Run("call CyveviaMobileControls.TocaMarchaD", "frames 60");
+			var motor = camadas[0].GetComponentInParent<Cyvevia.CYVEVIAControlesBus>();
+			Assert.Equal(motor.speedkmh / 120f, motor.scriptRES.speedRatio, 3);
 			h.Run("axis JoyThrottle 0", "call CyveviaMobileControls.TocaLigaDesligaOnibus");
 			Assert.All(camadas, c => Assert.Equal((false, 0f), (c.GetComponent<AudioSource>().isPlaying, c.GetComponent<AudioSource>().volume)));
 		}
@@ -86,7 +90,8 @@ namespace Tests
 			h.Run("call CyveviaMobileControls.TocaLigaDesligaOnibus");
 			string Ouvidos(ZipoCamera modo)
 			{
-				h.Run("set MouseOrbitCSHARP.MEP_SelCamera " + modo);
+				MEP_SelCamera = modo;
+				h.Run("frames 1");
 				return modo + ":" + string.Concat(sons.Select(s => s.isPlaying ? "1" : "0"));
 			}
 			Assert.Equal("camInterna:111 camSalao:011 camExternaGiro:011 camExternaLivre:011 camExternaMouseLivre:011 camBotoesPainel:111",

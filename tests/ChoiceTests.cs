@@ -10,8 +10,6 @@ namespace Tests
 	{
 		static string Cena() { return SceneManager.GetActiveScene().name; }
 
-		static void Abre(TestHost h, string cena) { h.Run("call SceneManager.LoadScene " + cena); }
-
 		static void Tecla(TestHost h, string tecla) { h.Run("key " + tecla); }
 
 		static byte[] Png(int largura, int altura) { return new Texture2D(largura, altura).EncodeToPNG(); }
@@ -20,7 +18,7 @@ namespace Tests
 		public void BuiltInBusSkinMapAndRouteEndInTheMapWithTheChoicesSaved()
 		{
 			var h = new TestHost();
-			Abre(h, "LOAD1_cenaEscolhaOnibus");
+			h.Abre("LOAD1_cenaEscolhaOnibus");
 			string tela = h.Run("screen");
 			Assert.Contains("[Dropdown] 0 of 2 \"pbc\"", tela);
 			Assert.DoesNotContain("avisoOnibusBloqueados", tela);
@@ -44,7 +42,7 @@ namespace Tests
 			{
 				CyveviaPrefs.SetString("bus", bus);
 				CyveviaPrefs.SetString("mapa", "Aricanduva");
-				Abre(h, "LOAD4_cenaEscolhaLinha");
+				h.Abre("LOAD4_cenaEscolhaLinha");
 				h.Run("set cenaEscolhaLinha.listaEscolhaLinha 22");
 				Tecla(h, "Return");
 				Assert.Equal(cena, Cena());
@@ -91,7 +89,7 @@ namespace Tests
 			string pasta = Path.Combine(h.data, "skins", "t14");
 			Directory.CreateDirectory(pasta);
 			File.WriteAllBytes(Path.Combine(pasta, "minha.png"), Png(4, 5));
-			Abre(h, "LOAD2_cenaEscolhaSkin");
+			h.Abre("LOAD2_cenaEscolhaSkin");
 			h.Run("call cenaEscolhaSkin.clicouCenaSkinDaPasta", "frames 1");
 			Assert.Equal("4", h.Run("print cenaEscolhaSkinPasta.imgSkin.texture.width").Trim());
 
@@ -137,12 +135,12 @@ namespace Tests
 				("LOAD2_cenaEscolhaSkin", "LOAD1_cenaEscolhaOnibus"), ("LOAD2_cenaEscolhaSkinPasta", "LOAD1_cenaEscolhaOnibus"),
 				("LOAD2_cenaEscolhaSkinMod", "LOAD1_cenaEscolhaOnibusMod"), ("LOAD3_cenaEscolhaMapa", "LOAD2_cenaEscolhaSkin"), ("LOAD4_cenaEscolhaLinha", "LOAD3_cenaEscolhaMapa") })
 			{
-				Abre(h, cena);
+				h.Abre(cena);
 				Tecla(h, "Escape");
 				Assert.Equal(volta, Cena());
 			}
 			CyveviaPrefs.SetInt("usarModBus", 1);
-			Abre(h, "LOAD3_cenaEscolhaMapa");
+			h.Abre("LOAD3_cenaEscolhaMapa");
 			Tecla(h, "Escape");
 			Assert.Equal("LOAD2_cenaEscolhaSkinMod", Cena());
 		}

@@ -11,7 +11,7 @@ namespace Tests
 		// The mod bus in the map scene, driven from the keyboard; gives the bus.
 		static GameObject NoVolante(TestHost h)
 		{
-			h.Run("call SceneManager.LoadScene Aricanduva", "frames 40", "call CyveviaMobileControls.EscolhaControlesAlterou 4");
+			h.Abre("Aricanduva", "frames 40", "call CyveviaMobileControls.EscolhaControlesAlterou 4");
 			return Object.FindObjectOfType<CarregaBusNoInicio>().busJogavel;
 		}
 
@@ -22,7 +22,7 @@ namespace Tests
 			var bus = NoVolante(h);
 			var c = bus.GetComponent<CYVEVIAControlesBus>();
 			h.Run("call CyveviaMobileControls.TocaLigaDesligaOnibus", "hold KeyThrottle 100");
-			Assert.True(c.speedkmh > 10f && bus.transform.position.z > 5f);
+			Assert.True(c.speedkmh > 10f && bus.transform.position.z > 5f && int.Parse(FPSDisplayNovo.instance.txtVelocidade.text) > 10);
 			h.Run("hold KeyBrake 40");
 			Assert.True(c.tahParado);
 

@@ -13,7 +13,7 @@ namespace Tests
 		static (TestHost, GameObject) NoMapaComDuasLinhas()
 		{
 			var h = NoMapa("meubus.ini");
-			h.Run("call SceneManager.LoadScene Aricanduva", "frames 40");
+			h.Abre("Aricanduva", "frames 40");
 			var raiz = Object.FindObjectOfType<rootEntrypoints>();
 			var linha2 = new GameObject("2 TP");
 			linha2.transform.SetParent(raiz.transform);
@@ -50,6 +50,11 @@ namespace Tests
 			h.Run("call CyveviaMobileControls.BtAjusteBancoRecarregaUltimoSave");
 			Assert.Equal((0.01f, 59f), (olho.localPosition.y, Camera.main.fieldOfView));
 
+			var descendo = new GameObject("descendo").AddComponent<Passageiros>();
+			descendo.scriptDoMeuBusaoQueTou = bus.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+			h.Run("call CyveviaMobileControls.ClicouForcarDesembarque");
+			Assert.True(descendo == null);
+
 			// The second route: the bus goes there, its rider is cleared, and its sign (1, no pictures) is the bus's own.
 			var passageiro = new GameObject("passageiro", typeof(Passageiros));
 			passageiro.transform.SetParent(bus.transform);
@@ -63,7 +68,7 @@ namespace Tests
 		public void PauseFirstClosesAnOpenControlScreen()
 		{
 			var h = NoMapa("meubus.ini");
-			h.Run("call SceneManager.LoadScene Aricanduva", "frames 40", "call CyveviaMobileControls.AtivaDesativaDropdownControles", "key Pause");
+			h.Abre("Aricanduva", "frames 40", "call CyveviaMobileControls.AtivaDesativaDropdownControles", "key Pause");
 			Assert.Equal((1f, false), (Time.timeScale, CyveviaMobileControls.instance.objDropControles.activeSelf));
 			h.Run("key Pause");
 			Assert.Equal(0f, Time.timeScale);

@@ -16,7 +16,7 @@ namespace Tests
 		public void AHandMadeModBusLoadsIntoTheMapAtTheDefaultEntryPointWiredToCameraAndControls()
 		{
 			var h = NoMapa("meubus.ini");
-			h.Run("call SceneManager.LoadScene Aricanduva", "frames 40");
+			h.Abre("Aricanduva", "frames 40");
 			var bus = UnityEngine.Object.FindObjectOfType<CarregaBusNoInicio>().busJogavel;
 			var ep = GameObject.Find("Entrypoints/DEFAULT").transform;
 			Assert.Equal("meubus.ini", bus.name);
@@ -48,7 +48,7 @@ namespace Tests
 		public void AMissingMainIniGoesBackToTheStartAndAModelThatDoesNotImportGivesNoBus()
 		{
 			var h = NoMapa("naoexiste.ini");
-			h.Run("call SceneManager.LoadScene Aricanduva", "frames 3");
+			h.Abre("Aricanduva", "frames 3");
 			Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 
 			File.WriteAllText(Path.Combine(h.data, "mods", "buses", "meubus", "onibus.3ds"), "isto nao eh um 3ds");
@@ -56,7 +56,7 @@ namespace Tests
 			var log = new StringWriter();
 			var console = Console.Out;
 			Console.SetOut(log);
-			try { h.Run("call SceneManager.LoadScene Aricanduva", "frames 3"); }
+			try { h.Abre("Aricanduva", "frames 3"); }
 			finally { Console.SetOut(console); }
 			Assert.Null(UnityEngine.Object.FindObjectOfType<CarregaBusNoInicio>().busJogavel);
 			Assert.Contains("ERRO GRAVE AO CARREGAR O MOD!", log.ToString());
@@ -66,7 +66,7 @@ namespace Tests
 		public void TheTemplateChoosesTheBaseAndADonorOnlyTemplateStillLoadsWithTheDemoAudio()
 		{
 			var h = NoMapa("meubus.ini");
-			h.Run("call SceneManager.LoadScene Aricanduva", "frames 3");
+			h.Abre("Aricanduva", "frames 3");
 			GameObject Carrega(string template)
 			{
 				EscreveMod(h.data, template);

@@ -70,7 +70,7 @@ namespace Tests
 		public void VoiceTimingsAreSavedOnTheWayBackToSoundAndResetSavesTheDefaultsAtOnce()
 		{
 			var h = new TestHost();
-			h.Run("call SceneManager.LoadScene op vozes", "set cenaOpcoesVozes.sliderDespedidas 120.5", "call cenaOpcoesVozes.clicouVoltar");
+			h.Abre("op vozes", "set cenaOpcoesVozes.sliderDespedidas 120.5", "call cenaOpcoesVozes.clicouVoltar");
 			Assert.Equal("op som", Scene());
 			Assert.Equal(120.5f, CyveviaPrefs.GetFloat("tmpVozesDespedidas", 0));
 			Assert.Equal("120.5\n", h.Run("call cenaOpcoesSom.clicouOpcoesVozes", "print cenaOpcoesVozes.sliderDespedidas.value"));
@@ -116,7 +116,7 @@ namespace Tests
 			h.Run("call CYVEVIACanvasStart.TraduzPortugues", "call CYVEVIACanvasStart.TraduzIngles");
 			foreach (var (scene, label) in new[] { ("op graficos", "\"FPS limit\""), ("op som", "\"Talking frequency\""), ("op vozes", "\"Complaints\""),
 				("op jogo", "\"Max pedestrians\""), ("op extras", "\"Traffic cars\""), ("op extras 2", "\"Steering help (applies corrections on control)\"") })
-				Assert.Contains(label, h.Run("call SceneManager.LoadScene " + scene, "screen"));
+				Assert.Contains(label, h.Abre(scene, "screen"));
 		}
 	}
 }

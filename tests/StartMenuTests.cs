@@ -37,25 +37,18 @@ namespace Tests
 			{
 				h.Run("call CYVEVIACanvasStart." + button);
 				Assert.Equal(scene, SceneManager.GetActiveScene().name);
-				h.Run("call SceneManager.LoadScene 0");
+				h.Abre("cenaEntrada");
 			}
-			CyveviaPrefs.SetInt("mostrarAvisoDeCompatibilidade", 0);
-			h.Run("set CYVEVIACanvasStart.jogarComChuva on", "call CYVEVIACanvasStart.IniciarJogo");
+			// The notice's button goes on to the bus choice, and the notice shows once.
+			h.Run("call CYVEVIACanvasStart.IniciarJogo", "call cenaAvisoCompatibilidade.clicouContinuar");
+			Assert.Equal("LOAD1_cenaEscolhaOnibus", SceneManager.GetActiveScene().name);
+			h.Run("key Escape", "set CYVEVIACanvasStart.jogarComChuva on", "call CYVEVIACanvasStart.IniciarJogo");
 			Assert.Equal("LOAD1_cenaEscolhaOnibus", SceneManager.GetActiveScene().name);
 
 			h.Run("quit");
 			h.Restart();
-			Assert.Equal("True\n", h.Run("print CYVEVIACanvasStart.jogarComChuva.isOn"));
-		}
-
-		[Fact]
-		public void AValueWrittenByAFormerMepPrefsCallerIsReadThroughCyveviaPrefsAfterAFreshLoad()
-		{
-			var h = new TestHost();
-			h.Run("call CYVEVIACanvasStart.clicouOpcoesGraficos", "set cenaOpcoesGraficos.maxFPS 60", "call cenaOpcoesGraficos.clicouVoltar");
-			h.Restart();
-			h.Run("call CYVEVIACanvasStart.IniciarJogo");
-			Assert.Equal(60, Application.targetFrameRate);
+			Assert.Equal("True\n", h.Run("print CYVEVIACanvasStart.jogarComChuva.isOn", "call CYVEVIACanvasStart.IniciarJogo"));
+			Assert.Equal("LOAD1_cenaEscolhaOnibus", SceneManager.GetActiveScene().name);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace Tests
 
 				// Another device on the same account: IAP's start restores the level for the next menu.
 				var outro = new TestHost();
-				Assert.StartsWith("L3", outro.Run("call SceneManager.LoadScene 0", "print CYVEVIACanvasStart.txtColaborador.text"));
+				Assert.StartsWith("L3", outro.Abre("cenaEntrada", "print CYVEVIACanvasStart.txtColaborador.text"));
 			}
 			finally
 			{

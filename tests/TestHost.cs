@@ -1,6 +1,8 @@
 // Test helper: a host started on a fresh data folder, its commands' output captured.
 using System;
 using System.IO;
+using System.Linq;
+using UnityEngine.SceneManagement;
 using Host;
 using Xunit;
 
@@ -29,6 +31,13 @@ namespace Tests
 			output.GetStringBuilder().Clear();
 			foreach (var c in commands) host.Execute(c);
 			return output.ToString();
+		}
+
+		/// <summary>Opens a scene from the test's own code (no command reaches SceneManager), then runs the commands.</summary>
+		public string Abre(string cena, params string[] commands)
+		{
+			SceneManager.LoadScene(cena);
+			return Run(commands.Prepend("frames 1").ToArray());
 		}
 	}
 }

@@ -50,7 +50,8 @@ namespace Tests
 			CyveviaPrefs.SetString("mapa", "Aricanduva");
 			CyveviaPrefs.SetString("tileQueTemOEntryPoint", tileInicial);
 			CyveviaPrefs.SetInt("usarDetalhesExtras1", 1);
-			h.Run("call ProtonConstantes.CarregaMapaAgora", "frames 60");
+			ProtonConstantes.CarregaMapaAgora();
+			h.Run("frames 61");
 			Camera.main.GetComponent<FloatingOrigin>().enabled = origemFlutuante;
 			return h;
 		}

@@ -17,7 +17,7 @@ namespace Tests
 				MEPCONTROL.transformCamera.position = new Vector3(10, 5, 20);
 				montar();
 			});
-			h.Run("call SceneManager.LoadScene " + nome);
+			h.Abre(nome);
 			return h;
 		}
 
@@ -151,7 +151,7 @@ namespace Tests
 				bus.AddComponent<TrocaSkin_AI>().pecasPraMudarSkin = new[] { carroceria };
 				bus.AddComponent<MEPAI_Bus>();
 			});
-			h.Run("call SceneManager.LoadScene trafego-skin");
+			h.Abre("trafego-skin");
 			Assert.Equal(6, carroceria.material.mainTexture.width);
 			Assert.True(Directory.Exists(Path.Combine(h.data, "skinsAI/Aricanduva/1/pbc")));
 		}

@@ -13,7 +13,8 @@ namespace Tests
 		{
 			var h = new TestHost();
 			h.Run(menu);
-			h.Run("call ProtonConstantes.CarregaMapaAgora", "frames 2");
+			ProtonConstantes.CarregaMapaAgora();
+			h.Run("frames 3");
 			Assert.NotNull(Object.FindObjectOfType<MEPCONTROL>());
 			return h;
 		}
@@ -81,6 +82,8 @@ namespace Tests
 			Assert.True(linha.activeSelf);
 			Assert.False(outra.activeSelf);
 			Assert.Equal("[(0.0, 0.0, 10.0), (20.0, 0.0, 10.0)]\n", h.Run("print LineRendererGPS.linha.m_positions"));
+			Object.Destroy(linha.transform.Find("a").gameObject);
+			Assert.Equal("[(20.0, 0.0, 10.0)]\n", h.Run("frames 90", "print LineRendererGPS.linha.m_positions"));
 
 			CyveviaPrefs.SetString("entrypoint", "Linha2");
 			h.Run("call rootGPS.AtivaSoLinhaAtual");

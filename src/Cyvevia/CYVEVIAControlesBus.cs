@@ -125,7 +125,7 @@ namespace Cyvevia
 		public bool temLimitadorDeVelocidade;
 		public float speedLimit;
 		public float speedkmh;
-		public float speedkmhMax;
+		public float speedkmhMax = 120f;
 		public float minSpeedToComplain;
 		public float maxSpeedToComplain;
 		public int qtdePortasDireitas;
@@ -380,7 +380,6 @@ namespace Cyvevia
 			}
 		}
 
-		// The driver's camera point goes back to the middle of the driver's head, looking ahead (the view arrows turn it).
 		// The driver's eye goes back to the seat's place, looking as the seat was set.
 		public void CentralizaPosicaoRotacaoCameraMotorista()
 		{

@@ -15,6 +15,9 @@ namespace UnityEngine
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 	public enum Space { World, Self }
 
+	/// <summary>Thrown where a destroyed object is still used.</summary>
+	public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
+
 	public class Object
 	{
 		static int nextId;

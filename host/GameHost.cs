@@ -107,12 +107,6 @@ namespace Host
 		static string First(string arg) { return arg.Substring(0, arg.LastIndexOf(' ')).Trim(); }
 		static string Last(string arg) { return arg.Substring(arg.LastIndexOf(' ') + 1); }
 
-		/// <summary>A game script: a component of the game's own, whose public methods a button can call.</summary>
-		static Type FindScript(string name)
-		{
-			return game.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t)) ?? throw new ArgumentException("no game script " + name);
-		}
-
 		/// <summary>What a player sets beside the controls: the input values.</summary>
 		static readonly Type[] inputs = { typeof(Input), typeof(Joystick), typeof(SteeringWheel), typeof(Accelerator), typeof(Brake), typeof(Buzina), typeof(OpenGalleryPlugin) };
 
@@ -174,7 +168,9 @@ namespace Host
 		{
 			string target = arg.Split(' ')[0], value = arg.Length > target.Length ? arg.Substring(target.Length).Trim() : null;
 			int dot = target.LastIndexOf('.');
-			var type = FindScript(target.Substring(0, dot));
+			// Only a game script: a component of the game's own, whose public methods a button can call.
+			var type = FindType(target.Substring(0, dot));
+			if (type.Assembly != game || !typeof(Component).IsAssignableFrom(type)) throw new ArgumentException("no game script " + type.Name);
 			// Of overloads, one taking a number is tried before one taking a string.
 			var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (value == null ? 0 : 1))
 				.OrderBy(m => value != null && m.GetParameters()[0].ParameterType == typeof(string))

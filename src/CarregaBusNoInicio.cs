@@ -194,9 +194,10 @@ public class CarregaBusNoInicio : MonoBehaviour {
                 // A loaded save keeps the bus where it was, so no entry point is looked up and the
                 // static keeps its current value.
                 if (GerenciaTiles.loadSaveGame) { } else if (MEPCONTROL.EhMapaContinuo ()) {
-                    // On tiled maps the entry point is searched globally; a missing name throws
-                    // and skips placement via the outer catch.
-                    entryPointPraPosicionar = GameObject.Find (strEntryPointPraUsar).transform;
+                    // On tiled maps the entry point is searched globally; a missing name gives
+                    // null and falls back to DEFAULT below.
+                    GameObject objEntryPoint = GameObject.Find (strEntryPointPraUsar);
+                    entryPointPraPosicionar = objEntryPoint ? objEntryPoint.transform : null;
                 } else {
                     entryPointPraPosicionar = PegaEntrypointFilho (strEntryPointPraUsar);
                 }

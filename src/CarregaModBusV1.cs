@@ -413,7 +413,8 @@ public class CarregaModBusV1 : MonoBehaviour {
 
     public Color LeCorRGB(ref INIParser ini, string secao)
     {
-        return new Color((float)ini.ReadValue(secao, "colorR", 230.0), (float)ini.ReadValue(secao, "colorG", 230.0), (float)ini.ReadValue(secao, "colorB", 230.0), (float)ini.ReadValue(secao, "colorA", 230.0));
+        // The keys hold 0-255 values, as the defaults show; a Color takes 0-1.
+        return new Color((float)ini.ReadValue(secao, "colorR", 230.0), (float)ini.ReadValue(secao, "colorG", 230.0), (float)ini.ReadValue(secao, "colorB", 230.0), (float)ini.ReadValue(secao, "colorA", 230.0)) / 255f;
     }
 
     public Vector3 LePosicaoVector3(ref INIParser i, string section)
@@ -1723,11 +1724,13 @@ public class CarregaModBusV1 : MonoBehaviour {
                         temp1 = null;
                     }
 
-                    // A single model that fails to import aborts the whole bus load with null,
-                    // even if earlier parts were already attached under meshRoot.
+                    // A single model that fails to import aborts the whole bus load with null; the
+                    // models file is closed and the half-built bus removed.
                     if (temp1 == null)
                     {
                         Debug.LogError("Nao carregou o modelo!");
+                        ini.Close();
+                        UnityEngine.Object.Destroy(this.baseDoBus1);
                         return null;
                     }
 
@@ -2606,15 +2609,15 @@ public class CarregaModBusV1 : MonoBehaviour {
                     bool usaMultiSomFreoPisada = ini.ReadValue("brakePedal", "use_random_file", 0) == 1;
                     scriptCYVEVIA.usarMultiSomFreoPisada = usaMultiSomFreoPisada;
                     // With use_random_file, every wav, mp3 and ogg in the folder is loaded. If
-                    // none loads, the feature is switched back off so the single clip is used
-                    // instead.
+                    // none loads, or the folder is missing, the feature is switched back off so
+                    // the single clip is used instead.
                     if (usaMultiSomFreoPisada)
                     {
                         List<AudioClip> listaDeAudioClips = new List<AudioClip>();
                         string test = baseDir + ini.ReadValue("brakePedal", "random_file_dir", zzz);
                         DirectoryInfo diInfo = new DirectoryInfo(test);
 
-                        var files = diInfo.GetFiles("*.wav");
+                        var files = diInfo.Exists ? diInfo.GetFiles("*.wav") : new FileInfo[0];
 
                         foreach (FileInfo f in files)
                         {
@@ -2628,7 +2631,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                             }
                         }
 
-                        files = diInfo.GetFiles("*.mp3");
+                        files = diInfo.Exists ? diInfo.GetFiles("*.mp3") : new FileInfo[0];
 
                         foreach (FileInfo f in files)
                         {
@@ -2642,7 +2645,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                             }
                         }
 
-                        files = diInfo.GetFiles("*.ogg");
+                        files = diInfo.Exists ? diInfo.GetFiles("*.ogg") : new FileInfo[0];
 
                         foreach (FileInfo f in files)
                         {

@@ -7,9 +7,9 @@ public class CyveviaTremParadoRandom : MonoBehaviour {
 
 	void Awake () {
 		try{
-			// Range(0,101) gives 0..100, so a chance of 10 succeeds on 11 of 101 values; the catch
+			// Range(0,100) gives 0..99, so a chance of 10 succeeds on 10 of 100 values; the catch
 			// hides a missing object.
-			objPraAtivar.SetActive (Random.Range (0, 101) <= chanceDeAparecerEm100);
+			objPraAtivar.SetActive (Random.Range (0, 100) < chanceDeAparecerEm100);
 		}catch{
 		}
 	}

@@ -118,8 +118,8 @@ public class CyveviaUtils : MonoBehaviour {
 	}
 
 	public static float LowPassFloat(float input, float output, float sensibilidade){
-		// The result is scaled by deltaTime, so this is not a plain blend; callers depend on that.
-		return (output + sensibilidade * (input - output))*Time.deltaTime;
+		// Each call moves the output toward the input by sensibilidade per second of frame time.
+		return output + sensibilidade * (input - output) * Time.deltaTime;
 	}
 
 	public static Vector3 lowPassFilter(Vector3 targetValue, ref Vector3 intermediateValueBuf, float factor, bool init){

@@ -84,11 +84,10 @@ public class FPSDisplay : MonoBehaviour
                     }
                 }
 
-                // ctrlBus is dereferenced here without the jaAchouCtrlBus check; before the bus
-                // exists this throws and the catch below leaves last frame's text in place.
+                // The turnstile counts need ctrlBus, so they show only once the bus is found.
                 textoTemp = msec.ToString() + "ms " + fps.ToString() + "fps - GC: " + ((int)(System.GC.GetTotalMemory(false) / 1024f) / 1024f).ToString() + " - RAM: " + SystemInfo.systemMemorySize.ToString() + "MB - VRAM: " + SystemInfo.graphicsMemorySize.ToString() + "MB" 
                 + "\n" + txtVel + "DO: " + distanciaDaOrigem.ToString() + " - DP: " + txtDistPercorrida + "m - DPT: " + txtDistPercorridaTotal + "m " 
-                + "\nCatracados agora: " + ctrlBus.qtdeCatracadosSessao.ToString() + " - Neste carro: " + ctrlBus.qtdeCatracadosEsteBusTotal.ToString() + " - Total: " + ctrlBus.qtdeCatracadosGeral.ToString() + txtCarregandoTiles;
+                + (jaAchouCtrlBus ? "\nCatracados agora: " + ctrlBus.qtdeCatracadosSessao.ToString() + " - Neste carro: " + ctrlBus.qtdeCatracadosEsteBusTotal.ToString() + " - Total: " + ctrlBus.qtdeCatracadosGeral.ToString() : "") + txtCarregandoTiles;
 
                 // Local flag left as a switch for the tile list line; it only shows on continuous
                 // maps.

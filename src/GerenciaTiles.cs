@@ -46,8 +46,8 @@ public class GerenciaTiles : MonoBehaviour {
 	public static bool carregarDetalhesPC = false;
 
 	/// <summary>
-	/// Static state outlives scene reloads, so the list and flags are reset here before the first
-	/// tile starts loading.
+	/// Static state outlives scene reloads, so the list, the loading counter and the flags are
+	/// reset here before the first tile starts loading.
 	/// </summary>
 	void Awake(){
         carregarDetalhes1 = CyveviaPrefs.GetInt ("usarDetalhesExtras1", 0) == 1 ? true : false;
@@ -56,6 +56,7 @@ public class GerenciaTiles : MonoBehaviour {
 		carregarTilesContinuamente = CyveviaPrefs.GetInt ("carregarTilesContinuamente", 0) == 1 ? true : false;
 
 		listaDeCenas = new List<string> ();
+		contadorCenasCarregando = 0;
 
 		jaCarregouCenaInicial = false;
 

@@ -74,6 +74,8 @@ public class InstanciaObjAsync : MonoBehaviour
     void DestroyObjectNow()
     {
    
+        // A load still running is stopped, so it cannot place an object after this.
+        StopAllCoroutines();
         try
         {
             Async.Destroy(asyncObj);

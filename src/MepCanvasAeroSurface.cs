@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,10 +9,12 @@ public class MepCanvasAeroSurface : MonoBehaviour
 
     public void aplicarInputCoeficientes()
     {
+       // A comma or a point marks the decimals; a field that is not a number keeps its coefficient.
+       float valor;
        foreach (CyveviaVPAeroSurface AS in FindObjectsOfType(typeof(CyveviaVPAeroSurface)))
             {
-                AS.dragCoefficient = float.Parse(inputDragCoefficient.text);
-                AS.downforceCoefficient = float.Parse(inputDownForceCoefficient.text);
+                if (float.TryParse(inputDragCoefficient.text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out valor)) AS.dragCoefficient = valor;
+                if (float.TryParse(inputDownForceCoefficient.text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out valor)) AS.downforceCoefficient = valor;
             }
         }
 

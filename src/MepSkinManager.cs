@@ -126,8 +126,9 @@ public class MepSkinManager : MonoBehaviour
                     {
                         if (!item.jaAplicouSkin) item.AlteraSkinDoMapa();
                     }
-                    catch
+                    catch (System.Exception e)
                     {
+                        Debug.LogException(e, item);
                     }
                 }
             }

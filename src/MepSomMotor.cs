@@ -120,7 +120,7 @@ public class MepSomMotor : MonoBehaviour {
 
 	void CreateOn()
 	{
-		// With no onClip, asOn is never created, and Update will then fail on asOn.
+		// With no onClip, asOn is never created, and Update then does nothing.
 		if(onClip != null)
 		{
 			asOn = gameObject.AddComponent<AudioSource>();	
@@ -151,6 +151,8 @@ public class MepSomMotor : MonoBehaviour {
 
 	void Update ()
     {
+        // No AudioSource: no clip, or the layer removed itself in Start.
+        if (asOn == null) return;
         bool tahLigado = somMng.isEngineOn; //motor ligado
         // Camera filtering only runs while the engine is on, so an off engine silences every
         // layer.

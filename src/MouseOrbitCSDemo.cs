@@ -21,13 +21,8 @@ public class MouseOrbitCSDemo : MonoBehaviour
 	#region Mouse Free Camera
 
 	/// <summary>
-	/// Moves in both Update and LateUpdate, so keyboard movement runs twice per frame.
+	/// Turns and then moves the camera once per frame.
 	/// </summary>
-	void Update()
-	{
-		MoveCameraLivre (-1);
-	}
-
 	void LateUpdate(){
 		ProcessaCameraLivre ();
 	}

@@ -532,7 +532,8 @@ public class MouseOrbitCSHARP : MonoBehaviour
 			Target.transform.position = new Vector3(hit.point.x, hit.point.y + 3, hit.point.z);
 
 			Quaternion dirRotination = Quaternion.LookRotation(hit.point - this.transform.position);
-			dirRotination.x = 0;
+			// Only the heading is kept, so the bus stands level.
+			dirRotination = Quaternion.Euler(0, dirRotination.eulerAngles.y, 0);
 			Target.transform.rotation = dirRotination;
 
 		}

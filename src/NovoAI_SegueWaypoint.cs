@@ -289,7 +289,9 @@ public class NovoAI_SegueWaypoint : MonoBehaviour
         catch
         { }
         // The defaults are captured after randomization. ResetaSpeed therefore returns each car to
-        // its own randomized values, not to the inspector values.
+        // its own randomized values, gaps included, not to the inspector values.
+        distanceFromCarAheadDefault = distanceFromCarAhead;
+        distanceFromCarAheadPlayerDefault = distanceFromCarAheadPlayer;
         minSpeedDefault = minSpeed;
         accelDefault = accel;
         inertiaDefault = inertia;
@@ -802,9 +804,9 @@ public class NovoAI_SegueWaypoint : MonoBehaviour
         {
             Vector3 v3_waypointPosition = new Vector3(waypoint.position.x, transform.position.y, waypoint.position.z);
             Vector3 relative = transform.InverseTransformPoint(v3_waypointPosition);
-            // The result is the sideways share of the direction to the waypoint, which lies
-            // between -1 and 1, and it is written directly as steerAngle.
-            newSteer = (relative.x / relative.magnitude);
+            // The sideways share of the direction to the waypoint, between -1 and 1, scaled to
+            // PHYmaxSteer degrees.
+            newSteer = (relative.x / relative.magnitude) * PHYmaxSteer;
         }
         catch { }
 

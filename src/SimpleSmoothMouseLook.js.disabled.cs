@@ -65,13 +65,11 @@ public class SimpleSmoothMouseLook : MonoBehaviour {
 		// Clamp and apply the local x value first, so as not to be affected by world transforms.
 		if (clampInDegrees.x < 360) _mouseAbsolute.x = Mathf.Clamp(_mouseAbsolute.x, -clampInDegrees.x * 0.5f, clampInDegrees.x * 0.5f);
 
-		// Pitch uses the y total, which is clamped only after this line, so a value past the limit
-		// is applied for one frame.
+		// Then clamp and apply the global y value, so pitch never passes the limit.
+		if (clampInDegrees.y < 360) _mouseAbsolute.y = Mathf.Clamp(_mouseAbsolute.y, -clampInDegrees.y * 0.5f, clampInDegrees.y * 0.5f);
+
 		Quaternion xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
 		transform.localRotation = xRotation;
-
-		// Then clamp and apply the global y value.
-		if (clampInDegrees.y < 360) _mouseAbsolute.y = Mathf.Clamp(_mouseAbsolute.y, -clampInDegrees.y * 0.5f, clampInDegrees.y * 0.5f);
 		
 		// The base orientation is applied after pitch so the pitch axis stays local.
 		transform.localRotation *= targetOrientation;

@@ -86,8 +86,8 @@ public class carregaSkin : MonoBehaviour
         bytes = System.IO.File.ReadAllBytes(caminhoArquivoSkinDaPasta);
         // The 1x1 size is a placeholder; LoadImage resizes the texture to the decoded image.
         texturaNova = new Texture2D(1, 1, TextureFormat.RGB24, false);
-        texturaNova.LoadImage(bytes);
-        if (texturaNova) {
+        // A file that does not decode leaves the renderers as they are.
+        if (texturaNova.LoadImage(bytes)) {
             for (int i = 0; i < pecasPraMudarSkin.Length; i++)
             {
                 try
@@ -126,8 +126,7 @@ public class carregaSkin : MonoBehaviour
             Texture2D texturaNovaT1;
             bytesT1 = System.IO.File.ReadAllBytes(caminhoArquivoSkinDaPastaT1);
             texturaNovaT1 = new Texture2D(1, 1, TextureFormat.RGB24, false);
-            texturaNovaT1.LoadImage(bytesT1);
-            if (texturaNovaT1) {
+            if (texturaNovaT1.LoadImage(bytesT1)) {
                 for (int i = 0; i < pecasPraMudarSkinT1.Length; i++) {
                     try {
                         pecasPraMudarSkinT1[i].material.mainTexture = null;

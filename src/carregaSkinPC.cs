@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,7 +18,7 @@ public class carregaSkinPC : MonoBehaviour
     public string nomeDaTextura = "millenniumpbc.jpg";
 
     // Use this for initialization
-    void Start()
+    IEnumerator Start()
     {
         caminhoDaTexturaCompleta = Application.persistentDataPath + "/skins/" + nomeDaTextura;
         // With no file at this path the renderers keep whatever texture they already have.
@@ -28,6 +29,8 @@ public class carregaSkinPC : MonoBehaviour
             Texture2D texture = new Texture2D(4, 4, TextureFormat.DXT1, false);
 
             WWW www = new WWW("file://" + caminhoDaTexturaCompleta);
+            // The request is asynchronous: the image is copied only once it has been read.
+            yield return www;
             www.LoadImageIntoTexture(texture);
 
             for (int i = 0; i < pecasPraMudarSkin.Length; i++)

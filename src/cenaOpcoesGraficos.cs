@@ -57,10 +57,11 @@ public class cenaOpcoesGraficos : MonoBehaviour
 
 	public void clicouVoltar () {
 		Debug.Log ("Fucao voltar da tela Op Graficos");
-		// int.Parse throws on empty or non-numeric text, which stops the save and the scene
-		// change.
-		CyveviaPrefs.SetInt ("distanciaVisivel", int.Parse (distanciaVisivel.text));
-		CyveviaPrefs.SetInt ("maxFPS", int.Parse (maxFPS.text));
+		// Empty or non-numeric text keeps the stored value, so the rest is saved and the scene
+		// changes.
+		int n;
+		CyveviaPrefs.SetInt ("distanciaVisivel", int.TryParse (distanciaVisivel.text, out n) ? n : CyveviaPrefs.GetInt ("distanciaVisivel", 150));
+		CyveviaPrefs.SetInt ("maxFPS", int.TryParse (maxFPS.text, out n) ? n : CyveviaPrefs.GetInt ("maxFPS", 30));
 		CyveviaPrefs.SetInt ("resolucao", resolucao.value);
 		CyveviaPrefs.SetInt ("agua", agua.value);
 		// Always written as 0; there is no control for it on this screen.

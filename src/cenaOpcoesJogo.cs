@@ -45,14 +45,14 @@ public class cenaOpcoesJogo : MonoBehaviour {
 	}
 
 	public void clicouVoltar () {
-		// Each field is parsed with int.Parse; a blank or non-numeric entry throws before anything
-		// is saved or the scene changes. No range is checked, so percentages above 100 are stored
-		// as typed.
-		CyveviaPrefs.SetInt ("maxCars", int.Parse ( maxCarros.text ));
-		CyveviaPrefs.SetInt ("maxPeds", int.Parse ( maxPedestres.text ));
-		CyveviaPrefs.SetInt ("maxBuses", int.Parse ( maxOnibus.text ));
-		CyveviaPrefs.SetInt ("porcentagemPassageiros", int.Parse ( porcentagemPassageiros.text ));
-		CyveviaPrefs.SetInt ("porcentagemCarrosEstacionados", int.Parse ( porcentagemCarrosEst.text ));
+		// A blank or non-numeric entry keeps the stored value, so the rest is saved and the scene
+		// changes. No range is checked, so percentages above 100 are stored as typed.
+		int n;
+		CyveviaPrefs.SetInt ("maxCars", int.TryParse ( maxCarros.text, out n ) ? n : CyveviaPrefs.GetInt ("maxCars", 10));
+		CyveviaPrefs.SetInt ("maxPeds", int.TryParse ( maxPedestres.text, out n ) ? n : CyveviaPrefs.GetInt ("maxPeds", 10));
+		CyveviaPrefs.SetInt ("maxBuses", int.TryParse ( maxOnibus.text, out n ) ? n : CyveviaPrefs.GetInt ("maxBuses", 3));
+		CyveviaPrefs.SetInt ("porcentagemPassageiros", int.TryParse ( porcentagemPassageiros.text, out n ) ? n : CyveviaPrefs.GetInt ("porcentagemPassageiros", 25));
+		CyveviaPrefs.SetInt ("porcentagemCarrosEstacionados", int.TryParse ( porcentagemCarrosEst.text, out n ) ? n : CyveviaPrefs.GetInt ("porcentagemCarrosEstacionados", 90));
 		if (retrovisorEsq.isOn) {
 			CyveviaPrefs.SetInt ("retrovisorEsq", 1);
 		} else {

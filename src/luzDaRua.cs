@@ -58,7 +58,7 @@ public class luzDaRua : MonoBehaviour {
         if (MEPCONTROL.TemLuzReal()) {
             luzReal.enabled = ehPraLigarReal;
             if (ehPraLigarReal && MEPCONTROL.usarSombrasDeNoite) {
-                ehPraLigarSombras = (distDaCam <= MEPCONTROL.distLuzRealPraAtivarSobras);
+                ehPraLigarSombras = (Vector3.Distance(MEPCONTROL.transformCamera.position, transform.position) <= MEPCONTROL.distLuzRealPraAtivarSobras);
                 if (ehPraLigarSombras)
                     luzReal.shadows = LightShadows.Soft;
                 else

@@ -59,6 +59,14 @@ namespace Tests
 			(parede.transform.position, parede.size) = (cam.transform.position + new Vector3(0f, 0f, 50f), new Vector3(20f, 20f, 1f));
 			ComTecla(h, "LeftAlt", "key Mouse0");
 			Assert.Equal(0f, Vector3.Distance(cam.transform.position + new Vector3(0f, 3f, 49.5f), bus.transform.position), 3);
+			// Looking down at the ground to the east: the bus takes the heading and stands level.
+			UnityEngine.Object.Destroy(parede.gameObject);
+			var chao = new GameObject("chao").AddComponent<BoxCollider>();
+			(chao.transform.position, chao.size) = (cam.transform.position - new Vector3(0f, 30f, 0f), new Vector3(500f, 1f, 500f));
+			// The joystick turns the free camera 2 degrees a frame and tilts it 6 times its z: 45 frames give yaw 90, pitch 30.
+			h.Run("set Joystick.InputDirection 1,0,-0.1111111", "frames 44", "set Joystick.InputDirection 0,0,0");
+			ComTecla(h, "LeftAlt", "key Mouse0");
+			Assert.Equal(0f, Vector3.Distance(new Vector3(0f, 90f, 0f), bus.transform.eulerAngles), 2);
 		}
 
 		[Fact]

@@ -32,12 +32,16 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AnEmptyNumberFieldSavesNothingAndTheScreenStays()
+		public void AnEmptyOrNonNumberFieldKeepsItsStoredValueAndTheRestIsSavedOnTheWayBack()
 		{
 			var h = new TestHost();
-			Assert.Contains("FormatException", h.Run("call CYVEVIACanvasStart.clicouOpcoesGraficos", "set cenaOpcoesGraficos.distanciaVisivel", "set cenaOpcoesGraficos.maxFPS 60", "call cenaOpcoesGraficos.clicouVoltar"));
-			Assert.Equal("op graficos", Scene());
-			Assert.Equal(30, CyveviaPrefs.GetInt("maxFPS", 0));
+			h.Run("call CYVEVIACanvasStart.clicouOpcoesGraficos", "set cenaOpcoesGraficos.distanciaVisivel", "set cenaOpcoesGraficos.maxFPS 60", "call cenaOpcoesGraficos.clicouVoltar");
+			Assert.Equal("cenaEntrada", Scene());
+			Assert.Equal((200, 60), (CyveviaPrefs.GetInt("distanciaVisivel", 0), CyveviaPrefs.GetInt("maxFPS", 0)));
+
+			h.Run("call CYVEVIACanvasStart.clicouOpcoesJogo", "set cenaOpcoesJogo.maxCarros abc", "set cenaOpcoesJogo.maxPedestres 25", "key Escape", "frames 1");
+			Assert.Equal("cenaEntrada", Scene());
+			Assert.Equal((10, 25), (CyveviaPrefs.GetInt("maxCars", 0), CyveviaPrefs.GetInt("maxPeds", 0)));
 		}
 
 		[Fact]

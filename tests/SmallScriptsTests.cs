@@ -11,7 +11,7 @@ namespace Tests
 		static bool Perto(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-3f; }
 
 		[Fact]
-		public void RuntimeClusteringMakesTwoCombinedClustersOfSixCubesAndUnclusterPutsThemBack()
+		public void RuntimeClusteringMakesTwoCombinedClustersOfSixCubesACombineAgainKeepsThemAndUnclusterPutsThemBack()
 		{
 			var h = new TestHost();
 			var predios = new GameObject("Predios");
@@ -31,6 +31,9 @@ namespace Tests
 			Assert.Equal(3, clusters.GetChild(1).childCount);
 			Assert.Equal(new[] { -2f, 0f, 2f }, System.Array.ConvertAll(clusters.GetChild(1).GetComponent<MeshCombiner>().CombinedMesh.vertices, v => v.x));
 			Assert.False(clusters.GetChild(1).GetChild(0).GetComponent<Renderer>().enabled);
+			var combinador = clusters.GetChild(1).GetComponent<MeshCombiner>();
+			combinador.Combine();
+			Assert.Equal(3, combinador.CombinedMesh.vertices.Length);
 
 			m.Uncluster();
 			Assert.Equal(6, predios.transform.childCount);
@@ -108,6 +111,18 @@ namespace Tests
 			h.Run("frames 30");
 			Assert.InRange(rb.velocity.z, 24.5f, 24.7f);
 			Assert.InRange(rb.velocity.y, -0.9f, -0.75f);
+			// A decimal comma is read as a point; an empty field keeps its coefficient.
+			h.Run("set MepCanvasAeroSurface.inputDragCoefficient 0,5", "set MepCanvasAeroSurface.inputDownForceCoefficient", "call MepCanvasAeroSurface.aplicarInputCoeficientes");
+			Assert.Equal((0.5f, 2f), (carro.GetComponent<CyveviaVPAeroSurface>().dragCoefficient, carro.GetComponent<CyveviaVPAeroSurface>().downforceCoefficient));
+		}
+
+		[Fact]
+		public void TheLowPassHelperTracksItsInputFrameByFrame()
+		{
+			var h = new TestHost();
+			float valor = 0f;
+			for (int i = 0; i < 300; i++) valor = CyveviaUtils.LowPassFloat(10f, valor, 3f);
+			Assert.Equal(10f, valor, 2);
 		}
 
 		[Fact]

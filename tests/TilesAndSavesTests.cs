@@ -38,9 +38,10 @@ namespace Tests
 			placa.AddComponent<InstanciaObjAsync>().resourcePath = "placa";
 		}
 
-		static TestHost MapaComTiles(string tileInicial = "0x0", bool origemFlutuante = false)
+		static TestHost MapaComTiles(string tileInicial = "0x0", bool origemFlutuante = false, string entrypoint = "DEFAULT")
 		{
 			var h = new TestHost();
+			CyveviaPrefs.SetString("entrypoint", entrypoint);
 			foreach (var nome in new[] { "0x0", "1x0", "0x0_det1", "1x0_det1" }) EngineHost.RegisterScene("Aricanduva_" + nome, 100, () => Tile(nome));
 			Resources.Register("placa", () => new GameObject("placa"));
 			ModDeTeste.EscreveMod(h.data);
@@ -115,7 +116,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AMissingSlotIsRefusedAFailedSaveIsNotReportedAndAFailedTileLoadLowersTheCounter()
+		public void AMissingSlotIsRefusedAFailedSaveIsNotReportedAFailedTileLoadLowersTheCounterAndAnUnknownEntryPointTakesDefault()
 		{
 			var h = new TestHost();
 			h.Run("call CYVEVIACanvasStart.CarregarSaveGamme", "call cenaCarregaSavegames.CarregaSavegame 3", "frames 2");
@@ -128,6 +129,23 @@ namespace Tests
 
 			h = MapaComTiles("5x5");
 			Assert.Equal(0, GerenciaTiles.contadorCenasCarregando);
+
+			h = MapaComTiles(entrypoint: "naoexiste");
+			Assert.Same(GameObject.Find("Entrypoints/DEFAULT").transform, CarregaBusNoInicio.entryPointPraPosicionar);
+		}
+
+		[Fact]
+		public void AMapLeftWhileATileLoadsLoadsItsNeighboursWhenPlayedAgain()
+		{
+			var h = MapaComTiles();
+			Bus().position = new Vector3(1400, 0, 0);
+			h.Run("frames 2", "call CyveviaMobileControls.BotaoHome");
+			ProtonConstantes.CarregaMapaAgora();
+			h.Run("frames 61");
+			Camera.main.GetComponent<FloatingOrigin>().enabled = false;
+			Bus().position = new Vector3(1400, 0, 0);
+			h.Run("frames 5");
+			Assert.Equal(new Vector3(3000, 0, 0), Pos("1x0"));
 		}
 	}
 }

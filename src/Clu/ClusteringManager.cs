@@ -52,7 +52,7 @@ namespace Clu
             }
 
             // Collected before "items" and "clusters" exist, so those two are not moved into
-            // themselves.
+            // themselves; the manager's own transform, first in the list, stays where it is.
             var allChildren = myTransform.GetComponentsInChildren<Transform>();
 
             GameObject items = new GameObject("items");
@@ -66,7 +66,7 @@ namespace Clu
             // move the children under the items object
             foreach (var child in allChildren)
             {
-                child.parent = items.transform;
+                if (child != myTransform) child.parent = items.transform;
             }
 
             var c = transform.gameObject.AddComponent<Clu.Clustering>();

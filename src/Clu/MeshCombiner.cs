@@ -48,7 +48,8 @@ namespace Clu
                 combinedMeshRenderer = gameObject.AddComponent<MeshRenderer>();
             }
 
-            var meshFilters = GetComponentsInChildren<MeshFilter>();
+            // The combiner's own filter is left out: it holds nothing yet, or the mesh of an earlier run.
+            var meshFilters = System.Array.FindAll(GetComponentsInChildren<MeshFilter>(), f => f != combinedMeshFilter);
             CombineInstance[] combine = new CombineInstance[meshFilters.Length];
 
             // source mesh material to be used to combine with

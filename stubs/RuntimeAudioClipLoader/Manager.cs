@@ -15,11 +15,11 @@ namespace RuntimeAudioClipLoader
 			{
 				int channels, frequency;
 				long samples;
-				byte[] head = File.ReadAllBytes(filePath);
-				string magic = Encoding.ASCII.GetString(head, 0, Math.Min(4, head.Length));
+				byte[] bytes = File.ReadAllBytes(filePath);
+				string magic = Encoding.ASCII.GetString(bytes, 0, Math.Min(4, bytes.Length));
 				if (magic == "RIFF")
 				{
-					if (!ReadWav(head, out channels, out frequency, out samples))
+					if (!ReadWav(bytes, out channels, out frequency, out samples))
 						return null;
 				}
 				else if (magic == "OggS")
@@ -31,7 +31,7 @@ namespace RuntimeAudioClipLoader
 						samples = vorbis.TotalSamples;
 					}
 				}
-				else if (magic.StartsWith("ID3") || head.Length > 1 && head[0] == 0xFF && (head[1] & 0xE0) == 0xE0)
+				else if (magic.StartsWith("ID3") || bytes.Length > 1 && bytes[0] == 0xFF && (bytes[1] & 0xE0) == 0xE0)
 				{
 					using (var mpeg = new NLayer.MpegFile(filePath))
 					{

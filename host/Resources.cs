@@ -1,4 +1,4 @@
-// The host's Resources folder: the prefabs and assets that the game loads by path, built by src/RecursosDoJogo.
+// The host's Resources folder: the prefabs and assets that the game loads by path, built by src/RecursosDoJogo and src/PrefabsPedsAI.
 using UnityEngine;
 
 namespace Host

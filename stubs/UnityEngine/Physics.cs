@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: physics. Colliders are world-space bounds; Raycast hits the nearest
-// one; triggers get OnTriggerEnter/Stay/Exit while bounds overlap, once a fixed step. Rigidbody,
-// WheelCollider and joints are plain holders of their values.
+// one; triggers get OnTriggerEnter/Stay/Exit while bounds overlap, once a fixed step. Rigidbodies
+// move by their velocity; WheelCollider and joints are plain holders of their values.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2812,13 +2812,13 @@ public class CarregaModBusV1 : MonoBehaviour {
             // even after it has moved under another root.
             Transform[] bodyComponents = this.baseDoBus1.GetComponentsInChildren<Transform>();
             //carimba coisinha em cada coisa
-            foreach (Transform bocchi in bodyComponents)
+            foreach (Transform peca in bodyComponents)
             {
                 try
                 {
-                    if (bocchi.gameObject.name.Contains("_t1_"))
+                    if (peca.gameObject.name.Contains("_t1_"))
                     {
-                        bocchi.SetParent(this.scriptSetupMods.rootT1Meshes);
+                        peca.SetParent(this.scriptSetupMods.rootT1Meshes);
                     }
                 }
                 catch
@@ -2828,9 +2828,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.gameObject.name.Contains("_t2_"))
+                    if (peca.gameObject.name.Contains("_t2_"))
                     {
-                        bocchi.SetParent(this.scriptSetupMods.rootT2Meshes);
+                        peca.SetParent(this.scriptSetupMods.rootT2Meshes);
                     }
                 }
                 catch
@@ -2845,29 +2845,29 @@ public class CarregaModBusV1 : MonoBehaviour {
                 {
                     try
                     {
-                        if (bocchi.name.Contains("_sit_") || bocchi.name.Contains("_stand_"))
+                        if (peca.name.Contains("_sit_") || peca.name.Contains("_stand_"))
                         {
                             // Only one yaw is applied, and it is checked in this order:
                             // "_rot180_", then "_rot90_", then "_rot-90_". A name carrying none of
                             // them keeps its imported rotation.
-                            if (bocchi.name.Contains("_rot180_"))
+                            if (peca.name.Contains("_rot180_"))
                             {
-                                bocchi.localEulerAngles = new Vector3(0f, 180f, 0f);
+                                peca.localEulerAngles = new Vector3(0f, 180f, 0f);
                             }
-                            else if (bocchi.name.Contains("_rot90_"))
+                            else if (peca.name.Contains("_rot90_"))
                             {
-                                bocchi.localEulerAngles = new Vector3(0f, 90f, 0f);
+                                peca.localEulerAngles = new Vector3(0f, 90f, 0f);
                             }
-                            else if (bocchi.name.Contains("_rot-90_"))
+                            else if (peca.name.Contains("_rot-90_"))
                             {
-                                bocchi.localEulerAngles = new Vector3(0f, -90f, 0f);
+                                peca.localEulerAngles = new Vector3(0f, -90f, 0f);
                             }
 
-                            lugarNoBusao l1oc = bocchi.gameObject.AddComponent<lugarNoBusao>();
+                            lugarNoBusao l1oc = peca.gameObject.AddComponent<lugarNoBusao>();
 
-                            l1oc.ehAntesDaCatraca = bocchi.name.Contains("_before_");
+                            l1oc.ehAntesDaCatraca = peca.name.Contains("_before_");
 
-                            bool ensentado = bocchi.name.Contains("_sit_");
+                            bool ensentado = peca.name.Contains("_sit_");
                             l1oc.ehSentado = ensentado;
 
                             if (ensentado)
@@ -2875,30 +2875,30 @@ public class CarregaModBusV1 : MonoBehaviour {
                                 // A "_t1_" or "_t2_" seat goes under the rear section's holder
                                 // only when the template really has that section. On a rigid bus,
                                 // those names fall back to the main holder.
-                                if (bocchi.name.Contains("_t1_") && this.ehArticulado)
+                                if (peca.name.Contains("_t1_") && this.ehArticulado)
                                 {
-                                    bocchi.SetParent(ssentadosT1);
+                                    peca.SetParent(ssentadosT1);
                                 }
-                                else if (bocchi.name.Contains("_t2_") && this.ehBiarticulado)
+                                else if (peca.name.Contains("_t2_") && this.ehBiarticulado)
                                 {
-                                    bocchi.SetParent(ssentadosT2);
+                                    peca.SetParent(ssentadosT2);
                                 }
                                 else
                                 {
-                                    bocchi.SetParent(ssentados);
+                                    peca.SetParent(ssentados);
                                 }
 
-                                lugaresSentados.Add(bocchi);
+                                lugaresSentados.Add(peca);
 
                                 try
                                 {
-                                    bocchi.GetComponent<MeshRenderer>().enabled = false;
+                                    peca.GetComponent<MeshRenderer>().enabled = false;
                                     // The marker's MeshRenderer is hidden, and the transform is
                                     // moved to the centre of its mesh bounds. This way the seat
                                     // point sits where the geometry is drawn rather than at the
                                     // object origin. If the object has no MeshRenderer or
                                     // MeshFilter, the catch leaves it where it is.
-                                    bocchi.localPosition = bocchi.GetComponent<MeshFilter>().sharedMesh.bounds.center;
+                                    peca.localPosition = peca.GetComponent<MeshFilter>().sharedMesh.bounds.center;
                                 }
                                 catch
                                 {
@@ -2908,25 +2908,25 @@ public class CarregaModBusV1 : MonoBehaviour {
                             }
                             else
                             {
-                                if (bocchi.name.Contains("_t1_") && this.ehArticulado)
+                                if (peca.name.Contains("_t1_") && this.ehArticulado)
                                 {
-                                    bocchi.SetParent(sEmPeT1);
+                                    peca.SetParent(sEmPeT1);
                                 }
-                                else if (bocchi.name.Contains("_t2_") && this.ehBiarticulado)
+                                else if (peca.name.Contains("_t2_") && this.ehBiarticulado)
                                 {
-                                    bocchi.SetParent(sEmPeT2);
+                                    peca.SetParent(sEmPeT2);
                                 }
                                 else
                                 {
-                                    bocchi.SetParent(sEmPe);
+                                    peca.SetParent(sEmPe);
                                 }
 
-                                firstPedsToDisable.Add(bocchi);
+                                firstPedsToDisable.Add(peca);
 
                                 try
                                 {
-                                    bocchi.GetComponent<MeshRenderer>().enabled = false;
-                                    bocchi.localPosition = bocchi.GetComponent<MeshFilter>().sharedMesh.bounds.center;
+                                    peca.GetComponent<MeshRenderer>().enabled = false;
+                                    peca.localPosition = peca.GetComponent<MeshFilter>().sharedMesh.bounds.center;
 
                                 }
                                 catch
@@ -2947,33 +2947,15 @@ public class CarregaModBusV1 : MonoBehaviour {
                     // Wheel meshes are moved under the wheel parents, so they follow the collider
                     // and the position set in ConfiguraRoda. Layer 0 takes them out of the bus
                     // mesh layer.
-                    if (bocchi.name.Contains("WL1"))
+                    if (peca.name.Contains("WL1"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel1);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel1);
+                        peca.gameObject.layer = 0;
                     }
-                    if (bocchi.name.Contains("_wheel_fl_"))
+                    if (peca.name.Contains("_wheel_fl_"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel1);
-                        bocchi.gameObject.layer = 0;
-                    }
-                }
-                catch
-                {
-                }
-
-
-                try
-                {
-                    if (bocchi.name.Contains("WL2"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel2);
-                        bocchi.gameObject.layer = 0;
-                    }
-                    if (bocchi.name.Contains("_wheel_rl_"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel2);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel1);
+                        peca.gameObject.layer = 0;
                     }
                 }
                 catch
@@ -2983,33 +2965,15 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("WL3"))
+                    if (peca.name.Contains("WL2"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel3);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel2);
+                        peca.gameObject.layer = 0;
                     }
-                    if (bocchi.name.Contains("_wheel_rl2_"))
+                    if (peca.name.Contains("_wheel_rl_"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel3);
-                        bocchi.gameObject.layer = 0;
-                    }
-                }
-                catch
-                {
-                }
-
-
-                try
-                {
-                    if (bocchi.name.Contains("WL4"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel4);
-                        bocchi.gameObject.layer = 0;
-                    }
-                    if (bocchi.name.Contains("_wheel_rl3_"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel4);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel2);
+                        peca.gameObject.layer = 0;
                     }
                 }
                 catch
@@ -3019,33 +2983,15 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("WL5"))
+                    if (peca.name.Contains("WL3"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel5);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel3);
+                        peca.gameObject.layer = 0;
                     }
-                    if (bocchi.name.Contains("_wheel_rl4_"))
+                    if (peca.name.Contains("_wheel_rl2_"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel5);
-                        bocchi.gameObject.layer = 0;
-                    }
-                }
-                catch
-                {
-                }
-
-
-                try
-                {
-                    if (bocchi.name.Contains("WL6"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel6);
-                        bocchi.gameObject.layer = 0;
-                    }
-                    if (bocchi.name.Contains("_wheel_rl5_"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentLeftWheel6);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel3);
+                        peca.gameObject.layer = 0;
                     }
                 }
                 catch
@@ -3055,33 +3001,15 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("WR1"))
+                    if (peca.name.Contains("WL4"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel1);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel4);
+                        peca.gameObject.layer = 0;
                     }
-                    if (bocchi.name.Contains("_wheel_fr_"))
+                    if (peca.name.Contains("_wheel_rl3_"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel1);
-                        bocchi.gameObject.layer = 0;
-                    }
-                }
-                catch
-                {
-                }
-
-
-                try
-                {
-                    if (bocchi.name.Contains("WR2"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel2);
-                        bocchi.gameObject.layer = 0;
-                    }
-                    if (bocchi.name.Contains("_wheel_rr_"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel2);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel4);
+                        peca.gameObject.layer = 0;
                     }
                 }
                 catch
@@ -3091,33 +3019,15 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("WR3"))
+                    if (peca.name.Contains("WL5"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel3);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel5);
+                        peca.gameObject.layer = 0;
                     }
-                    if (bocchi.name.Contains("_wheel_rr2_"))
+                    if (peca.name.Contains("_wheel_rl4_"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel3);
-                        bocchi.gameObject.layer = 0;
-                    }
-                }
-                catch
-                {
-                }
-
-
-                try
-                {
-                    if (bocchi.name.Contains("WR4"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel4);
-                        bocchi.gameObject.layer = 0;
-                    }
-                    if (bocchi.name.Contains("_wheel_rr3_"))
-                    {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel4);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel5);
+                        peca.gameObject.layer = 0;
                     }
                 }
                 catch
@@ -3127,15 +3037,15 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("WR5"))
+                    if (peca.name.Contains("WL6"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel5);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel6);
+                        peca.gameObject.layer = 0;
                     }
-                    if (bocchi.name.Contains("_wheel_rr4_"))
+                    if (peca.name.Contains("_wheel_rl5_"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel5);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentLeftWheel6);
+                        peca.gameObject.layer = 0;
                     }
                 }
                 catch
@@ -3145,15 +3055,105 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("WR6"))
+                    if (peca.name.Contains("WR1"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel6);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentRightWheel1);
+                        peca.gameObject.layer = 0;
                     }
-                    if (bocchi.name.Contains("_wheel_rr5_"))
+                    if (peca.name.Contains("_wheel_fr_"))
                     {
-                        bocchi.SetParent(scriptSetupMods.parentRightWheel6);
-                        bocchi.gameObject.layer = 0;
+                        peca.SetParent(scriptSetupMods.parentRightWheel1);
+                        peca.gameObject.layer = 0;
+                    }
+                }
+                catch
+                {
+                }
+
+
+                try
+                {
+                    if (peca.name.Contains("WR2"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel2);
+                        peca.gameObject.layer = 0;
+                    }
+                    if (peca.name.Contains("_wheel_rr_"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel2);
+                        peca.gameObject.layer = 0;
+                    }
+                }
+                catch
+                {
+                }
+
+
+                try
+                {
+                    if (peca.name.Contains("WR3"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel3);
+                        peca.gameObject.layer = 0;
+                    }
+                    if (peca.name.Contains("_wheel_rr2_"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel3);
+                        peca.gameObject.layer = 0;
+                    }
+                }
+                catch
+                {
+                }
+
+
+                try
+                {
+                    if (peca.name.Contains("WR4"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel4);
+                        peca.gameObject.layer = 0;
+                    }
+                    if (peca.name.Contains("_wheel_rr3_"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel4);
+                        peca.gameObject.layer = 0;
+                    }
+                }
+                catch
+                {
+                }
+
+
+                try
+                {
+                    if (peca.name.Contains("WR5"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel5);
+                        peca.gameObject.layer = 0;
+                    }
+                    if (peca.name.Contains("_wheel_rr4_"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel5);
+                        peca.gameObject.layer = 0;
+                    }
+                }
+                catch
+                {
+                }
+
+
+                try
+                {
+                    if (peca.name.Contains("WR6"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel6);
+                        peca.gameObject.layer = 0;
+                    }
+                    if (peca.name.Contains("_wheel_rr5_"))
+                    {
+                        peca.SetParent(scriptSetupMods.parentRightWheel6);
+                        peca.gameObject.layer = 0;
                     }
                 }
                 catch
@@ -3165,9 +3165,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("MIR1") || bocchi.name.Contains("_mirror1_"))
+                    if (peca.name.Contains("MIR1") || peca.name.Contains("_mirror1_"))
                     {
-                        bocchi.transform.GetComponent<MeshRenderer>().material = DicCacheMods.instance.matEspelhoEsq;
+                        peca.transform.GetComponent<MeshRenderer>().material = DicCacheMods.instance.matEspelhoEsq;
                     }
                 }
                 catch
@@ -3177,9 +3177,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("MIR2") || bocchi.name.Contains("_mirror2_"))
+                    if (peca.name.Contains("MIR2") || peca.name.Contains("_mirror2_"))
                     {
-                        bocchi.transform.GetComponent<MeshRenderer>().material = DicCacheMods.instance.matEspelhoDir;
+                        peca.transform.GetComponent<MeshRenderer>().material = DicCacheMods.instance.matEspelhoDir;
                     }
                 }
                 catch
@@ -3189,9 +3189,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("MIR3") || bocchi.name.Contains("_mirror3_"))
+                    if (peca.name.Contains("MIR3") || peca.name.Contains("_mirror3_"))
                     {
-                        bocchi.transform.GetComponent<MeshRenderer>().material = DicCacheMods.instance.matEspelhoMeio;
+                        peca.transform.GetComponent<MeshRenderer>().material = DicCacheMods.instance.matEspelhoMeio;
                     }
                 }
                 catch
@@ -3202,7 +3202,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //volante
                 try
                 {
-                    if (bocchi.name.Contains("ASTH") || bocchi.name.Contains("_steering_wheel_"))
+                    if (peca.name.Contains("ASTH") || peca.name.Contains("_steering_wheel_"))
                     {
                         // The steering wheel uses two pivots. The outer one takes the configured
                         // position and rest rotation. The inner one starts at identity, so any
@@ -3212,7 +3212,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                         steering_wheel_bale.transform.SetParent(baseDoBus1.transform);
                         steering_wheel_bale.name = "Volante";
                         steering_wheel_bale.transform.localPosition = steering_w_pos;
-                        bocchi.SetParent(steering_wheel_bale.transform);
+                        peca.SetParent(steering_wheel_bale.transform);
                         steering_wheel_bale.transform.localEulerAngles = steering_wr;
                         GameObject steering_wheel_bale2 = new GameObject();
                         steering_wheel_bale2.transform.SetParent(baseDoBus1.transform);
@@ -3220,7 +3220,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                         steering_wheel_bale2.transform.SetParent(steering_wheel_bale.transform);
                         steering_wheel_bale2.transform.localPosition = Vector3.zero;
                         steering_wheel_bale2.transform.localRotation = Quaternion.identity;
-                        bocchi.SetParent(steering_wheel_bale2.transform);
+                        peca.SetParent(steering_wheel_bale2.transform);
                         scriptCYVEVIA.pecaVolante = steering_wheel_bale2;
                         scriptCYVEVIA.transformVolante = steering_wheel_bale2.transform;
                     }
@@ -3233,11 +3233,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //PNSPD
                 try
                 {
-                    if (bocchi.name.Contains("PNSPD") || bocchi.name.Contains("_speed_"))
+                    if (peca.name.Contains("PNSPD") || peca.name.Contains("_speed_"))
                     {
                         try
                         {
-                            Material mP = bocchi.GetComponent<Renderer>().material;
+                            Material mP = peca.GetComponent<Renderer>().material;
                             mP.shader = shaderStandard;
                             mP.EnableKeyword(sEmissionShader);
                             mP.SetFloat("_Metallic", this.floatMetallic);
@@ -3255,7 +3255,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                         speed_needle_bale.transform.SetParent(baseDoBus1.transform);
                         speed_needle_bale.name = "PntSpeed";
                         speed_needle_bale.transform.localPosition = speed_pos;
-                        bocchi.SetParent(speed_needle_bale.transform);
+                        peca.SetParent(speed_needle_bale.transform);
                         speed_needle_bale.transform.localEulerAngles = speed_rot;
                         GameObject speed_needle_bale2 = new GameObject();
                         speed_needle_bale2.transform.SetParent(baseDoBus1.transform);
@@ -3263,7 +3263,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                         speed_needle_bale2.transform.SetParent(speed_needle_bale.transform);
                         speed_needle_bale2.transform.localPosition = Vector3.zero;
                         speed_needle_bale2.transform.localRotation = Quaternion.identity;
-                        bocchi.SetParent(speed_needle_bale2.transform);
+                        peca.SetParent(speed_needle_bale2.transform);
                         scriptCYVEVIA.usarPNSPD = true;
                         scriptCYVEVIA.PNSPDtransformPonteiroVelocidade = speed_needle_bale2.transform;
                         scriptCYVEVIA.PNSPDmaxAnguloPonteiro = speed_maxangle;
@@ -3278,11 +3278,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //----------------------------  PNRPM
                 try
                 {
-                    if (bocchi.name.Contains("PNRPM") || bocchi.name.Contains("_rpm_"))
+                    if (peca.name.Contains("PNRPM") || peca.name.Contains("_rpm_"))
                     {
                         try
                         {
-                            Material mLE = bocchi.GetComponent<Renderer>().material;
+                            Material mLE = peca.GetComponent<Renderer>().material;
                             mLE.shader = shaderStandard;
                             mLE.EnableKeyword(sEmissionShader);
                             mLE.SetFloat("_Metallic", this.floatMetallic);
@@ -3299,7 +3299,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                         rpm_needle_bale.transform.SetParent(baseDoBus1.transform);
                         rpm_needle_bale.name = "PntRPM";
                         rpm_needle_bale.transform.localPosition = rpm_pos;
-                        bocchi.SetParent(rpm_needle_bale.transform);
+                        peca.SetParent(rpm_needle_bale.transform);
                         rpm_needle_bale.transform.localEulerAngles = rpm_rot;
                         GameObject rpm_needle_bale2 = new GameObject();
                         rpm_needle_bale2.transform.SetParent(baseDoBus1.transform);
@@ -3307,7 +3307,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                         rpm_needle_bale2.transform.SetParent(rpm_needle_bale.transform);
                         rpm_needle_bale2.transform.localPosition = Vector3.zero;
                         rpm_needle_bale2.transform.localRotation = Quaternion.identity;
-                        bocchi.SetParent(rpm_needle_bale2.transform);
+                        peca.SetParent(rpm_needle_bale2.transform);
                         scriptCYVEVIA.usarPNRPM = true;
                         scriptCYVEVIA.PNRPMtransformPonteiroRPM = rpm_needle_bale2.transform;
                         scriptCYVEVIA.PNRPMmaxAnguloPonteiro = rpm_maxangle;
@@ -3322,11 +3322,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //---------------------------   PAINEL
                 try
                 {
-                    if (bocchi.name.Contains("CLP") || bocchi.name.Contains("_cockpit_panel_"))
+                    if (peca.name.Contains("CLP") || peca.name.Contains("_cockpit_panel_"))
                     {
                         try
                         {
-                            Material mCLP = bocchi.GetComponent<Renderer>().material;
+                            Material mCLP = peca.GetComponent<Renderer>().material;
                             mCLP.shader = shaderStandard;
                             mCLP.EnableKeyword(sEmissionShader);
                             mCLP.SetFloat("_Metallic", this.floatMetallic);
@@ -3346,11 +3346,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //SETAS
                 try
                 {
-                    if (bocchi.name.Contains("CBC") || bocchi.name.Contains("_cockpit_blinkers_combined_"))
+                    if (peca.name.Contains("CBC") || peca.name.Contains("_cockpit_blinkers_combined_"))
                     {
                         try
                         {
-                            Material mCBC = bocchi.GetComponent<Renderer>().material;
+                            Material mCBC = peca.GetComponent<Renderer>().material;
                             mCBC.shader = shaderStandard;
                             mCBC.EnableKeyword(sEmissionShader);
                             mCBC.SetFloat("_Metallic", this.floatMetallic);
@@ -3369,11 +3369,11 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("CBR") || bocchi.name.Contains("_cockpit_right_blinker_"))
+                    if (peca.name.Contains("CBR") || peca.name.Contains("_cockpit_right_blinker_"))
                     {
                         try
                         {
-                            Material mCBR = bocchi.GetComponent<Renderer>().material;
+                            Material mCBR = peca.GetComponent<Renderer>().material;
                             mCBR.shader = shaderStandard;
                             mCBR.EnableKeyword(sEmissionShader);
                             mCBR.SetFloat("_Metallic", this.floatMetallic);
@@ -3392,11 +3392,11 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("CBL") || bocchi.name.Contains("_cockpit_left_blinker_"))
+                    if (peca.name.Contains("CBL") || peca.name.Contains("_cockpit_left_blinker_"))
                     {
                         try
                         {
-                            Material mCBL = bocchi.GetComponent<Renderer>().material;
+                            Material mCBL = peca.GetComponent<Renderer>().material;
                             mCBL.shader = shaderStandard;
                             mCBL.EnableKeyword(sEmissionShader);
                             mCBL.SetFloat("_Metallic", this.floatMetallic);
@@ -3416,11 +3416,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //BATERIA
                 try
                 {
-                    if (bocchi.name.Contains("CBA") || bocchi.name.Contains("_cockpit_battery_"))
+                    if (peca.name.Contains("CBA") || peca.name.Contains("_cockpit_battery_"))
                     {
                         try
                         {
-                            Material mCBA = bocchi.GetComponent<Renderer>().material;
+                            Material mCBA = peca.GetComponent<Renderer>().material;
                             mCBA.shader = shaderStandard;
                             mCBA.EnableKeyword(sEmissionShader);
                             mCBA.SetFloat("_Metallic", this.floatMetallic);
@@ -3440,11 +3440,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //luz freio mao
                 try
                 {
-                    if (bocchi.name.Contains("CHK") || bocchi.name.Contains("_cockpit_handbrake_"))
+                    if (peca.name.Contains("CHK") || peca.name.Contains("_cockpit_handbrake_"))
                     {
                         try
                         {
-                            Material mCBL = bocchi.GetComponent<Renderer>().material;
+                            Material mCBL = peca.GetComponent<Renderer>().material;
                             mCBL.shader = shaderStandard;
                             mCBL.EnableKeyword(sEmissionShader);
                             mCBL.SetFloat("_Metallic", this.floatMetallic);
@@ -3464,11 +3464,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LUZ BAIXA
                 try
                 {
-                    if (bocchi.name.Contains("CLB") || bocchi.name.Contains("_cockpit_low_beam_"))
+                    if (peca.name.Contains("CLB") || peca.name.Contains("_cockpit_low_beam_"))
                     {
                         try
                         {
-                            Material mCLB = bocchi.GetComponent<Renderer>().material;
+                            Material mCLB = peca.GetComponent<Renderer>().material;
                             mCLB.shader = shaderStandard;
                             mCLB.EnableKeyword(sEmissionShader);
                             mCLB.SetFloat("_Metallic", this.floatMetallic);
@@ -3488,11 +3488,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LUZ ALTA
                 try
                 {
-                    if (bocchi.name.Contains("CHB") || bocchi.name.Contains("_cockpit_high_beam_"))
+                    if (peca.name.Contains("CHB") || peca.name.Contains("_cockpit_high_beam_"))
                     {
                         try
                         {
-                            Material mCHB = bocchi.GetComponent<Renderer>().material;
+                            Material mCHB = peca.GetComponent<Renderer>().material;
                             mCHB.shader = shaderStandard;
                             mCHB.EnableKeyword(sEmissionShader);
                             mCHB.SetFloat("_Metallic", this.floatMetallic);
@@ -3512,11 +3512,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //STOPREQUEST
                 try
                 {
-                    if (bocchi.name.Contains("CSR") || bocchi.name.Contains("_cockpit_stop_request_"))
+                    if (peca.name.Contains("CSR") || peca.name.Contains("_cockpit_stop_request_"))
                     {
                         try
                         {
-                            Material mCSRq = bocchi.GetComponent<Renderer>().material;
+                            Material mCSRq = peca.GetComponent<Renderer>().material;
                             mCSRq.shader = shaderStandard;
                             mCSRq.EnableKeyword(sEmissionShader);
                             mCSRq.SetFloat("_Metallic", this.floatMetallic);
@@ -3536,11 +3536,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LUZ DO FREIO
                 try
                 {
-                    if (bocchi.name.Contains("CBK") || bocchi.name.Contains("_cockpit_brake_"))
+                    if (peca.name.Contains("CBK") || peca.name.Contains("_cockpit_brake_"))
                     {
                         try
                         {
-                            Material mCBK = bocchi.GetComponent<Renderer>().material;
+                            Material mCBK = peca.GetComponent<Renderer>().material;
                             mCBK.shader = shaderStandard;
                             mCBK.EnableKeyword(sEmissionShader);
                             mCBK.SetFloat("_Metallic", this.floatMetallic);
@@ -3560,11 +3560,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //Conteudo aceso do MOD
                 try
                 {
-                    if (bocchi.name.Contains("LEC") || bocchi.name.Contains("_tex_external_lights_"))
+                    if (peca.name.Contains("LEC") || peca.name.Contains("_tex_external_lights_"))
                     {
                         try
                         {
-                            Material mLEC = bocchi.GetComponent<Renderer>().material;
+                            Material mLEC = peca.GetComponent<Renderer>().material;
                             mLEC.shader = shaderStandard;
                             mLEC.EnableKeyword(sEmissionShader);
                             mLEC.SetFloat("_Metallic", this.floatMetallic);
@@ -3572,7 +3572,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                             // A "_t1_" name feeds the T1 material slot, and any other name feeds
                             // the front slot. When several objects match the same tag, the last
                             // one visited wins.
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexLanternasAcesasT1 = mLEC;
                             }
@@ -3595,17 +3595,17 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("LIC") || bocchi.name.Contains("_tex_electric_"))
+                    if (peca.name.Contains("LIC") || peca.name.Contains("_tex_electric_"))
                     {
                         try
                         {
-                            Material mLIC = bocchi.GetComponent<Renderer>().material;
+                            Material mLIC = peca.GetComponent<Renderer>().material;
                             mLIC.shader = shaderStandard;
                             mLIC.EnableKeyword(sEmissionShader);
                             mLIC.SetFloat("_Metallic", this.floatMetallic);
                             mLIC.SetFloat("_Glossiness", this.floatGlossiness);
 
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjetosAcesosBusaoLigadoT1 = mLIC;
                             }
@@ -3629,17 +3629,17 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LUZ ALTA
                 try
                 {
-                    if (bocchi.name.Contains("LEH") || bocchi.name.Contains("_tex_high_beam_"))
+                    if (peca.name.Contains("LEH") || peca.name.Contains("_tex_high_beam_"))
                     {
                         try
                         {
-                            Material mLEH = bocchi.GetComponent<Renderer>().material;
+                            Material mLEH = peca.GetComponent<Renderer>().material;
                             mLEH.shader = shaderStandard;
                             mLEH.EnableKeyword(sEmissionShader);
                             mLEH.SetFloat("_Metallic", this.floatMetallic);
                             mLEH.SetFloat("_Glossiness", this.floatGlossiness);
 
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjLuzFarolAltoT1 = mLEH;
                             }
@@ -3661,16 +3661,16 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LUZ BAIXA
                 try
                 {
-                    if (bocchi.name.Contains("LEL") || bocchi.name.Contains("_tex_low_beam_"))
+                    if (peca.name.Contains("LEL") || peca.name.Contains("_tex_low_beam_"))
                     {
                         try
                         {
-                            Material mLEL = bocchi.GetComponent<Renderer>().material;
+                            Material mLEL = peca.GetComponent<Renderer>().material;
                             mLEL.shader = shaderStandard;
                             mLEL.EnableKeyword(sEmissionShader);
                             mLEL.SetFloat("_Metallic", this.floatMetallic);
                             mLEL.SetFloat("_Glossiness", this.floatGlossiness);
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjLuzFarolBaixoT1 = mLEL;
                             }
@@ -3694,16 +3694,16 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("LRB") || bocchi.name.Contains("_tex_right_blinker_"))
+                    if (peca.name.Contains("LRB") || peca.name.Contains("_tex_right_blinker_"))
                     {
                         try
                         {
-                            Material mLRB = bocchi.GetComponent<Renderer>().material;
+                            Material mLRB = peca.GetComponent<Renderer>().material;
                             mLRB.shader = shaderStandard;
                             mLRB.EnableKeyword(sEmissionShader);
                             mLRB.SetFloat("_Metallic", this.floatMetallic);
                             mLRB.SetFloat("_Glossiness", this.floatGlossiness);
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjSetasDT1 = mLRB;
                             }
@@ -3725,16 +3725,16 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //SETA ESQUERDA
                 try
                 {
-                    if (bocchi.name.Contains("LLB") || bocchi.name.Contains("_tex_left_blinker_"))
+                    if (peca.name.Contains("LLB") || peca.name.Contains("_tex_left_blinker_"))
                     {
                         try
                         {
-                            Material mLLB = bocchi.GetComponent<Renderer>().material;
+                            Material mLLB = peca.GetComponent<Renderer>().material;
                             mLLB.shader = shaderStandard;
                             mLLB.EnableKeyword(sEmissionShader);
                             mLLB.SetFloat("_Metallic", this.floatMetallic);
                             mLLB.SetFloat("_Glossiness", this.floatGlossiness);
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjSetasET1 = mLLB;
                             }
@@ -3756,17 +3756,17 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LUZ DE RE
                 try
                 {
-                    if (bocchi.name.Contains("LRE") || bocchi.name.Contains("_tex_reverse_"))
+                    if (peca.name.Contains("LRE") || peca.name.Contains("_tex_reverse_"))
                     {
                         try
                         {
-                            Material mLRE = bocchi.GetComponent<Renderer>().material;
+                            Material mLRE = peca.GetComponent<Renderer>().material;
                             mLRE.shader = shaderStandard;
                             mLRE.EnableKeyword(sEmissionShader);
                             mLRE.SetFloat("_Metallic", this.floatMetallic);
                             mLRE.SetFloat("_Glossiness", this.floatGlossiness);
 
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjSetasReT1 = mLRE;
                             }
@@ -3788,16 +3788,16 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //FREIO
                 try
                 {
-                    if (bocchi.name.Contains("LBR") || bocchi.name.Contains("_tex_brake_"))
+                    if (peca.name.Contains("LBR") || peca.name.Contains("_tex_brake_"))
                     {
                         try
                         {
-                            Material mLBR = bocchi.GetComponent<Renderer>().material;
+                            Material mLBR = peca.GetComponent<Renderer>().material;
                             mLBR.shader = shaderStandard;
                             mLBR.EnableKeyword(sEmissionShader);
                             mLBR.SetFloat("_Metallic", this.floatMetallic);
                             mLBR.SetFloat("_Glossiness", this.floatGlossiness);
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjSetasFreioT1 = mLBR;
                             }
@@ -3819,16 +3819,16 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //FREIO 2
                 try
                 {
-                    if (bocchi.name.Contains("LB2") || bocchi.name.Contains("_tex_brake2_"))
+                    if (peca.name.Contains("LB2") || peca.name.Contains("_tex_brake2_"))
                     {
                         try
                         {
-                            Material mLB2 = bocchi.GetComponent<Renderer>().material;
+                            Material mLB2 = peca.GetComponent<Renderer>().material;
                             mLB2.shader = shaderStandard;
                             mLB2.EnableKeyword(sEmissionShader);
                             mLB2.SetFloat("_Metallic", this.floatMetallic);
                             mLB2.SetFloat("_Glossiness", this.floatGlossiness);
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjSetasFreio2T1 = mLB2;
                             }
@@ -3850,11 +3850,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LUZ INTERNAS
                 try
                 {
-                    if (bocchi.name.Contains("LI1") || bocchi.name.Contains("_tex_light_1_"))
+                    if (peca.name.Contains("LI1") || peca.name.Contains("_tex_light_1_"))
                     {
                         try
                         {
-                            Material mLI1 = bocchi.GetComponent<Renderer>().material;
+                            Material mLI1 = peca.GetComponent<Renderer>().material;
                             mLI1.shader = shaderStandard;
                             mLI1.EnableKeyword(sEmissionShader);
                             mLI1.SetFloat("_Metallic", this.floatMetallic);
@@ -3873,11 +3873,11 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("LI2") || bocchi.name.Contains("_tex_light_2_"))
+                    if (peca.name.Contains("LI2") || peca.name.Contains("_tex_light_2_"))
                     {
                         try
                         {
-                            Material mLI2 = bocchi.GetComponent<Renderer>().material;
+                            Material mLI2 = peca.GetComponent<Renderer>().material;
                             mLI2.shader = shaderStandard;
                             mLI2.EnableKeyword(sEmissionShader);
                             mLI2.SetFloat("_Metallic", this.floatMetallic);
@@ -3895,11 +3895,11 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("LI3") || bocchi.name.Contains("_tex_light_3_"))
+                    if (peca.name.Contains("LI3") || peca.name.Contains("_tex_light_3_"))
                     {
                         try
                         {
-                            Material mLI3 = bocchi.GetComponent<Renderer>().material;
+                            Material mLI3 = peca.GetComponent<Renderer>().material;
                             mLI3.shader = shaderStandard;
                             mLI3.EnableKeyword(sEmissionShader);
                             mLI3.SetFloat("_Metallic", this.floatMetallic);
@@ -3919,16 +3919,16 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //PARADA SOLICITADA
                 try
                 {
-                    if (bocchi.name.Contains("LSR") || bocchi.name.Contains("_tex_stop_request_"))
+                    if (peca.name.Contains("LSR") || peca.name.Contains("_tex_stop_request_"))
                     {
                         try
                         {
-                            Material mLSR = bocchi.GetComponent<Renderer>().material;
+                            Material mLSR = peca.GetComponent<Renderer>().material;
                             mLSR.shader = shaderStandard;
                             mLSR.EnableKeyword(sEmissionShader);
                             mLSR.SetFloat("_Metallic", this.floatMetallic);
                             mLSR.SetFloat("_Glossiness", this.floatGlossiness);
-                            if (bocchi.gameObject.name.Contains("_t1_"))
+                            if (peca.gameObject.name.Contains("_t1_"))
                             {
                                 scriptCYVEVIA.MAtexObjParadaSolicitadaT1 = mLSR;
                             }
@@ -3951,13 +3951,13 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LETREIROS TIPO DIGITAL (fios de LED)
                 try
                 {
-                    if (bocchi.name.Contains("TDE1") || bocchi.name.Contains("_display_front_"))
+                    if (peca.name.Contains("TDE1") || peca.name.Contains("_display_front_"))
                     {
                         try
                         {
                             // Each sign kind keeps a single renderer, so a later matching object
                             // replaces an earlier one.
-                            Renderer[] mLetreiro1 = { bocchi.GetComponent<Renderer>() };
+                            Renderer[] mLetreiro1 = { peca.GetComponent<Renderer>() };
                             scriptTrocaItinerario.meshsLetreiros = mLetreiro1;
                             scriptTrocaItinerario.usarLetreiroDigital = true;
                         }
@@ -3973,11 +3973,11 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("TDE2") || bocchi.name.Contains("_display_back_"))
+                    if (peca.name.Contains("TDE2") || peca.name.Contains("_display_back_"))
                     {
                         try
                         {
-                            Renderer[] mLetreiro2 = { bocchi.GetComponent<Renderer>() };
+                            Renderer[] mLetreiro2 = { peca.GetComponent<Renderer>() };
                             scriptTrocaItinerario.meshsCapelinhasDigitais = mLetreiro2;
                             scriptTrocaItinerario.usarCapelinhaDigital = true;
                         }
@@ -3995,11 +3995,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //LINHA
                 try
                 {
-                    if (bocchi.name.Contains("TDL1") || bocchi.name.Contains("_old_display_route_"))
+                    if (peca.name.Contains("TDL1") || peca.name.Contains("_old_display_route_"))
                     {
                         try
                         {
-                            Renderer[] mLetreiroLonaSoLinha = { bocchi.GetComponent<Renderer>() };
+                            Renderer[] mLetreiroLonaSoLinha = { peca.GetComponent<Renderer>() };
                             scriptTrocaItinerario.meshsLetreirosLonaSoLinha = mLetreiroLonaSoLinha;
                             scriptTrocaItinerario.usarLetreiroLonaSoLinha = true;
                         }
@@ -4017,11 +4017,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //TDL2
                 try
                 {
-                    if (bocchi.name.Contains("TDL2") || (bocchi.name.Contains("_old_display_destination_")))
+                    if (peca.name.Contains("TDL2") || (peca.name.Contains("_old_display_destination_")))
                     {
                         try
                         {
-                            Renderer[] mLetreiroLonaSoDestino = { bocchi.GetComponent<Renderer>() };
+                            Renderer[] mLetreiroLonaSoDestino = { peca.GetComponent<Renderer>() };
                             scriptTrocaItinerario.meshsLetreirosLonaSoDestinos = mLetreiroLonaSoDestino;
                             scriptTrocaItinerario.usarLetreiroLonaSoDestino = true;
                         }
@@ -4039,11 +4039,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 // TDPVC1
                 try
                 {
-                    if (bocchi.name.Contains("TDPVC") || bocchi.name.Contains("_plate_route_small_"))
+                    if (peca.name.Contains("TDPVC") || peca.name.Contains("_plate_route_small_"))
                     {
                         try
                         {
-                            Renderer[] mLetreiroPVC_1 = { bocchi.GetComponent<Renderer>() };
+                            Renderer[] mLetreiroPVC_1 = { peca.GetComponent<Renderer>() };
                             scriptTrocaItinerario.meshsCapelinhasPVC = mLetreiroPVC_1;
                             scriptTrocaItinerario.usarCapelinhaPVC = true;
                         }
@@ -4064,9 +4064,9 @@ public class CarregaModBusV1 : MonoBehaviour {
                 {
                     // Name matching is by substring, so a piece enters every door list whose tag
                     // appears anywhere in its name.
-                    if (bocchi.name.Contains("1R1") || bocchi.name.Contains("_rdoor_1x1_"))
+                    if (peca.name.Contains("1R1") || peca.name.Contains("_rdoor_1x1_"))
                     {
-                        listaPortas1R1.Add(bocchi.transform);
+                        listaPortas1R1.Add(peca.transform);
                     }
                 }
                 catch
@@ -4076,9 +4076,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("1R2") || bocchi.name.Contains("_rdoor_1x2_"))
+                    if (peca.name.Contains("1R2") || peca.name.Contains("_rdoor_1x2_"))
                     {
-                        listaPortas1R2.Add(bocchi.transform);
+                        listaPortas1R2.Add(peca.transform);
                     }
                 }
                 catch
@@ -4088,9 +4088,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("2R1") || bocchi.name.Contains("_rdoor_2x1_"))
+                    if (peca.name.Contains("2R1") || peca.name.Contains("_rdoor_2x1_"))
                     {
-                        listaPortas2R1.Add(bocchi.transform);
+                        listaPortas2R1.Add(peca.transform);
                     }
                 }
                 catch
@@ -4100,9 +4100,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("2R2") || bocchi.name.Contains("_rdoor_2x2_"))
+                    if (peca.name.Contains("2R2") || peca.name.Contains("_rdoor_2x2_"))
                     {
-                        listaPortas2R2.Add(bocchi.transform);
+                        listaPortas2R2.Add(peca.transform);
                     }
                 }
                 catch
@@ -4112,9 +4112,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("3R1") || bocchi.name.Contains("_rdoor_3x1_"))
+                    if (peca.name.Contains("3R1") || peca.name.Contains("_rdoor_3x1_"))
                     {
-                        listaPortas3R1.Add(bocchi.transform);
+                        listaPortas3R1.Add(peca.transform);
                     }
                 }
                 catch
@@ -4124,9 +4124,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("3R2") || bocchi.name.Contains("_rdoor_3x2_"))
+                    if (peca.name.Contains("3R2") || peca.name.Contains("_rdoor_3x2_"))
                     {
-                        listaPortas3R2.Add(bocchi.transform);
+                        listaPortas3R2.Add(peca.transform);
                     }
                 }
                 catch
@@ -4137,9 +4137,9 @@ public class CarregaModBusV1 : MonoBehaviour {
                 //AS RESPECTIVAS DO LADO ESQUERDO
                 try
                 {
-                    if (bocchi.name.Contains("1L1") || bocchi.name.Contains("_ldoor_1x1_"))
+                    if (peca.name.Contains("1L1") || peca.name.Contains("_ldoor_1x1_"))
                     {
-                        listaPortas1L1.Add(bocchi.transform);
+                        listaPortas1L1.Add(peca.transform);
                     }
                 }
                 catch
@@ -4149,9 +4149,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("1L2") || bocchi.name.Contains("_ldoor_1x2_"))
+                    if (peca.name.Contains("1L2") || peca.name.Contains("_ldoor_1x2_"))
                     {
-                        listaPortas1L2.Add(bocchi.transform);
+                        listaPortas1L2.Add(peca.transform);
                     }
                 }
                 catch
@@ -4161,9 +4161,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("2L1") || bocchi.name.Contains("_ldoor_2x1_"))
+                    if (peca.name.Contains("2L1") || peca.name.Contains("_ldoor_2x1_"))
                     {
-                        listaPortas2L1.Add(bocchi.transform);
+                        listaPortas2L1.Add(peca.transform);
                     }
                 }
                 catch
@@ -4173,9 +4173,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("2L2") || bocchi.name.Contains("_ldoor_2x2_"))
+                    if (peca.name.Contains("2L2") || peca.name.Contains("_ldoor_2x2_"))
                     {
-                        listaPortas2L2.Add(bocchi.transform);
+                        listaPortas2L2.Add(peca.transform);
                     }
                 }
                 catch
@@ -4185,9 +4185,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("3L1") || bocchi.name.Contains("_ldoor_3x1_"))
+                    if (peca.name.Contains("3L1") || peca.name.Contains("_ldoor_3x1_"))
                     {
-                        listaPortas3L1.Add(bocchi.transform);
+                        listaPortas3L1.Add(peca.transform);
                     }
                 }
                 catch
@@ -4197,9 +4197,9 @@ public class CarregaModBusV1 : MonoBehaviour {
 
                 try
                 {
-                    if (bocchi.name.Contains("3L2") || bocchi.name.Contains("_ldoor_3x2_"))
+                    if (peca.name.Contains("3L2") || peca.name.Contains("_ldoor_3x2_"))
                     {
-                        listaPortas3L2.Add(bocchi.transform);
+                        listaPortas3L2.Add(peca.transform);
                     }
                 }
                 catch

@@ -749,7 +749,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                     if (ini.IsSectionExists(nomeDaSecao))
                     {
 
-                        GameObject quad = UnityEngine.Object.Instantiate((UnityEngine.Object)Resources.Load("acessoriosRT/QuadLuzes")) as GameObject;
+                        GameObject quad = UnityEngine.Object.Instantiate(Resources.Load("acessoriosRT/QuadLuzes")) as GameObject;
 
                         try
                         {
@@ -1134,9 +1134,9 @@ public class CarregaModBusV1 : MonoBehaviour {
         // The default is "4x2" when [data] has no template key.
         busTemplate = ini.ReadValue("data", "template", "4x2");
 
-        float mass1 = (float)ini.ReadValue("data", "mass1", (double)14500.0f);
-        float mass2 = (float)ini.ReadValue("data", "mass2", (double)14500.0f);
-        float mass3 = (float)ini.ReadValue("data", "mass3", (double)14500.0f);
+        float mass1 = (float)ini.ReadValue("data", "mass1", 14500.0f);
+        float mass2 = (float)ini.ReadValue("data", "mass2", 14500.0f);
+        float mass3 = (float)ini.ReadValue("data", "mass3", 14500.0f);
 
         Vector3 smokePostion = LePosicaoVector3(ref ini, "posSmoke1");
         Vector3 smokeRotation = LeRotacaoVector3(ref ini, "posSmoke1");
@@ -1773,19 +1773,19 @@ public class CarregaModBusV1 : MonoBehaviour {
             steering_wry = ini.ReadValue("steering_wheel", "rotate_on_Y", 0) == 1;
             steering_wrz = ini.ReadValue("steering_wheel", "rotate_on_Z", 0) == 1;
 
-            scriptCYVEVIA.maxGrausGiroVolante = (float)ini.ReadValue("steering_wheel", "totalTurningAngle", (double)scriptCYVEVIA.maxGrausGiroVolante);
+            scriptCYVEVIA.maxGrausGiroVolante = (float)ini.ReadValue("steering_wheel", "totalTurningAngle", scriptCYVEVIA.maxGrausGiroVolante);
 
             speed_pos = LePosicaoVector3(ref ini, "speed");
             speed_rot = LeRotacaoVector3(ref ini, "speed");
 
-            speed_maxangle = (float)ini.ReadValue("speed", "maxAngle", (double)speed_maxangle);
-            speed_maxvalue = (float)ini.ReadValue("speed", "maxValue", (double)speed_maxvalue);
+            speed_maxangle = (float)ini.ReadValue("speed", "maxAngle", speed_maxangle);
+            speed_maxvalue = (float)ini.ReadValue("speed", "maxValue", speed_maxvalue);
 
             rpm_pos = LePosicaoVector3(ref ini, "rpm");
             rpm_rot = LeRotacaoVector3(ref ini, "rpm");
 
-            rpm_maxangle = (float)ini.ReadValue("rpm", "maxAngle", (double)rpm_maxangle);
-            rpm_maxvalue = (float)ini.ReadValue("rpm", "maxValue", (double)rpm_maxvalue);
+            rpm_maxangle = (float)ini.ReadValue("rpm", "maxAngle", rpm_maxangle);
+            rpm_maxvalue = (float)ini.ReadValue("rpm", "maxValue", rpm_maxvalue);
 
             ini.Close();
         }
@@ -1874,7 +1874,7 @@ public class CarregaModBusV1 : MonoBehaviour {
         try
         {
             Rigidbody r_g_body = scriptSetupMods.posDriverHead.gameObject.AddComponent<Rigidbody>();
-            if ((bool)r_g_body)
+            if (r_g_body)
             {
                 r_g_body.isKinematic = false;
                 r_g_body.useGravity = true;
@@ -1883,7 +1883,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                 r_g_body.angularDrag = 0.05f;
             }
             HingeJoint h_joint = scriptSetupMods.posDriverHead.gameObject.AddComponent<HingeJoint>();
-            if ((bool)h_joint)
+            if (h_joint)
             {
                 h_joint.connectedBody = scriptCYVEVIA.corpoRigido;
                 h_joint.anchor = Vector3.zero;

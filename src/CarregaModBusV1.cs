@@ -655,12 +655,12 @@ public class CarregaModBusV1 : MonoBehaviour {
 
     void carregaEConfiguraAudioOLD(string arquivo, Vector3 posicao, AudioClip ondeColocar, AudioSource aSource = null, float minDist = 1, float maxDist = 50)
     {
-        AudioClip DougtData = CyveviaUtils.CarregaSom(arquivo);
-        if (aSource != null && DougtData != null)
+        AudioClip clip = CyveviaUtils.CarregaSom(arquivo);
+        if (aSource != null && clip != null)
         {
             aSource.minDistance = minDist;
             aSource.maxDistance = maxDist;
-            aSource.clip = DougtData;
+            aSource.clip = clip;
             aSource.transform.localPosition = posicao;
         }
     }
@@ -1138,7 +1138,7 @@ public class CarregaModBusV1 : MonoBehaviour {
         float mass2 = (float)ini.ReadValue("data", "mass2", 14500.0f);
         float mass3 = (float)ini.ReadValue("data", "mass3", 14500.0f);
 
-        Vector3 smokePostion = LePosicaoVector3(ref ini, "posSmoke1");
+        Vector3 smokePosition = LePosicaoVector3(ref ini, "posSmoke1");
         Vector3 smokeRotation = LeRotacaoVector3(ref ini, "posSmoke1");
         bool temPosSmoke = ini.ReadValue("posSmoke1", "enabled", 1) == 1;
 
@@ -1794,7 +1794,7 @@ public class CarregaModBusV1 : MonoBehaviour {
         // Enabled is the default.
         if (temPosSmoke)
         {
-            scriptSetupMods.smokeParticles.localPosition = smokePostion;
+            scriptSetupMods.smokeParticles.localPosition = smokePosition;
             // eulerAngles sets a world rotation, while the position on the line above is local.
             scriptSetupMods.smokeParticles.eulerAngles = smokeRotation;
         }
@@ -2863,14 +2863,14 @@ public class CarregaModBusV1 : MonoBehaviour {
                                 peca.localEulerAngles = new Vector3(0f, -90f, 0f);
                             }
 
-                            lugarNoBusao l1oc = peca.gameObject.AddComponent<lugarNoBusao>();
+                            lugarNoBusao lugar = peca.gameObject.AddComponent<lugarNoBusao>();
 
-                            l1oc.ehAntesDaCatraca = peca.name.Contains("_before_");
+                            lugar.ehAntesDaCatraca = peca.name.Contains("_before_");
 
-                            bool ensentado = peca.name.Contains("_sit_");
-                            l1oc.ehSentado = ensentado;
+                            bool sentado = peca.name.Contains("_sit_");
+                            lugar.ehSentado = sentado;
 
-                            if (ensentado)
+                            if (sentado)
                             {
                                 // A "_t1_" or "_t2_" seat goes under the rear section's holder
                                 // only when the template really has that section. On a rigid bus,
@@ -3444,12 +3444,12 @@ public class CarregaModBusV1 : MonoBehaviour {
                     {
                         try
                         {
-                            Material mCBL = peca.GetComponent<Renderer>().material;
-                            mCBL.shader = shaderStandard;
-                            mCBL.EnableKeyword(sEmissionShader);
-                            mCBL.SetFloat("_Metallic", this.floatMetallic);
-                            mCBL.SetFloat("_Glossiness", this.floatGlossiness);
-                            scriptCYVEVIA.MAtexPaiFreioMaoLuz = mCBL;
+                            Material mCHK = peca.GetComponent<Renderer>().material;
+                            mCHK.shader = shaderStandard;
+                            mCHK.EnableKeyword(sEmissionShader);
+                            mCHK.SetFloat("_Metallic", this.floatMetallic);
+                            mCHK.SetFloat("_Glossiness", this.floatGlossiness);
+                            scriptCYVEVIA.MAtexPaiFreioMaoLuz = mCHK;
                         }
                         catch
                         {
@@ -4685,11 +4685,11 @@ public class CarregaModBusV1 : MonoBehaviour {
                 }
 
                 //PEGA SE TEM PATHS NO MODEL SOLTO OU VAI ESPECIFICAR
-                bool buscaMapaAlturaDoCorpo = i.ReadValue(secaoDaPorta, "getPathsFromModel", 1) == 1;
+                bool pegaPathsDoModelo = i.ReadValue(secaoDaPorta, "getPathsFromModel", 1) == 1;
 
                 int qtdeDePathsMaximaConferir = i.ReadValue(secaoDaPorta, "maxPathsToCheck", 100);
 
-                if (buscaMapaAlturaDoCorpo)
+                if (pegaPathsDoModelo)
                 {
                     ConfiguraPathsBusViaModel(ref i, "a", ref meuScriptPorta, qtdeDePathsMaximaConferir);
                     ConfiguraPathsBusViaModel(ref i, "b", ref meuScriptPorta, qtdeDePathsMaximaConferir);

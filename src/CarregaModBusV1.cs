@@ -2614,8 +2614,7 @@ public class CarregaModBusV1 : MonoBehaviour {
                     if (usaMultiSomFreoPisada)
                     {
                         List<AudioClip> listaDeAudioClips = new List<AudioClip>();
-                        string test = baseDir + ini.ReadValue("brakePedal", "random_file_dir", zzz);
-                        DirectoryInfo diInfo = new DirectoryInfo(test);
+                        DirectoryInfo diInfo = new DirectoryInfo(baseDir + ini.ReadValue("brakePedal", "random_file_dir", zzz));
 
                         var files = diInfo.Exists ? diInfo.GetFiles("*.wav") : new FileInfo[0];
 
@@ -2748,7 +2747,6 @@ public class CarregaModBusV1 : MonoBehaviour {
 
         if (!carregaMDFPortDoors)
         {
-            List<Transform> achaOsPedIgnore = new List<Transform>();
             List<Transform> lugaresSentados = new List<Transform>();
             List<Transform> firstPedsToDisable = new List<Transform>();
 

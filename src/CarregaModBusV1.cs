@@ -2335,17 +2335,17 @@ public class CarregaModBusV1 : MonoBehaviour {
                                             try
                                             {
                                                 contPontos++;
-                                                float kg = (float)ini.ReadValue(nomeDaSessao, "v" + contPontos.ToString() + "x", -999.0);
-                                                float kz = (float)ini.ReadValue(nomeDaSessao, "v" + contPontos.ToString() + "y", -999.0);
+                                                float x = (float)ini.ReadValue(nomeDaSessao, "v" + contPontos.ToString() + "x", -999.0);
+                                                float y = (float)ini.ReadValue(nomeDaSessao, "v" + contPontos.ToString() + "y", -999.0);
                                                 // A point is accepted while either coordinate is at
                                                 // least -1. Missing keys fall back to -999, so the
                                                 // loop stops at the first index where both vN x and
                                                 // vN y are absent. For example, v1x=0, v1y=0.2 and
                                                 // no v2 gives a one-key curve. A point at x=-0.5 is
                                                 // still kept.
-                                                if (kg >= -1 || kz >= -1)
+                                                if (x >= -1 || y >= -1)
                                                 {
-                                                    volumeCurve.AddKey(kg, kz);
+                                                    volumeCurve.AddKey(x, y);
                                                 }
                                                 else
                                                 {
@@ -2381,14 +2381,14 @@ public class CarregaModBusV1 : MonoBehaviour {
                                             try
                                             {
                                                 contPontos++;
-                                                float kg = (float)ini.ReadValue(nomeDaSessao, "p" + contPontos.ToString() + "x", -999.0);
-                                                float kz = (float)ini.ReadValue(nomeDaSessao, "p" + contPontos.ToString() + "y", -999.0);
+                                                float x = (float)ini.ReadValue(nomeDaSessao, "p" + contPontos.ToString() + "x", -999.0);
+                                                float y = (float)ini.ReadValue(nomeDaSessao, "p" + contPontos.ToString() + "y", -999.0);
                                                 // This uses the same stop rule as the volume curve.
                                                 // A point counts while pNx or pNy is at least -1,
                                                 // and both keys missing (-999) ends the list.
-                                                if (kg >= -1 || kz >= -1)
+                                                if (x >= -1 || y >= -1)
                                                 {
-                                                    pitchCurve.AddKey(kg, kz);
+                                                    pitchCurve.AddKey(x, y);
                                                 }
                                                 else
                                                 {

@@ -55,7 +55,7 @@ public class CyveviaMobileControls : MonoBehaviour
     rootEntrypoints scriptEntrypoints;
 
     GameObject rootListaDeLinhasObj;
-    rootListaDeLinhas scriptListsaDeLinhas;
+    rootListaDeLinhas scriptListaDeLinhas;
 
     public GameObject telaAguarde;
 
@@ -1064,7 +1064,7 @@ public class CyveviaMobileControls : MonoBehaviour
             try
             {
                 rootListaDeLinhasObj = GameObject.Find("LISTADELINHAS");
-                scriptListsaDeLinhas = rootListaDeLinhasObj.GetComponent<rootListaDeLinhas>();
+                scriptListaDeLinhas = rootListaDeLinhasObj.GetComponent<rootListaDeLinhas>();
             }
             catch { }
 
@@ -1081,7 +1081,7 @@ public class CyveviaMobileControls : MonoBehaviour
                 tmpInserir = "...";
                 tmpListao.Add(tmpInserir);
 
-                foreach (string tmStr in scriptListsaDeLinhas.tdsAsLinhas)
+                foreach (string tmStr in scriptListaDeLinhas.tdsAsLinhas)
                 {
                     tmpInserir = tmStr;
                     tmpListao.Add(tmpInserir);
@@ -1169,7 +1169,7 @@ public class CyveviaMobileControls : MonoBehaviour
         // idTile is the position of lugarPraColocar in tdsAsLinhas. tdsOsTilesDasLinhas must be
         // parallel to that list, index for index. If no entry matches, the loop ends on the last
         // index, so the last tile is used.
-        foreach (string obEntry in scriptListsaDeLinhas.tdsAsLinhas)
+        foreach (string obEntry in scriptListaDeLinhas.tdsAsLinhas)
         {
             idTile++;
             if (obEntry.Equals(lugarPraColocar))
@@ -1177,7 +1177,7 @@ public class CyveviaMobileControls : MonoBehaviour
                 break;
             }
         }
-        string cenaNovaTile = scriptListsaDeLinhas.tdsOsTilesDasLinhas[idTile];
+        string cenaNovaTile = scriptListaDeLinhas.tdsOsTilesDasLinhas[idTile];
 
         // Salva tile que é da cena do ponto correspondente
         CyveviaPrefs.SetString("tileQueTemOEntryPoint", cenaNovaTile);

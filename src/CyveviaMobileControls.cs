@@ -190,7 +190,7 @@ public class CyveviaMobileControls : MonoBehaviour
     public GameObject objSol;
     bool usarLampadaSol = true;
     const string stringRotSol = "rotacaoSol";
-    const string stringIntencidadeluminacao = "intensidadeIluminacao";
+    const string stringIntensidadeIluminacao = "intensidadeIluminacao";
 
     // Joystick Touch
     public GameObject joystickCameras;
@@ -425,7 +425,7 @@ public class CyveviaMobileControls : MonoBehaviour
 
         // Config da lampada do sol
         objSliderRotSol.value = CyveviaPrefs.GetFloat(stringRotSol, 90f);
-        objSliderIluminacao.value = CyveviaPrefs.GetFloat(stringIntencidadeluminacao, 0.5f);
+        objSliderIluminacao.value = CyveviaPrefs.GetFloat(stringIntensidadeIluminacao, 0.5f);
 
         tgPodeMoverOBusao.isOn = (CyveviaPrefs.GetInt("reposicionarOnibus", 1) == 1);
 
@@ -921,7 +921,7 @@ public class CyveviaMobileControls : MonoBehaviour
 
         // Rotacao do sol
         CyveviaPrefs.SetFloat(stringRotSol, objSliderRotSol.value);
-        CyveviaPrefs.SetFloat(stringIntencidadeluminacao, objSliderIluminacao.value);
+        CyveviaPrefs.SetFloat(stringIntensidadeIluminacao, objSliderIluminacao.value);
 
         // Angulo volante
         CyveviaPrefs.SetFloat("ctrlVolanteMaxSteeringAngle", sliderAngulo.value);

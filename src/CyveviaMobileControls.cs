@@ -1653,12 +1653,12 @@ public class CyveviaMobileControls : MonoBehaviour
         catch { }
     }
 
-    public void EscolhaControlesAlterou(int numInternoDoContorle)
+    public void EscolhaControlesAlterou(int numInternoDoControle)
     {
         // The stored id maps to an enum value through this switch, not by enum order. Id 5 is
         // mouse and id 6 is tecladoNumerico, which is the reverse of their enum order. Saved ids
         // depend on this table, so reordering cases changes what old saves load.
-        tipoControleIdSalvo = numInternoDoContorle;
+        tipoControleIdSalvo = numInternoDoControle;
         switch (tipoControleIdSalvo)
         {
             case 0:

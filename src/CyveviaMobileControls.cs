@@ -1911,12 +1911,11 @@ public class CyveviaMobileControls : MonoBehaviour
 
     public void MostraPartesExternas(bool ehPraMostrar)
     {
-        bool state = ehPraMostrar;
         foreach (MeshRenderer objM in objsOcultarCamF1)
         {
             try
             {
-                objM.enabled = state;
+                objM.enabled = ehPraMostrar;
             }
             catch { }
         }

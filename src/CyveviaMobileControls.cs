@@ -1942,7 +1942,7 @@ public class CyveviaMobileControls : MonoBehaviour
         }
         else
         {
-            Time.timeScale = (float)x;
+            Time.timeScale = x;
         }
     }
 

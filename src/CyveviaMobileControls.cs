@@ -1994,7 +1994,7 @@ public class CyveviaMobileControls : MonoBehaviour
     }
     public void GiraCameraDireita()
     {
-        // tecla 6 númerico
+        // tecla 6 numérico
         ClicouSeta(6);
     }
 
@@ -2287,8 +2287,8 @@ public class CyveviaMobileControls : MonoBehaviour
         wheelAngle = Mathf.Lerp(wheelAngle, targetWheelAngle, lerpSpeed * Time.deltaTime);
 
         // This scales back to the device range, then by maxTargetAngle. The result is cut to [-1,
-        // 1] below because the vehicle input expects a normalized steer. Example: 0.13 / 0.9 × 90
-        // ≈ 13, which clamps to 1.
+        // 1] below because the vehicle input expects a normalized steer. Example: 0.006 / 0.9 × 90
+        // ≈ 0.6.
         inputVolante = (wheelAngle / maxTiltDeviceAngle) * maxTargetAngle;
 
         if (inputVolante > 1f)

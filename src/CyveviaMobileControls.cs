@@ -55,7 +55,7 @@ public class CyveviaMobileControls : MonoBehaviour
     rootEntrypoints scriptEntrypoints;
 
     GameObject rootListaDeLinhasObj;
-    rootListaDeLinhas scriptListsaDeLinhas;
+    rootListaDeLinhas scriptListaDeLinhas;
 
     public GameObject telaAguarde;
 
@@ -190,7 +190,7 @@ public class CyveviaMobileControls : MonoBehaviour
     public GameObject objSol;
     bool usarLampadaSol = true;
     const string stringRotSol = "rotacaoSol";
-    const string stringIntencidadeluminacao = "intensidadeIluminacao";
+    const string stringIntensidadeIluminacao = "intensidadeIluminacao";
 
     // Joystick Touch
     public GameObject joystickCameras;
@@ -425,7 +425,7 @@ public class CyveviaMobileControls : MonoBehaviour
 
         // Config da lampada do sol
         objSliderRotSol.value = CyveviaPrefs.GetFloat(stringRotSol, 90f);
-        objSliderIluminacao.value = CyveviaPrefs.GetFloat(stringIntencidadeluminacao, 0.5f);
+        objSliderIluminacao.value = CyveviaPrefs.GetFloat(stringIntensidadeIluminacao, 0.5f);
 
         tgPodeMoverOBusao.isOn = (CyveviaPrefs.GetInt("reposicionarOnibus", 1) == 1);
 
@@ -921,7 +921,7 @@ public class CyveviaMobileControls : MonoBehaviour
 
         // Rotacao do sol
         CyveviaPrefs.SetFloat(stringRotSol, objSliderRotSol.value);
-        CyveviaPrefs.SetFloat(stringIntencidadeluminacao, objSliderIluminacao.value);
+        CyveviaPrefs.SetFloat(stringIntensidadeIluminacao, objSliderIluminacao.value);
 
         // Angulo volante
         CyveviaPrefs.SetFloat("ctrlVolanteMaxSteeringAngle", sliderAngulo.value);
@@ -1064,7 +1064,7 @@ public class CyveviaMobileControls : MonoBehaviour
             try
             {
                 rootListaDeLinhasObj = GameObject.Find("LISTADELINHAS");
-                scriptListsaDeLinhas = rootListaDeLinhasObj.GetComponent<rootListaDeLinhas>();
+                scriptListaDeLinhas = rootListaDeLinhasObj.GetComponent<rootListaDeLinhas>();
             }
             catch { }
 
@@ -1081,7 +1081,7 @@ public class CyveviaMobileControls : MonoBehaviour
                 tmpInserir = "...";
                 tmpListao.Add(tmpInserir);
 
-                foreach (string tmStr in scriptListsaDeLinhas.tdsAsLinhas)
+                foreach (string tmStr in scriptListaDeLinhas.tdsAsLinhas)
                 {
                     tmpInserir = tmStr;
                     tmpListao.Add(tmpInserir);
@@ -1169,7 +1169,7 @@ public class CyveviaMobileControls : MonoBehaviour
         // idTile is the position of lugarPraColocar in tdsAsLinhas. tdsOsTilesDasLinhas must be
         // parallel to that list, index for index. If no entry matches, the loop ends on the last
         // index, so the last tile is used.
-        foreach (string obEntry in scriptListsaDeLinhas.tdsAsLinhas)
+        foreach (string obEntry in scriptListaDeLinhas.tdsAsLinhas)
         {
             idTile++;
             if (obEntry.Equals(lugarPraColocar))
@@ -1177,7 +1177,7 @@ public class CyveviaMobileControls : MonoBehaviour
                 break;
             }
         }
-        string cenaNovaTile = scriptListsaDeLinhas.tdsOsTilesDasLinhas[idTile];
+        string cenaNovaTile = scriptListaDeLinhas.tdsOsTilesDasLinhas[idTile];
 
         // Salva tile que é da cena do ponto correspondente
         CyveviaPrefs.SetString("tileQueTemOEntryPoint", cenaNovaTile);
@@ -1653,12 +1653,12 @@ public class CyveviaMobileControls : MonoBehaviour
         catch { }
     }
 
-    public void EscolhaControlesAlterou(int numInternoDoContorle)
+    public void EscolhaControlesAlterou(int numInternoDoControle)
     {
         // The stored id maps to an enum value through this switch, not by enum order. Id 5 is
         // mouse and id 6 is tecladoNumerico, which is the reverse of their enum order. Saved ids
         // depend on this table, so reordering cases changes what old saves load.
-        tipoControleIdSalvo = numInternoDoContorle;
+        tipoControleIdSalvo = numInternoDoControle;
         switch (tipoControleIdSalvo)
         {
             case 0:
@@ -1911,12 +1911,11 @@ public class CyveviaMobileControls : MonoBehaviour
 
     public void MostraPartesExternas(bool ehPraMostrar)
     {
-        bool state = ehPraMostrar;
         foreach (MeshRenderer objM in objsOcultarCamF1)
         {
             try
             {
-                objM.enabled = state;
+                objM.enabled = ehPraMostrar;
             }
             catch { }
         }
@@ -1943,7 +1942,7 @@ public class CyveviaMobileControls : MonoBehaviour
         }
         else
         {
-            Time.timeScale = (float)x;
+            Time.timeScale = x;
         }
     }
 
@@ -1995,7 +1994,7 @@ public class CyveviaMobileControls : MonoBehaviour
     }
     public void GiraCameraDireita()
     {
-        // tecla 6 númerico
+        // tecla 6 numérico
         ClicouSeta(6);
     }
 
@@ -2288,8 +2287,8 @@ public class CyveviaMobileControls : MonoBehaviour
         wheelAngle = Mathf.Lerp(wheelAngle, targetWheelAngle, lerpSpeed * Time.deltaTime);
 
         // This scales back to the device range, then by maxTargetAngle. The result is cut to [-1,
-        // 1] below because the vehicle input expects a normalized steer. Example: 0.13 / 0.9 × 90
-        // ≈ 13, which clamps to 1.
+        // 1] below because the vehicle input expects a normalized steer. Example: 0.006 / 0.9 × 90
+        // ≈ 0.6.
         inputVolante = (wheelAngle / maxTiltDeviceAngle) * maxTargetAngle;
 
         if (inputVolante > 1f)

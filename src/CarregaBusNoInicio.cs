@@ -110,8 +110,7 @@ public class CarregaBusNoInicio : MonoBehaviour {
             try {
                 int carregarConsoleDebug = CyveviaPrefs.GetInt("carregarConsoleDebug", 0);
                 if (carregarConsoleDebug == 1) {
-                    var cons = Instantiate(Resources.Load("IngameDebugConsole")) as GameObject;
-                    IngameDebugConsole.DebugLogManager scrIDC = cons.GetComponent<IngameDebugConsole.DebugLogManager>();
+                    Instantiate(Resources.Load("IngameDebugConsole"));
                 }
             } catch { }
             try {

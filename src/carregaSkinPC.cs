@@ -69,10 +69,10 @@ public class carregaSkinPC : MonoBehaviour
             texturaEmbutidaAtual = texturasEmbutidas.Length - 1;
         }
 
-        foreach (Renderer rent in pecasPraMudarSkin)
+        foreach (Renderer rend in pecasPraMudarSkin)
         {
             // An empty texturasEmbutidas makes this index out of range.
-            rent.material.mainTexture = texturasEmbutidas[texturaEmbutidaAtual];
+            rend.material.mainTexture = texturasEmbutidas[texturaEmbutidaAtual];
         }
     }
 

@@ -107,7 +107,7 @@ public class MepSkinManager : MonoBehaviour
         {
             for (int i = 0; i < grupoDeSkins.Length; i++)
             {
-                List<string> pastaPbc = (PegaTodasAsImgsDaPasta(Application.persistentDataPath + "/skinsAI/" + nomeMapa + "/" + (i).ToString() + "/pbc"));
+                List<string> pastaPbc = PegaTodasAsImgsDaPasta(Application.persistentDataPath + "/skinsAI/" + nomeMapa + "/" + i.ToString() + "/pbc");
                 // An empty folder leaves the skins set in the Inspector untouched; only a
                 // non-empty folder replaces them.
                 if (pastaPbc.Count > 0) grupoDeSkins[i].skinsPBC = CarregaTodasEssasImagens(pastaPbc);

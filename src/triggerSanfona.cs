@@ -23,7 +23,7 @@ public class triggerSanfona : MonoBehaviour {
 	}
 
 	void Update(){
-		if (Physics.Raycast (transform.position, dir, out hit, dist, -5, QueryTriggerInteraction.Ignore)) {
+		if (Physics.Raycast (transform.position, dir, out hit, dist, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore)) {
 			podeTocar = true;
 		} else{
 			podeTocar = false;

@@ -10,8 +10,8 @@ public class spawnMotorista : MonoBehaviour
 
     void Start()
     {
-        // A missing resource, or one that is not a GameObject, leaves this null and the block
-        // below is skipped.
+        // A resource that is not a GameObject leaves this null and the block below is skipped; a
+        // missing one makes Instantiate throw.
         if(cloneAI == null)
             cloneAI = Instantiate(Resources.Load("pedsAI/Model_M_Salesman"), transform.position, Quaternion.identity) as GameObject;
 

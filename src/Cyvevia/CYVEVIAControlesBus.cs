@@ -551,9 +551,7 @@ namespace Cyvevia
 		}
 
 		// The seat moves the driver's eye (CamPos/CabecaMotorista/Motorista, where the driver camera sits) in steps
-		// from where the mod put it, and sets the driver camera's field of view; saved per bus (by its name). The default
-		// field of view is the one MEPCONTROL starts with.
-		const float fovPadrao = 60f;
+		// from where the mod put it, and sets the driver camera's field of view; saved per bus (by its name).
 		Vector3 bancoPosicao, bancoGiro;
 
 		void AplicaBanco()
@@ -579,7 +577,7 @@ namespace Cyvevia
 		{
 			bancoPosicao = new Vector3(CyveviaPrefs.GetFloat(ChaveBanco("x"), 0f), CyveviaPrefs.GetFloat(ChaveBanco("y"), 0f), CyveviaPrefs.GetFloat(ChaveBanco("z"), 0f));
 			bancoGiro = new Vector3(CyveviaPrefs.GetFloat(ChaveBanco("giroV"), 0f), CyveviaPrefs.GetFloat(ChaveBanco("giroH"), 0f), 0f);
-			MEPCONTROL.tempFOVinterior = CyveviaPrefs.GetFloat(ChaveBanco("fov"), fovPadrao);
+			MEPCONTROL.tempFOVinterior = CyveviaPrefs.GetFloat(ChaveBanco("fov"), MEPCONTROL.defaultFOVinterior);
 			AplicaBanco();
 		}
 
@@ -588,7 +586,7 @@ namespace Cyvevia
 		{
 			bancoPosicao = Vector3.zero;
 			bancoGiro = Vector3.zero;
-			MEPCONTROL.tempFOVinterior = fovPadrao;
+			MEPCONTROL.tempFOVinterior = MEPCONTROL.defaultFOVinterior;
 			AplicaBanco();
 		}
 

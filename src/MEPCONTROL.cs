@@ -119,7 +119,7 @@ public class MEPCONTROL : MonoBehaviour
   /// <summary>
   /// Scans the scene, so callers should not run it every frame.
   /// </summary>
-  public static bool EhMapaContinuo() => UnityEngine.Object.FindObjectOfType(typeof (GerenciaTiles)) != (UnityEngine.Object) null;
+  public static bool EhMapaContinuo() => UnityEngine.Object.FindObjectOfType(typeof (GerenciaTiles)) != null;
 
   public static bool UsarEnviro() => MEPCONTROL.tipoAmbiente == MEPCONTROL.TipoDataHoraClima.EnviroComLuzReal || MEPCONTROL.tipoAmbiente == MEPCONTROL.TipoDataHoraClima.EnviroSemLuzReal;
 
@@ -142,7 +142,7 @@ public class MEPCONTROL : MonoBehaviour
       try
       {
         // Errors are swallowed. If lampadaSol is already gone or unset, the method still finishes.
-        UnityEngine.Object.Destroy((UnityEngine.Object) this.lampadaSol.gameObject);
+        UnityEngine.Object.Destroy(this.lampadaSol.gameObject);
       }
       catch
       {
@@ -221,7 +221,7 @@ public class MEPCONTROL : MonoBehaviour
     {
       // The current skybox reference is dropped first. Otherwise UnloadUnusedAssets would keep the
       // old material alive.
-      RenderSettings.skybox = (Material) null;
+      RenderSettings.skybox = null;
       Resources.UnloadUnusedAssets();
       RenderSettings.skybox = (Resources.Load("imgsSkyBoxDia/" + (object) idCeu) as Material);
     }
@@ -240,7 +240,7 @@ public class MEPCONTROL : MonoBehaviour
       return;
     try
     {
-      RenderSettings.skybox = (Material) null;
+      RenderSettings.skybox = null;
       Resources.UnloadUnusedAssets();
       RenderSettings.skybox = (Resources.Load("imgsSkyBoxNoite/" + (object) idCeu) as Material);
     }
@@ -259,7 +259,7 @@ public class MEPCONTROL : MonoBehaviour
       return;
     try
     {
-      RenderSettings.skybox = (Material) null;
+      RenderSettings.skybox = null;
       Resources.UnloadUnusedAssets();
       RenderSettings.skybox = (Resources.Load("imgsSkyBoxDiaChuva/" + (object) idCeu) as Material);
     }
@@ -391,7 +391,7 @@ public class MEPCONTROL : MonoBehaviour
     {
       this.alternarHoraETemperatura = !this.alternarHoraETemperatura;
       GameObject[] gameObjectsWithTag = GameObject.FindGameObjectsWithTag("RelogiosDeRua");
-      TextCommand command = (TextCommand) null;
+      TextCommand command = null;
       if (this.alternarHoraETemperatura)
       {
         if (!MEPCONTROL.UsarEnviro())
@@ -505,7 +505,7 @@ public class MEPCONTROL : MonoBehaviour
 
   private void OnDestroy()
   {
-    MEPCONTROL.instance = (MEPCONTROL) null;
+    MEPCONTROL.instance = null;
     // Puts back the native resolution captured in Awake so a scaled-down preset does not last
     // after this scene.
     Screen.SetResolution(MEPCONTROL.resolucaoInicialW, MEPCONTROL.resolucaoInicialH, true);
@@ -521,13 +521,13 @@ public class MEPCONTROL : MonoBehaviour
     // The presence of this file alone turns on generating C1-type mods.
     MEPCONTROL.gerarModCodificado = File.Exists(ProtonPaths.pastaMods + "/genc1.txt");
     if (MEPCONTROL.gerarModCodificado)
-      Debug.Log((object) "Gerar MOD TIPO C1: SIM!");
+      Debug.Log("Gerar MOD TIPO C1: SIM!");
     this.cameraAtual = this.GetComponent<Camera>();
     MEPCONTROL.otimizarLuzesDistantes = CyveviaPrefs.GetInt("otimizarLuzesDistantes", 1) == 1;
-    MEPCONTROL.distanciaVisivel = (float) CyveviaPrefs.GetInt("distanciaVisivel", 150);
+    MEPCONTROL.distanciaVisivel = CyveviaPrefs.GetInt("distanciaVisivel", 150);
     // Clamps the saved view distance to at least 50 so a zero or negative preference cannot leave
     // the camera seeing almost nothing.
-    if ((double) MEPCONTROL.distanciaVisivel <= 50.0)
+    if (MEPCONTROL.distanciaVisivel <= 50.0)
       MEPCONTROL.distanciaVisivel = 50f;
     this.cameraAtual.farClipPlane = MEPCONTROL.distanciaVisivel;
     MEPCONTROL.usarDistanciaDinamica = CyveviaPrefs.GetInt("usarDistanciaDinamica", 1) == 1;
@@ -539,9 +539,9 @@ public class MEPCONTROL : MonoBehaviour
     // Keeps the dynamic range around the player's chosen distance. A saved distance of 100 lowers
     // the minimum to 90, and a saved distance of 600 raises the maximum to 610, so the lerp target
     // is always on the far side of the starting value.
-    if ((double) MEPCONTROL.distanciaVisivel <= (double) this.distanciaDinamicaMinDist)
+    if (MEPCONTROL.distanciaVisivel <= this.distanciaDinamicaMinDist)
       this.distanciaDinamicaMinDist = MEPCONTROL.distanciaVisivel - 10f;
-    if ((double) MEPCONTROL.distanciaVisivel >= (double) this.distanciaDinamicaMaxDist)
+    if (MEPCONTROL.distanciaVisivel >= this.distanciaDinamicaMaxDist)
       this.distanciaDinamicaMaxDist = MEPCONTROL.distanciaVisivel + 10f;
     MEPCONTROL.tipoAntiAliasing = CyveviaPrefs.GetInt("tipoAntiAliasing", 1);
     MEPCONTROL.usarEfeitos = (MEPCONTROL.tiposEfeios) CyveviaPrefs.GetInt("usarEfeitos", 0);
@@ -580,7 +580,7 @@ public class MEPCONTROL : MonoBehaviour
     MEPCONTROL.iniciarComBusLigadoEngatado = true;
     MEPCONTROL.multiplicadorFreioVolante = CyveviaPrefs.GetFloat("multiplicadorFreioVolante", MEPCONTROL.multiplicadorFreioVolante);
     // Driving aid on only when the multiplier is 1 or more. The default of 1 counts as active.
-    MEPCONTROL.multiplicadorFreioVolanteAtivado = (double) MEPCONTROL.multiplicadorFreioVolante >= 1.0;
+    MEPCONTROL.multiplicadorFreioVolanteAtivado = MEPCONTROL.multiplicadorFreioVolante >= 1.0;
     MEPCONTROL.mostrarInfo = CyveviaPrefs.GetInt("mostrarFPS", 0) == 1;
     // Stored as a whole percent (0 to 100) and kept as a fraction, so the default 100 becomes 1.0.
     MEPCONTROL.porcentagemPassageiros = (float) CyveviaPrefs.GetInt("porcentagemPassageiros", 100) * 0.01f;
@@ -671,7 +671,7 @@ public class MEPCONTROL : MonoBehaviour
     {
       if (CyveviaPrefs.GetInt("usarSkinsDoMapa", 1) == 1)
       {
-        Debug.LogError((object) "Carregando skins do mapa...");
+        Debug.LogError("Carregando skins do mapa...");
         try
         {
           // Per-map prefab path built from the saved map name. A failed load or instantiate is
@@ -695,7 +695,7 @@ public class MEPCONTROL : MonoBehaviour
     {
       if (CyveviaPrefs.GetInt("usarTrensDoMapa", 0) == 1)
       {
-        Debug.LogError((object) "Carregando trens do mapa...");
+        Debug.LogError("Carregando trens do mapa...");
         try
         {
           UnityEngine.Object.Instantiate(Resources.Load("objsMapas/" + str + "/AITrains"));
@@ -761,7 +761,7 @@ public class MEPCONTROL : MonoBehaviour
     {
       try
       {
-        UnityEngine.Object.Destroy((UnityEngine.Object) gameObject);
+        UnityEngine.Object.Destroy(gameObject);
       }
       catch
       {
@@ -775,7 +775,7 @@ public class MEPCONTROL : MonoBehaviour
     {
       try
       {
-        UnityEngine.Object.Destroy((UnityEngine.Object) gameObject);
+        UnityEngine.Object.Destroy(gameObject);
       }
       catch
       {

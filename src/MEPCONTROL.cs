@@ -436,9 +436,9 @@ public class MEPCONTROL : MonoBehaviour
   /// </summary>
   public void CarregaModNumero(string numero)
   {
-    string path1 = Application.persistentDataPath + "/mod/" + numero + "/";
-    string path = path1 + "modmepbus.ini";
-    this.StartCoroutine(this.GetComponent<CarregaBusao>().CarregaBusaoAgora(path, path1, this.entryPoint));
+    string pasta = Application.persistentDataPath + "/mod/" + numero + "/";
+    string arquivoIni = pasta + "modmepbus.ini";
+    this.StartCoroutine(this.GetComponent<CarregaBusao>().CarregaBusaoAgora(arquivoIni, pasta, this.entryPoint));
   }
 
   /// <summary>
@@ -666,7 +666,7 @@ public class MEPCONTROL : MonoBehaviour
         }
         break;
     }
-    string str = CyveviaPrefs.GetString("mapa", "Aricanduva");
+    string mapa = CyveviaPrefs.GetString("mapa", "Aricanduva");
     try
     {
       if (CyveviaPrefs.GetInt("usarSkinsDoMapa", 1) == 1)
@@ -676,7 +676,7 @@ public class MEPCONTROL : MonoBehaviour
         {
           // Per-map prefab path built from the saved map name. A failed load or instantiate is
           // ignored so the scene still starts.
-          UnityEngine.Object.Instantiate(Resources.Load("objsMapas/" + str + "/AISkinManager"));
+          UnityEngine.Object.Instantiate(Resources.Load("objsMapas/" + mapa + "/AISkinManager"));
         }
         catch
         {
@@ -698,7 +698,7 @@ public class MEPCONTROL : MonoBehaviour
         Debug.LogError("Carregando trens do mapa...");
         try
         {
-          UnityEngine.Object.Instantiate(Resources.Load("objsMapas/" + str + "/AITrains"));
+          UnityEngine.Object.Instantiate(Resources.Load("objsMapas/" + mapa + "/AITrains"));
         }
         catch
         {

@@ -68,13 +68,13 @@ public class CYVEVIATraffic_PedWalk : MonoBehaviour {
 			}
 		}
 
-		bool algemTemNaFrente = false;
+		bool alguemTemNaFrente = false;
 
 		if (Physics.Raycast (positionDir, forward, out raycastHitDir, 30)) {
 			if (raycastHitDir.collider.gameObject.CompareTag ("Player")) {
 				distDir = raycastHitDir.distance;
 				if (distDir < 7*1) {
-					algemTemNaFrente = true;
+					alguemTemNaFrente = true;
 					functionState = 1.0f;
 					// Calling a coroutine method without StartCoroutine does not run its body, so
 					// this call has no effect.
@@ -88,7 +88,7 @@ public class CYVEVIATraffic_PedWalk : MonoBehaviour {
 			if (raycastHitEsq.collider.gameObject.CompareTag ("Player")) {
 				distEsq = raycastHitEsq.distance;
 				if (distEsq < 7*1) {
-					algemTemNaFrente = true;
+					alguemTemNaFrente = true;
 					functionState = 1.0f;
 					Slow ();
 				}
@@ -96,7 +96,7 @@ public class CYVEVIATraffic_PedWalk : MonoBehaviour {
 		}
 
 		// Stops for a tagged object within 3 m ahead or the player within 7 m to either side.
-		if (distDaFrente < 3*1 || algemTemNaFrente) {
+		if (distDaFrente < 3*1 || alguemTemNaFrente) {
 			functionState = 1.0f;
 			StartCoroutine (Slow());
 		} else {

@@ -27,17 +27,17 @@ public class AutoNextWaypoints : MonoBehaviour
         objParente = new GameObject();
 
         // Loop through the control points
-        for (var i1 = 0; i1 < controlPointsList.Length; i1++)
+        for (var i = 0; i < controlPointsList.Length; i++)
         {
 
             // If the control point is 0 or too close to the end then don't create waypoints (if it is not a loop)
-            if ((i1 == 0 || i1 == controlPointsList.Length - 2 || i1 == controlPointsList.Length - 1) && !isLooping)
+            if ((i == 0 || i == controlPointsList.Length - 2 || i == controlPointsList.Length - 1) && !isLooping)
             {
                 continue;
             }
-            if (i1 > 4)
+            if (i > 4)
             {
-                CriaWaypointNovo(i1);
+                CriaWaypointNovo(i);
             }
         }
 

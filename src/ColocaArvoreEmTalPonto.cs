@@ -20,7 +20,7 @@ public class ColocaArvoreEmTalPonto : MonoBehaviour
             foreach (GameObject placeholder in placeholders)
             {
                 int i = UnityEngine.Random.Range(0, quantidadeDeTiposDeArvores);
-                GameObject arvoreInstanciada = Instantiate(arvores[i], placeholder.transform.position, placeholder.transform.rotation);
+                Instantiate(arvores[i], placeholder.transform.position, placeholder.transform.rotation);
             }
         }
 

@@ -17,7 +17,6 @@ public class GerenciaSaveGames : MonoBehaviour
     //Save Game
     public static Transform transformEntryPointDinamico;
     public static  string strSec = "savegame";
-    private static Action eq;
 
    
     /// <summary>

@@ -139,7 +139,7 @@ public class AutoNextWaypointsTrem : MonoBehaviour {
 	}
 
 
-	//Returns a position between 4 Vector3 with Catmull-Rom spline algorythm
+	//Returns a position between 4 Vector3 with Catmull-Rom spline algorithm
 	Vector3 GetCatmullRomPosition(float t, Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3)
 	{
 		//The coefficients of the cubic polynomial (except the 0.5f * which I added later for performance)

@@ -10,7 +10,7 @@ public class SolELua : MonoBehaviour {
 
 	void AlteraSolELua(){
 
-		// Nothing shown sets this flag, so it stays false and the rotation does not run.
+		// Nothing sets this flag, so it stays false and the rotation does not run.
 		if(rodarSolELua){
 			// 100 degrees per second, so one full circle takes 3.6 seconds.
 			transform.RotateAround(Vector3.zero, Vector3.right, 100f * Time.deltaTime);

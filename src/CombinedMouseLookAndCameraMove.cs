@@ -42,7 +42,7 @@ public class CombinedMouseLookAndCameraMove : MonoBehaviour
         // Set target direction to the camera's initial orientation.
         targetDirection = transform.localRotation.eulerAngles;
 
-        // Set target direction for the character body to its inital state.
+        // Set target direction for the character body to its initial state.
         if (characterBody)
             targetCharacterDirection = characterBody.transform.localRotation.eulerAngles;
     }
@@ -76,8 +76,8 @@ public class CombinedMouseLookAndCameraMove : MonoBehaviour
         if (clampInDegrees.x < 360)
             _mouseAbsolute.x = Mathf.Clamp(_mouseAbsolute.x, -clampInDegrees.x * 0.5f, clampInDegrees.x * 0.5f);
 
-        // Pitch turns around the starting orientation's right axis. Line 440 then applies that
-        // starting orientation on top.
+        // Pitch turns around the starting orientation's right axis. The line after the y clamp
+        // then applies that starting orientation on top.
         var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
         transform.localRotation = xRotation;
 

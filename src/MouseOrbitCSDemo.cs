@@ -16,7 +16,7 @@ public class MouseOrbitCSDemo : MonoBehaviour
 	private float mainSpeed = 10.0f; //regular speed
 	private float shiftAdd = 100.0f; //multiplied by how long shift is held.  Basically running
 	private float ctrlAdd =   0.2f;
-	private float maxShift = 1000.0f; //Maximum speed when holdin gshift
+	private float maxShift = 1000.0f; //Maximum speed when holding shift
 
 	#region Mouse Free Camera
 

@@ -42,7 +42,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 	float mainSpeed = 10.0f; //regular speed
 	float shiftAdd = 100.0f; //multiplied by how long shift is held.  Basically running
 	float ctrlAdd = 0.20f;
-	float maxShift = 1000.0f; //Maximum speed when holdin g shift
+	float maxShift = 1000.0f; //Maximum speed when holding shift
 	float camSens = 0.25f; //How sensitive it with mouse
 	private Vector3 lastMouse = new Vector3(255, 255, 255); //kind of in the middle of the screen, rather than at the top (play)
 	float totalRun = 1.0f;

@@ -28,7 +28,7 @@ public class SimpleSmoothMouseLook : MonoBehaviour {
 		// Set target direction to the camera's initial orientation.
 		targetDirection = transform.localRotation.eulerAngles;
 		
-		// Set target direction for the character body to its inital state.
+		// Set target direction for the character body to its initial state.
 		if (characterBody) targetCharacterDirection = characterBody.transform.localRotation.eulerAngles;
 	}
 	/// <summary>

@@ -28,7 +28,7 @@ public class cenaEscolhaOnibusMod: MonoBehaviour
 
     public Text txtPasta;
 
-    // Update is called once per fragme1t
+    // Update is called once per frame
     void Update()
 	{   
 		if (Input.GetKeyUp(KeyCode.Escape)) //Botao voltar do android

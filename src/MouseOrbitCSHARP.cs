@@ -468,12 +468,12 @@ public class MouseOrbitCSHARP : MonoBehaviour
 		rotationVector.y = Target.transform.eulerAngles.y + xAxis;
 
 		float rotationDesiredAngle = rotationVector.y;
-		float heigthDesigned = Target.transform.position.y + yAxis;
+		float heightDesired = Target.transform.position.y + yAxis;
 		float rotationAngle = transform.eulerAngles.y;
 		float height = transform.position.y;
 
 		rotationAngle = Mathf.LerpAngle(rotationAngle, rotationDesiredAngle, 3);
-		height = Mathf.Lerp(height, heigthDesigned, 2);
+		height = Mathf.Lerp(height, heightDesired, 2);
 
 		Quaternion currentRotation = Quaternion.Euler(0, rotationAngle, 0);
 		transform.position = Target.transform.position;
@@ -531,10 +531,10 @@ public class MouseOrbitCSHARP : MonoBehaviour
 			LiberaParentDaCamLivre();
 			Target.transform.position = new Vector3(hit.point.x, hit.point.y + 3, hit.point.z);
 
-			Quaternion dirRotination = Quaternion.LookRotation(hit.point - this.transform.position);
+			Quaternion dirRotation = Quaternion.LookRotation(hit.point - this.transform.position);
 			// Only the heading is kept, so the bus stands level.
-			dirRotination = Quaternion.Euler(0, dirRotination.eulerAngles.y, 0);
-			Target.transform.rotation = dirRotination;
+			dirRotation = Quaternion.Euler(0, dirRotation.eulerAngles.y, 0);
+			Target.transform.rotation = dirRotation;
 
 		}
 	}

@@ -287,8 +287,7 @@ public class cenaEscolhaLinha : MonoBehaviour
         {
             CyveviaPrefs.SetString("entrypoint", nomeDoEntryPoint);
         }
-        // deuCerto marks routes that need left-side doors.
-        bool deuCerto = false;
+        bool linhaPrecisaPortasEsquerdas = false;
 
         if (nomeDoMapa.Equals("Aricanduva"))
         {
@@ -365,11 +364,11 @@ public class cenaEscolhaLinha : MonoBehaviour
                     break;
                 case "4520-10 TP":
                     // This and the 7700 cases flag left-door routes.
-                    deuCerto = true;
+                    linhaPrecisaPortasEsquerdas = true;
                     nomeDoPrimeiroTile = "-7x-6";
                     break;
                 case "4520-10 TS":
-                    deuCerto = true;
+                    linhaPrecisaPortasEsquerdas = true;
                     nomeDoPrimeiroTile = "-7x-2";
                     break;
                 case "5367-10 TP":
@@ -388,19 +387,19 @@ public class cenaEscolhaLinha : MonoBehaviour
                     nomeDoPrimeiroTile = "-1x0";
                     break;
                 case "7700-10 TP":
-                    deuCerto = true;
+                    linhaPrecisaPortasEsquerdas = true;
                     nomeDoPrimeiroTile = "-7x-6";
                     break;
                 case "7700-10 TS":
-                    deuCerto = true;
+                    linhaPrecisaPortasEsquerdas = true;
                     nomeDoPrimeiroTile = "-4x0";
                     break;
                 case "7700-51 TP":
-                    deuCerto = true;
+                    linhaPrecisaPortasEsquerdas = true;
                     nomeDoPrimeiroTile = "-7x-6";
                     break;
                 case "7700-51 TS":
-                    deuCerto = true;
+                    linhaPrecisaPortasEsquerdas = true;
                     nomeDoPrimeiroTile = "0x4";
                     break;
                 case "129I-10 TP":
@@ -426,17 +425,15 @@ public class cenaEscolhaLinha : MonoBehaviour
 
 
         // With the mod bus flag set, the door check is skipped.
-        bool ehPBC_ouoSimilar_EhOP_Mond08 = CyveviaPrefs.GetInt("usarModBus",0)==1;
-        if (deuCerto && !ehPBC_ouoSimilar_EhOP_Mond08)
+        bool usandoModBus = CyveviaPrefs.GetInt("usarModBus",0)==1;
+        if (linhaPrecisaPortasEsquerdas && !usandoModBus)
         {
             //mostrar mensagem que o usuario precisa de um bus com portas esquerdas por causa da linha selecionada
             string nomeDoOnibus = CyveviaPrefs.GetString("bus", "pbc");
-            bool onibusSemPortaEsquerda = false;
-            // Despite the variable name, these four buses are the ones allowed onto left-door
-            // routes; any other bus gets the warning.
-            onibusSemPortaEsquerda = nomeDoOnibus.Equals("pbc") || nomeDoOnibus.Equals("Mond08") || nomeDoOnibus.Equals("Mi2U11") || nomeDoOnibus.Equals("vip14p");
+            bool onibusComPortaEsquerda = false;
+            onibusComPortaEsquerda = nomeDoOnibus.Equals("pbc") || nomeDoOnibus.Equals("Mond08") || nomeDoOnibus.Equals("Mi2U11") || nomeDoOnibus.Equals("vip14p");
 
-            if (!onibusSemPortaEsquerda)
+            if (!onibusComPortaEsquerda)
             {
                 // Only "en-US" gets English; every other language gets Portuguese.
                 if (CyveviaPrefs.GetString("idioma", "en-US").Equals("en-US"))

@@ -7,6 +7,6 @@ public class NaoApagaTela : MonoBehaviour
 	void Awake()
 	{
 		// Keeps the screen from dimming or locking while this object is alive in the scene.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 }

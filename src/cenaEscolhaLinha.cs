@@ -430,8 +430,7 @@ public class cenaEscolhaLinha : MonoBehaviour
         {
             //mostrar mensagem que o usuario precisa de um bus com portas esquerdas por causa da linha selecionada
             string nomeDoOnibus = CyveviaPrefs.GetString("bus", "pbc");
-            bool onibusComPortaEsquerda = false;
-            onibusComPortaEsquerda = nomeDoOnibus.Equals("pbc") || nomeDoOnibus.Equals("Mond08") || nomeDoOnibus.Equals("Mi2U11") || nomeDoOnibus.Equals("vip14p");
+            bool onibusComPortaEsquerda = nomeDoOnibus.Equals("pbc") || nomeDoOnibus.Equals("Mond08") || nomeDoOnibus.Equals("Mi2U11") || nomeDoOnibus.Equals("vip14p");
 
             if (!onibusComPortaEsquerda)
             {

@@ -2029,7 +2029,7 @@ public class CyveviaMobileControls : MonoBehaviour
     /// </summary>
     public void ResetCameraInternaAgora()
     {
-        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna || MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camBotoesPainel)
+        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.TipoCamera.camInterna || MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.TipoCamera.camBotoesPainel)
         {
             scriptMouseOrbit.CameraF1();
         }
@@ -2039,11 +2039,11 @@ public class CyveviaMobileControls : MonoBehaviour
     {
         // This cycles interior → cabin → exterior → interior. Any camera other than those two goes
         // to interior.
-        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna)
+        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.TipoCamera.camInterna)
         {
             scriptMouseOrbit.CameraF2();
         }
-        else if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camSalao)
+        else if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.TipoCamera.camSalao)
         {
             scriptMouseOrbit.CameraF3();
         }
@@ -2366,7 +2366,7 @@ public class CyveviaMobileControls : MonoBehaviour
     {
         // In free camera the numeric direction moves the camera. Otherwise it rotates around the
         // bus. The codes follow numpad layout: 4 left, 6 right, 8 up, 2 down.
-        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camExternaLivre)
+        if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.TipoCamera.camExternaLivre)
         {
             scriptMouseOrbit.MoveCameraLivre(direcao);
             return;
@@ -2414,7 +2414,7 @@ public class CyveviaMobileControls : MonoBehaviour
         // hid it.
         if (!MEPCONTROL.esconderControlesMobile)
         {
-            mostrarBotoesCamLivre = (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camExternaLivre);
+            mostrarBotoesCamLivre = (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.TipoCamera.camExternaLivre);
             // Mode 2 hides all UI, so the free-camera buttons stay hidden as well.
             if (mostrarInterface == 2)
             {

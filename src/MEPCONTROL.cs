@@ -21,7 +21,7 @@ public class MEPCONTROL : MonoBehaviour
   public static bool usarCobrador;
   public static bool usarPlacas;
   public static bool usarArvores3D;
-  public static MEPCONTROL.tiposEfeios usarEfeitos;
+  public static MEPCONTROL.tiposEfeitos usarEfeitos;
   public static bool usarAO;
   public static bool usarReflexos;
   public static bool usarReflexosSSR;
@@ -114,7 +114,7 @@ public class MEPCONTROL : MonoBehaviour
   /// <summary>
   /// The enum order matters: any value after Nenhum counts as effects on.
   /// </summary>
-  public static bool TahUsandoEfeitos() => MEPCONTROL.usarEfeitos > MEPCONTROL.tiposEfeios.Nenhum;
+  public static bool TahUsandoEfeitos() => MEPCONTROL.usarEfeitos > MEPCONTROL.tiposEfeitos.Nenhum;
 
   /// <summary>
   /// Scans the scene, so callers should not run it every frame.
@@ -544,7 +544,7 @@ public class MEPCONTROL : MonoBehaviour
     if (MEPCONTROL.distanciaVisivel >= this.distanciaDinamicaMaxDist)
       this.distanciaDinamicaMaxDist = MEPCONTROL.distanciaVisivel + 10f;
     MEPCONTROL.tipoAntiAliasing = CyveviaPrefs.GetInt("tipoAntiAliasing", 1);
-    MEPCONTROL.usarEfeitos = (MEPCONTROL.tiposEfeios) CyveviaPrefs.GetInt("usarEfeitos", 0);
+    MEPCONTROL.usarEfeitos = (MEPCONTROL.tiposEfeitos) CyveviaPrefs.GetInt("usarEfeitos", 0);
     MEPCONTROL.usarAO = CyveviaPrefs.GetInt("usarAO", 0) == 1;
     MEPCONTROL.otimizarEspelhos = true;
     MEPCONTROL.espelhosMaisQualidade = CyveviaPrefs.GetInt("espelhosMaisQualidade", 0) == 1;
@@ -806,7 +806,7 @@ public class MEPCONTROL : MonoBehaviour
     EnviroSemLuzReal,
   }
 
-  public enum tiposEfeios
+  public enum tiposEfeitos
   {
     Nenhum,
     PostProcessingV2,

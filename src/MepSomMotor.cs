@@ -90,22 +90,22 @@ public class MepSomMotor : MonoBehaviour {
 
         switch(MouseOrbitCSHARP.MEP_SelCamera)
         {
-            case MouseOrbitCSHARP.ZipoCamera.camInterna:
+            case MouseOrbitCSHARP.TipoCamera.camInterna:
                 if (typeCam == whenToPlay.driverCam || typeCam == whenToPlay.internalCam) retorno = true;
             break;
-            case MouseOrbitCSHARP.ZipoCamera.camSalao:
+            case MouseOrbitCSHARP.TipoCamera.camSalao:
                 if (typeCam == whenToPlay.passengerCam || typeCam == whenToPlay.internalCam) retorno = true;
             break;
-            case MouseOrbitCSHARP.ZipoCamera.camExternaGiro:
+            case MouseOrbitCSHARP.TipoCamera.camExternaGiro:
                 if (typeCam == whenToPlay.externalCam) retorno = true;
             break;
-            case MouseOrbitCSHARP.ZipoCamera.camExternaLivre:
+            case MouseOrbitCSHARP.TipoCamera.camExternaLivre:
                 if (typeCam == whenToPlay.externalCam) retorno = true;
             break;
-            case MouseOrbitCSHARP.ZipoCamera.camExternaMouseLivre:
+            case MouseOrbitCSHARP.TipoCamera.camExternaMouseLivre:
                 if (typeCam == whenToPlay.externalCam) retorno = true;
             break;
-            case MouseOrbitCSHARP.ZipoCamera.camBotoesPainel:
+            case MouseOrbitCSHARP.TipoCamera.camBotoesPainel:
                 if (typeCam == whenToPlay.driverCam || typeCam == whenToPlay.internalCam) retorno = true;
             break;
             // Camera modes not listed let every sound play.

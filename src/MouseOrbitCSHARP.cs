@@ -7,8 +7,8 @@ using Cyvevia;
 #endif
 public class MouseOrbitCSHARP : MonoBehaviour
 {
-	public enum ZipoCamera { camInterna = 1, camSalao, camExternaGiro, camExternaLivre, camExternaMouseLivre, camBotoesPainel };
-	public static ZipoCamera MEP_SelCamera = ZipoCamera.camExternaGiro;
+	public enum TipoCamera { camInterna = 1, camSalao, camExternaGiro, camExternaLivre, camExternaMouseLivre, camBotoesPainel };
+	public static TipoCamera MEP_SelCamera = TipoCamera.camExternaGiro;
 
 	public static MouseOrbitCSHARP instance;
 	Camera camAtual;
@@ -121,7 +121,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 				id = 0;
 			}
 
-			MEP_SelCamera = ZipoCamera.camBotoesPainel;
+			MEP_SelCamera = TipoCamera.camBotoesPainel;
 			this.transform.parent = scriptMepControlesBus.posicaoCamBotoesPainel[id];
 			this.transform.position = this.transform.parent.position;
 			this.transform.localRotation = Quaternion.identity;
@@ -144,7 +144,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 		posCameraBotoesPainel = -1;
 		xAxisInt = 0;
 		yAxisInt = 0;
-		MEP_SelCamera = ZipoCamera.camInterna;
+		MEP_SelCamera = TipoCamera.camInterna;
 		this.transform.parent = PosicaoCamF1;
 		this.transform.position = this.transform.parent.position;
 		scriptMepControlesBus.CentralizaPosicaoRotacaoCameraMotorista();
@@ -163,7 +163,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 		this.transform.parent = PosicaoCamF2;
 		this.transform.position = this.transform.parent.position;
 		this.transform.rotation = this.transform.parent.rotation;
-		MEP_SelCamera = ZipoCamera.camSalao;
+		MEP_SelCamera = TipoCamera.camSalao;
 		this.AtivaCamF1(false);
 		scriptMepControlesBus.MostraEscondeVolante(true);
 		scriptMepMobileCtrls.MostraPartesExternas(true);
@@ -176,7 +176,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 	{
 		posCameraBotoesPainel = -1;
 		this.transform.parent = Target;
-		MEP_SelCamera = ZipoCamera.camExternaGiro;
+		MEP_SelCamera = TipoCamera.camExternaGiro;
 		this.AtivaCamF1(false);
 		scriptMepControlesBus.MostraEscondeVolante(true);
 		scriptMepMobileCtrls.MostraPartesExternas(true);
@@ -192,7 +192,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 		xAxisInt = 0;
 		yAxisInt = 0;
 
-		MEP_SelCamera = ZipoCamera.camExternaLivre;
+		MEP_SelCamera = TipoCamera.camExternaLivre;
 		this.AtivaCamF1(false);
 		scriptMepControlesBus.MostraEscondeVolante(true);
 
@@ -305,7 +305,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 
 	public void ClicouAlternaParentDaCamLivre()
 	{
-		if (MEP_SelCamera == ZipoCamera.camExternaLivre)
+		if (MEP_SelCamera == TipoCamera.camExternaLivre)
 		{
 			AlternaParentDaCamLivre();
 		}
@@ -365,28 +365,28 @@ public class MouseOrbitCSHARP : MonoBehaviour
 
 	public void RotacionaPraEsquerda()
 	{
-		if (MEP_SelCamera == ZipoCamera.camInterna || MEP_SelCamera == ZipoCamera.camSalao)
+		if (MEP_SelCamera == TipoCamera.camInterna || MEP_SelCamera == TipoCamera.camSalao)
 		{
 			this.transform.parent.Rotate(new Vector3(0, -40, 0));
 		}
 	}
 	public void RotacionaPraDireita()
 	{
-		if (MEP_SelCamera == ZipoCamera.camInterna || MEP_SelCamera == ZipoCamera.camSalao)
+		if (MEP_SelCamera == TipoCamera.camInterna || MEP_SelCamera == TipoCamera.camSalao)
 		{
 			this.transform.parent.Rotate(new Vector3(0, 40, 0));
 		}
 	}
 	public void RotacionaPraCima()
 	{
-		if (MEP_SelCamera == ZipoCamera.camInterna || MEP_SelCamera == ZipoCamera.camSalao)
+		if (MEP_SelCamera == TipoCamera.camInterna || MEP_SelCamera == TipoCamera.camSalao)
 		{
 			this.transform.parent.Rotate(new Vector3(5, 0, 0));
 		}
 	}
 	public void RotacionaPraBaixo()
 	{
-		if (MEP_SelCamera == ZipoCamera.camInterna || MEP_SelCamera == ZipoCamera.camSalao)
+		if (MEP_SelCamera == TipoCamera.camInterna || MEP_SelCamera == TipoCamera.camSalao)
 		{
 			this.transform.parent.Rotate(new Vector3(-5, 0, 0));
 		}
@@ -497,13 +497,13 @@ public class MouseOrbitCSHARP : MonoBehaviour
 	{
 		switch (MEP_SelCamera)
 		{
-			case ZipoCamera.camInterna:
+			case TipoCamera.camInterna:
 				ProcessaGiroCameraIntMobile();
 				break;
-			case ZipoCamera.camSalao:
+			case TipoCamera.camSalao:
 				ProcessaGiroCameraIntMobile();
 				break;
-			case ZipoCamera.camExternaGiro:
+			case TipoCamera.camExternaGiro:
 				if (podeMoverCamera)
 				{
 					if (Target != null)
@@ -512,7 +512,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
 					}
 				}
 				break;
-			case ZipoCamera.camExternaLivre:
+			case TipoCamera.camExternaLivre:
 
 				ProcessaCameraLivre();
 				break;

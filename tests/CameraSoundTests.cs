@@ -34,18 +34,18 @@ namespace Tests
 			(Transform, bool, bool) Vista() { return (cam.transform.parent, cam.objBusaoCamF1.activeSelf, MEPCONTROL.ehCameraInterna); }
 
 			h.Run("hold Camera1 1", "call CyveviaMobileControls.ClicouSeta 4");
-			Assert.Equal((ZipoCamera.camInterna, (motorista, true, true)), (MEP_SelCamera, Vista()));
+			Assert.Equal((TipoCamera.camInterna, (motorista, true, true)), (MEP_SelCamera, Vista()));
 			Assert.Equal(320f, motorista.localEulerAngles.y, 1);
 			h.Run("hold Camera1 1");
-			Assert.Equal((ZipoCamera.camSalao, (bus.transform.Find("CamPos/Tras"), false, false)), (MEP_SelCamera, Vista()));
+			Assert.Equal((TipoCamera.camSalao, (bus.transform.Find("CamPos/Tras"), false, false)), (MEP_SelCamera, Vista()));
 			h.Run("hold Camera1 1", "set Joystick.InputDirection 1,0,0", "set Joystick.InputDirection 0,0,0", "set MouseOrbitCSHARP.sliderZoomCamera 20");
-			Assert.Equal((ZipoCamera.camExternaGiro, (bus.transform, false, false)), (MEP_SelCamera, Vista()));
+			Assert.Equal((TipoCamera.camExternaGiro, (bus.transform, false, false)), (MEP_SelCamera, Vista()));
 			// The orbit: the joystick turns it 3 degrees a frame, the zoom slider sets its distance.
 			var fora = Vector3.ProjectOnPlane(cam.transform.position - bus.transform.position, Vector3.up);
 			Assert.Equal((357f, 20f), ((float)Math.Round(cam.transform.eulerAngles.y, 2), (float)Math.Round(fora.magnitude, 3)));
 			// A mod bus has no dashboard cameras: modifier + 1 falls back to the driver's seat, which looks ahead again.
 			ComTecla(h, "LeftControl", "key Alpha1");
-			Assert.Equal((ZipoCamera.camInterna, motorista), (MEP_SelCamera, cam.transform.parent));
+			Assert.Equal((TipoCamera.camInterna, motorista), (MEP_SelCamera, cam.transform.parent));
 			Assert.Equal(0f, motorista.localEulerAngles.y);
 
 			h.Run("call CyveviaMobileControls.ClicouFreeCameraLivre");
@@ -96,14 +96,14 @@ namespace Tests
 			CyveviaPrefs.SetInt("useTurboAudio", 1);
 			var sons = Carrega(h).GetComponentsInChildren<MepSomMotor>().Select(c => c.GetComponent<AudioSource>()).ToArray();
 			h.Run("call CyveviaMobileControls.TocaLigaDesligaOnibus");
-			string Ouvidos(ZipoCamera modo)
+			string Ouvidos(TipoCamera modo)
 			{
 				MEP_SelCamera = modo;
 				h.Run("frames 1");
 				return modo + ":" + string.Concat(sons.Select(s => s.isPlaying ? "1" : "0"));
 			}
 			Assert.Equal("camInterna:111 camSalao:011 camExternaGiro:011 camExternaLivre:011 camExternaMouseLivre:011 camBotoesPainel:111",
-				string.Join(" ", Enum.GetValues<ZipoCamera>().Select(Ouvidos)));
+				string.Join(" ", Enum.GetValues<TipoCamera>().Select(Ouvidos)));
 		}
 	}
 }

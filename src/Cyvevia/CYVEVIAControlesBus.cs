@@ -562,7 +562,7 @@ namespace Cyvevia
 				olho.localPosition = bancoPosicao;
 				olho.localEulerAngles = bancoGiro;
 			}
-			if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna && Camera.main != null)
+			if (MouseOrbitCSHARP.MEP_SelCamera == MouseOrbitCSHARP.TipoCamera.camInterna && Camera.main != null)
 			{
 				Camera.main.fieldOfView = MEPCONTROL.tempFOVinterior;
 			}

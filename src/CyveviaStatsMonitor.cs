@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class CyveviaStatsMonitor : MonoBehaviour {
 
-	public static CyveviaStatsMonitor instac;
+	public static CyveviaStatsMonitor instance;
 	public GameObject obj;
 	/// <summary>
 	/// Keeps the first instance across scene loads and destroys any later duplicate, so there is
 	/// only one stats overlay.
 	/// </summary>
 	void Awake(){
-		if (instac == null) {
-			instac = this;
+		if (instance == null) {
+			instance = this;
 			DontDestroyOnLoad (gameObject);
 		} else {
 			Destroy (gameObject);

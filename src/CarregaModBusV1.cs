@@ -1183,7 +1183,7 @@ public class CarregaModBusV1 : MonoBehaviour {
         bool buscaMapaAlturaFolhaPorta = false;
 
         // The template chooses the prefab and whether the bus has one or two trailing sections.
-        // Every template except the rigid ones also sets buscaMapaAlturaFolhaPorta, which gates
+        // The 8x2, articulated and truck templates also set buscaMapaAlturaFolhaPorta, which gates
         // loading further down. If the name matches no case, baseDoBus1 is not assigned here.
         switch (busTemplate)
         {
@@ -1367,7 +1367,7 @@ public class CarregaModBusV1 : MonoBehaviour {
         bool podeCarregarModsArticulados = ProtonConstantes.podeUsarOnibusBloqueados();
         bool podeCarregar = false;
 
-        // Rigid templates always load. Articulated and truck templates load only when
+        // The other templates always load. The 8x2, articulated and truck templates load only when
         // podeUsarOnibusBloqueados allows it.
         if (podeCarregarModsArticulados || !buscaMapaAlturaFolhaPorta)
         {

@@ -154,7 +154,7 @@ public static class _3DSReader
 		return sb.ToString();
 	}
 
-	// The encoded .c1 format is not written here, by the owner's rule.
+	// The encoded .c1 format is not read or written: these two do nothing.
 	public static GameObject Import3DS_C1(string caminho)
 	{
 		return null;

@@ -76,14 +76,14 @@ public class CombinedMouseLookAndCameraMove : MonoBehaviour
         if (clampInDegrees.x < 360)
             _mouseAbsolute.x = Mathf.Clamp(_mouseAbsolute.x, -clampInDegrees.x * 0.5f, clampInDegrees.x * 0.5f);
 
-        // Pitch turns around the starting orientation's right axis. The line after the y clamp
-        // then applies that starting orientation on top.
-        var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
-        transform.localRotation = xRotation;
-
-        // Then clamp and apply the global y value.
+        // Then clamp and apply the global y value, so pitch never passes the limit.
         if (clampInDegrees.y < 360)
             _mouseAbsolute.y = Mathf.Clamp(_mouseAbsolute.y, -clampInDegrees.y * 0.5f, clampInDegrees.y * 0.5f);
+
+        // Pitch turns around the starting orientation's right axis; that orientation is then
+        // applied on top.
+        var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
+        transform.localRotation = xRotation;
 
         transform.localRotation *= targetOrientation;
 

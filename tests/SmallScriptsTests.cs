@@ -174,5 +174,17 @@ namespace Tests
 			rodas.SetActive(true);
 			Assert.True(roda.invertedRotation);
 		}
+
+		[Fact]
+		public void BothMouseLooksClampThePitchBeforeTheyApplyIt()
+		{
+			var h = new TestHost();
+			var simples = new GameObject("Simples").AddComponent<SimpleSmoothMouseLook>();
+			var combinado = new GameObject("Combinado").AddComponent<CombinedMouseLookAndCameraMove>();
+			simples.smoothing = combinado.smoothing = Vector2.one;
+			h.Run("axis Mouse Y 100");
+			Assert.True(Perto(simples.transform.forward, Vector3.up));
+			Assert.True(Perto(combinado.transform.forward, Vector3.up));
+		}
 	}
 }
